@@ -1,0 +1,88 @@
+using System;
+using System.Windows;
+using System.Windows.Controls;
+
+namespace valviRel.common_lib.Model
+{
+  /// <summary>
+  ///    KanalListe in Int umwandeln
+  ///    KanalListe in String unwandeln
+  ///    String in Int umwandeln
+  ///    Int in String umwandeln
+  ///    
+  /// </summary>
+  public static class KanalListeClass
+  {
+    public enum KANAL_LISTE
+    {
+      DEAKTIV = 0,
+      KANAL1 = 1,
+      KANAL2 = 2,
+      KANAL3 = 3,
+      KANAL4 = 4     // lichtMaster
+    };
+
+    /// <summary>
+    ///    k_index < 0 oder zu gross ->  KANAL_LISTE.DEAKTIV,   else -> KANAL_LISTE.KANAL(k_index + 1)
+    ///    
+    /// </summary>
+    /// <param name="k_index"></param>
+    /// <returns></returns>
+    public static KANAL_LISTE Int2Kanal(int k_index)
+    {
+      KANAL_LISTE kanal = KANAL_LISTE.DEAKTIV;
+
+      if (k_index < 0)
+      {
+        kanal = KANAL_LISTE.DEAKTIV;
+      }
+      else if (k_index >= Enum.GetValues(typeof(KANAL_LISTE)).Length - 1)
+      {
+        kanal = KANAL_LISTE.DEAKTIV;
+      }
+      else
+      {
+        kanal = (KANAL_LISTE)(k_index + 1);
+      }
+      return kanal;
+    }
+
+    /// <summary>
+    /// Wandlet einen Kanal-Enum-Wert nach Int um
+    /// </summary>
+    /// <param name="kanal"></param>
+    /// <returns></returns>
+    public static int KanalToInt(KANAL_LISTE kanal)
+    {
+      int k_index = 0;
+
+      if (kanal != KANAL_LISTE.DEAKTIV)
+      {
+        k_index = (int)kanal - 1;
+      }
+
+      return k_index;
+    }
+
+    /// <summary>
+    /// Wandelt einen Kanal-Enum-Wert nach String um
+    /// </summary>
+    /// <param name="kanal"></param>
+    /// <returns></returns>
+    public static string KanalToString(KANAL_LISTE kanal)
+    {
+      string k_resultat = "";
+
+      switch (kanal)
+      {
+        case KANAL_LISTE.DEAKTIV: { k_resultat = "K1"; } break;
+        case KANAL_LISTE.KANAL1: { k_resultat = "K1"; } break;
+        case KANAL_LISTE.KANAL2: { k_resultat = "K2"; } break;
+        case KANAL_LISTE.KANAL3: { k_resultat = "K3"; } break;
+        default: { throw new Exception("Invalid Kanal :" + kanal.ToString() ); }
+      }
+
+      return k_resultat;
+    }
+  }
+}

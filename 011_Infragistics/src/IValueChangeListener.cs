@@ -1,0 +1,7 @@
+namespace Infragistics
+{
+    internal interface IValueChangeListener<TItem>
+    {
+        void OnValueChanged(TItem dataItem);
+    }
+}

@@ -1,0 +1,31 @@
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Automation.Peers;
+using Infragistics.Controls.Charts;
+
+namespace Infragistics.AutomationPeers
+{
+    public class XamDiagramAutomationPeer : FrameworkElementAutomationPeer
+    {
+        #region Constructors
+        public XamDiagramAutomationPeer(XamDiagram owner)
+            : base(owner)
+        {
+        }
+        #endregion
+
+        #region Base Members
+
+        protected override AutomationControlType GetAutomationControlTypeCore()
+        {
+            return AutomationControlType.Custom;
+        }
+
+        protected override string GetClassNameCore()
+        {
+            return "XamDiagram";
+        }
+
+        #endregion // Base Members
+    }
+}

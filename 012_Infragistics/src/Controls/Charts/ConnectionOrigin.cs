@@ -1,0 +1,12 @@
+using System.Windows;
+
+namespace Infragistics.Controls.Charts
+{
+    internal enum ConnectionOrigin
+    {
+        None,
+        Children,
+        ChildKeys,
+        ConnectionsSource
+    }
+}

@@ -1,0 +1,10 @@
+using System.Windows;
+
+namespace Infragistics.Controls.Charts
+{
+	public enum DiagramConnectionType
+    {
+        Straight,
+        RightAngle,
+    }
+}

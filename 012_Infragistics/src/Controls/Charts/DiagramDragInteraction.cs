@@ -1,0 +1,10 @@
+namespace Infragistics.Controls.Charts
+{
+    public enum DiagramDragInteraction
+    {
+        None,
+        Zoom,
+        Pan,
+        Select,
+    }
+}

@@ -1,0 +1,8 @@
+namespace Infragistics.Controls.Charts
+{
+    public enum DiagramItemContentLayoutBehavior
+    {
+        Overflow,
+        SizeToParent,
+    }
+}

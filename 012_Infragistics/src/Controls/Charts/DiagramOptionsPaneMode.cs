@@ -1,0 +1,9 @@
+namespace Infragistics.Controls.Charts
+{
+    public enum DiagramOptionsPaneMode
+    {
+        Nodes,
+        Connections,
+        All
+    }
+}

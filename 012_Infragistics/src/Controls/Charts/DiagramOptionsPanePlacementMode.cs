@@ -1,0 +1,10 @@
+namespace Infragistics.Controls.Charts
+{
+    public enum DiagramOptionsPanePlacementMode
+    {
+        Left,
+        Right,
+        Auto,
+        ReverseAuto,
+    }
+}

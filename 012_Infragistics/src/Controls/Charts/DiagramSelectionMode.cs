@@ -1,0 +1,9 @@
+namespace Infragistics.Controls.Charts
+{
+    public enum DiagramSelectionMode
+    {
+        None,
+        Single,
+        Multiple
+    }
+}

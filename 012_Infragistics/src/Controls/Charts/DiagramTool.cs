@@ -1,0 +1,8 @@
+namespace Infragistics.Controls.Charts
+{
+    public enum DiagramTool
+    {
+        Pointer,
+        Connector,
+    }
+}

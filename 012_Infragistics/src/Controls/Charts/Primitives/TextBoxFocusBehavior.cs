@@ -1,0 +1,9 @@
+namespace Infragistics.Controls.Charts.Primitives
+{
+	public enum TextBoxFocusBehavior
+	{
+		SelectAllText,
+		CaretAtStart,
+		CaretAtEnd
+	}
+}

@@ -1,0 +1,10 @@
+namespace Infragistics.Controls.Charts
+{
+    public enum TreeDiagramLayoutNodeFlowDirection
+    {
+        Below,
+        Left,
+        Right,
+        Above
+    }
+}

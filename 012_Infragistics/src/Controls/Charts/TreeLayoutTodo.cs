@@ -1,0 +1,9 @@
+namespace Infragistics.Controls.Charts
+{
+	internal struct TreeLayoutTodo
+	{
+		public DiagramNode Node;
+		public double X;
+		public double Y;
+	}
+}

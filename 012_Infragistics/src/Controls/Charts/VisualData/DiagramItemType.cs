@@ -1,0 +1,8 @@
+namespace Infragistics.Controls.Charts.VisualData
+{
+	public enum DiagramItemType
+	{
+		Node,
+		Connection
+	}
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace valviRelUpdater.Model
+{
+    public interface IDataService
+    {
+        void GetData(Action<DataItem, Exception> callback);
+    }
+}
