@@ -195,6 +195,7 @@ namespace Cloud
             {
                 bOK = WebDav_Download(path);
 
+                if (bOK)
                 using (var bw = new BinaryWriter(new FileStream(dest_filename, FileMode.Create)))
                 {
                     // Loops over BufferLength, not Count; ToByte returns 0 for every index at or
@@ -212,8 +213,8 @@ namespace Cloud
             return bOK;
         }
         /// <summary>
-        /// Sends the internal buffer, not the argument; buffer is only an output that receives the
-        /// internal instance afterwards.
+        /// Sends buffer, which then becomes the internal buffer, so the next Download overwrites
+        /// what the caller holds.
         /// </summary>
         public bool Upload(string path, ref DataBufferClass buffer)
         {
@@ -221,6 +222,7 @@ namespace Cloud
 
             try
             {
+                MyBuffer = buffer;
                 bOK = WebDav_Upload(path, null);
                 buffer = MyBuffer;
             }
@@ -413,14 +415,13 @@ namespace Cloud
         }
         private bool WebDav_CreateDirectory(string path)
         {
-            bool bOK = false;
+            // Folders that already exist count as success.
+            bool bOK = true;
             Uri uri;
 
             uri = GetDavUri(path);
 
-            // Splits only on backslashes; a path that uses slashes stays a single part and creates
-            // only the last folder.
-            string[] parts = path.Split('\\');
+            string[] parts = path.Split('\\', '/');
             for (int i=0; i<parts.Length; i++)
             {
                 if (i > 0)
