@@ -152,7 +152,7 @@ namespace valviRel.DeviceInfo
         {
             get
             {
-                if ((this.MainVersion >= 1) && (this.SubVersion >= 30))//z.B. 1.30
+                if ((this.MainVersion > 1) || ((this.MainVersion == 1) && (this.SubVersion >= 30)))//z.B. 1.30
                     return true;
                 else
                     return false;

@@ -4,6 +4,7 @@ namespace valviRel.Utilities
     {
         NONE = -1,
         PRESSURE = 0,
+        ABSOLUT = PRESSURE,
         TEMPERATURE = 1,
         HUMITY = 2,
         STROM = 3,

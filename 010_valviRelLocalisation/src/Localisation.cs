@@ -26,6 +26,7 @@ namespace valviRel.Localisation
             RESOURCE_COMMON = 0,
             RESOURCE_DE90_PARA = 1,
             RESOURCE_EA1x_PARA = 2,
+            CONFIG_MENU = RESOURCE_DE90_PARA,
             RESOURCE_OPTIONS = 3
         }
 
