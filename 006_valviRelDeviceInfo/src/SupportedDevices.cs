@@ -67,7 +67,12 @@ namespace valviRel.DeviceInfo
             /// <summary>
             /// Digital energy measuring station, FT90, PiS 3190
             /// </summary>
-            DE90 =1 
+            DE90 =1,
+
+            // Namen in 004 (Touch_SioIO_Class): HOME = EA15-Klasse, INDUSTRY = DE90-Klasse
+            VIEW_CLASS_NONE = INVALID,
+            VIEW_CLASS_HOME = EA15,
+            VIEW_CLASS_INDUSTRY = DE90
         }
 
         private DeviceList _DeviceType;

@@ -22,6 +22,10 @@ namespace valviRel.Communication.SIO
         protected int SioEndezeichen = (int)STEUERZEICHEN_LISTE.ETX;
 
         public SioBase() { }
+        public bool Open(string port)
+        {
+            return Open(port, null);
+        }
         public bool Open(string port, ProgressBarUserControlViewModel pb)
         {
             try

@@ -159,7 +159,10 @@ namespace valviRel.Communication.USB
                         SioProgressbar.Value = 0;
                     }
 
-                    SioTransfer(SIO_CMD_LIST.CMD_SIO_READ_PARAMETER_VALUE, 4, tx_bytes, out rx_count, out rx_bytes, pb);
+                    if (SioTransfer(SIO_CMD_LIST.CMD_SIO_READ_PARAMETER_VALUE, 4, tx_bytes, out rx_count, out rx_bytes, pb) != SIO_STATUS_LIST.OK)
+                    {
+                        rx_count = 0;
+                    }
                 }
                 if (!leavePortOpen)
                 {
@@ -187,7 +190,7 @@ namespace valviRel.Communication.USB
 
             if (!Simulation)
             {
-                if (KeepOpen && !IsOpen)
+                if (!IsOpen)
                 {
                     Open(ComPort);
                 }
