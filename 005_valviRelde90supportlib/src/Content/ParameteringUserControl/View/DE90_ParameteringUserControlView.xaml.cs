@@ -8,7 +8,6 @@
  */
 using GalaSoft.MvvmLight.Messaging;
 using Infragistics.Windows.DataPresenter;
-using Infragistics.Windows.Editors;
 using valviRel.de90_support_lib.Content.ParameteringUserControl.ViewModel;
 using valviRel.de90_support_lib.Definitions;
 using valviRel.de90_support_lib.Model;

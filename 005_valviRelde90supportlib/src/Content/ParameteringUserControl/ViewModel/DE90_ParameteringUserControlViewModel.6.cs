@@ -8,7 +8,6 @@ using System.Windows;
 using Microsoft.Win32;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command;
-using Infragistics.Collections;
 using valviRel.Application_Settings.Properties;
 using valviRel.common_lib.Controller;
 using valviRel.common_lib.Model;

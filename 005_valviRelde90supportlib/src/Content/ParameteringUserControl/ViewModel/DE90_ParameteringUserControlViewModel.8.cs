@@ -2,7 +2,6 @@ using GalaSoft.MvvmLight.CommandWpf;
 
 using System;
 
-using Infragistics.Controls.Dialogs;
 
 using valviRel.common_lib.Model.enums;
 using valviRel.de90_support_lib.Model;
@@ -15,7 +14,6 @@ using Infragistics.Windows.DataPresenter;
 using Infragistics.Windows.DataPresenter.Events;
 using valviRel.UserAuthentification;
 using System.Windows.Controls;
-using Infragistics.Windows.Editors;
 using valviRel.de90_support_lib.Util.dynFilter;
 using System.IO.Ports;
 using valviRel.de90_support_lib.Connection;

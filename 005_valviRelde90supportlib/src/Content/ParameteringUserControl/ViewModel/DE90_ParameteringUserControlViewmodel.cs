@@ -24,7 +24,6 @@ using valviRel.UserAuthentification;
 using valviRel.Application_Settings;
 using System.Security.Policy;
 using System.Security.Cryptography;
-using Infragistics.Windows.Controls;
 using valviRel.Dialogs;
 using Cloud;
 

@@ -3,9 +3,6 @@
  * the markup, and it adds a label border handler and two empty tree Loaded handlers.
  */
 using Infragistics.Windows.DataPresenter;
-using Infragistics.Windows.Editors;
-using Infragistics.Windows.Editors.Events;
-using Infragistics.Windows.Helpers;
 using valviRel.ea1x_support_lib.Content.ParameteringUserControl.ViewModel;
 using System.Windows;
 using System.Windows.Controls;

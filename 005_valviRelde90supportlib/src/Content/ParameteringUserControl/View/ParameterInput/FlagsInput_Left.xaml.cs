@@ -1,4 +1,3 @@
-using Infragistics.Windows.Editors;
 using System.Windows.Controls;
 
 

@@ -1,5 +1,4 @@
 using Infragistics.Windows.DataPresenter;
-using Infragistics.Windows.Editors;
 using System.Windows;
 using System.Windows.Controls;
 
