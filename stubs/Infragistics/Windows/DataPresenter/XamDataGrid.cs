@@ -6,7 +6,7 @@
  * cell, sorts by a field when its label is clicked, and raises its routed events with itself as source:
  * CellActivating/CellActivated and SelectedItemsChanging when a cell becomes active, Sorting before a
  * sort, EditModeStarting and CellChanged while a cell is edited. ScrollInfo is the ScrollViewer's
- * scrolling part (null until the template is applied).
+ * scrolling part (null until that ScrollViewer is templated).
  */
 using System;
 using System.Collections;
@@ -114,9 +114,14 @@ namespace Infragistics.Windows.DataPresenter
 
         public ObservableCollection<FieldLayout> FieldLayouts { get; } = new ObservableCollection<FieldLayout>();
 
-        public IScrollInfo ScrollInfo { get; private set; }
+        /// <summary>The part of the template's ScrollViewer that scrolls the rows; null until that ScrollViewer is templated.</summary>
+        public IScrollInfo ScrollInfo
+        {
+            get { return scrollViewer?.Template?.FindName("PART_ScrollContentPresenter", scrollViewer) as IScrollInfo; }
+        }
 
         private Panel recordsPanel;
+        private ScrollViewer scrollViewer;
         private CellValuePresenter activeCell;
         private object selectedItem;
         private string sortField;
@@ -145,13 +150,7 @@ namespace Infragistics.Windows.DataPresenter
         {
             base.OnApplyTemplate();
             recordsPanel = GetTemplateChild("PART_Records") as Panel;
-            ScrollViewer viewer = GetTemplateChild("PART_ScrollViewer") as ScrollViewer;
-            ScrollInfo = null;
-            if (viewer != null)
-            {
-                viewer.ApplyTemplate();
-                ScrollInfo = viewer.Template?.FindName("PART_ScrollContentPresenter", viewer) as IScrollInfo;
-            }
+            scrollViewer = GetTemplateChild("PART_ScrollViewer") as ScrollViewer;
             ShowRecords();
         }
 
@@ -168,12 +167,16 @@ namespace Infragistics.Windows.DataPresenter
                 return;
 
             PropertyDescriptorCollection fields = GetFields(source);
-            IEnumerable<object> records = source.Cast<object>();
+            IEnumerable<object> records = source.Cast<object>().Where(record => record != null);
             if (FieldLayouts.Count > 0)
                 records = records.Where(FieldLayouts[0].IsMatch);
             if (sortField != null)
             {
-                Func<object, object> key = record => TypeDescriptor.GetProperties(record)[sortField]?.GetValue(record);
+                Func<object, object> key = record =>
+                {
+                    object value = TypeDescriptor.GetProperties(record)[sortField]?.GetValue(record);
+                    return value == null || value is IComparable ? value : value.ToString();
+                };
                 records = sortDescending
                     ? records.OrderByDescending(key, Comparer<object>.Default)
                     : records.OrderBy(key, Comparer<object>.Default);
