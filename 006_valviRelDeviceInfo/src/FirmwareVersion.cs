@@ -28,7 +28,11 @@ namespace valviRel.DeviceInfo
         {
             LESS = -1,
             EQUAL=0,
-            GREATER = 1
+            GREATER = 1,
+            // Namen in 008
+            Minor = LESS,
+            Equal = EQUAL,
+            Major = GREATER
         }
 
         private string VersionString;

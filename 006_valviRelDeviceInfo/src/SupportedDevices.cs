@@ -32,7 +32,12 @@ namespace valviRel.DeviceInfo
 
 
             DE91 = 6,
-            DD90 = 7
+            DD90 = 7,
+
+            // Namen in 008 (SelectUSBDevice)
+            UNDEFINED = INVALID,
+            EA10 = EA15,
+            EA11 = EA16
         }
 
 

@@ -26,7 +26,11 @@ namespace valviRel.Localisation
             RESOURCE_COMMON = 0,
             RESOURCE_DE90_PARA = 1,
             RESOURCE_EA1x_PARA = 2,
-            RESOURCE_OPTIONS = 3
+            RESOURCE_OPTIONS = 3,
+            // Namen in 008: EA1x-Menues und -Parameter (ea1x_pdef), allgemeine Texte (ResStrings)
+            SDK = RESOURCE_EA1x_PARA,
+            StringResources = RESOURCE_EA1x_PARA,
+            STRINGS = RESOURCE_COMMON
         }
 
         private static ResourceManager resMgr = new ResourceManager("valviRel.Localisation.Properties.ResStrings", Assembly.GetExecutingAssembly());

@@ -50,7 +50,8 @@ namespace valviRel.UserAuthentification
         {
             INVALID = 0,
             EA1x,
-            DE90
+            DE90,
+            CROPA = EA1x    // Name in 008 (Touch_Parameter_DataClass)
         };
         #endregion
         private UserClassesListe _UserClass;

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 
@@ -19,7 +20,12 @@ namespace valviRel.common_lib.Model
       KANAL1 = 1,
       KANAL2 = 2,
       KANAL3 = 3,
-      KANAL4 = 4     // lichtMaster
+      KANAL4 = 4,     // lichtMaster
+      // Namen in 008
+      KANAL_1 = KANAL1,
+      KANAL_2 = KANAL2,
+      KANAL_3 = KANAL3,
+      KANAL_4 = KANAL4
     };
 
     /// <summary>
@@ -36,7 +42,7 @@ namespace valviRel.common_lib.Model
       {
         kanal = KANAL_LISTE.DEAKTIV;
       }
-      else if (k_index >= Enum.GetValues(typeof(KANAL_LISTE)).Length - 1)
+      else if (k_index >= Enum.GetValues(typeof(KANAL_LISTE)).Cast<int>().Distinct().Count() - 1)   // Alias-Namen nicht mitzaehlen
       {
         kanal = KANAL_LISTE.DEAKTIV;
       }

@@ -12,7 +12,10 @@ namespace valviRel.common_lib.Model
     {
       ANZEIGEWERT,
       INPUT,
-      OUTPUT
+      OUTPUT,
+      // Namen in 008 (EA1x_RealTimeUserControlViewModel: Messwert, Ausgangswert)
+      MEASUREMENT = ANZEIGEWERT,
+      DISPLAY = OUTPUT
     };
 
     private const int MAX_CHANNEL = 3;

@@ -6,11 +6,6 @@ namespace valviRel.ea1x_support_lib.Model
     using System.Linq;
     using System.Xml.Serialization;
     using System.Windows.Controls;
-    using Infragistics.Controls.Charts;
-    using valviRel.ea1x_support_lib.Controls;
-    using valviRel.ea1x_support_lib.Classes.General;
-    using valviRel;
-    using valviRel.Dialogs.General;
     [Serializable]
     public partial class TouchDefinesClass_Obsolt : DataClassBase
     {

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using valviRel.ea1x_support_lib.Content.ParameteringUserControl.ViewModel;
-using valviRel.common_lib.Model.enums;
+using static valviRel.common_lib.Model.enums;
 
 
 namespace valviRel.ea1x_support_lib.Model

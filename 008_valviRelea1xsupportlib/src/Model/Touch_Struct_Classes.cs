@@ -1,15 +1,13 @@
 using System;
 using System.Collections.Generic;
 
-using Utilities.Helper;
 using valviRel.common_lib;
 using valviRel.common_lib.Model;
 
 
 namespace valviRel.ea1x_support_lib.Model
 {
-    [Serializable]
-    public class TouchDefinesClass_Obsolt : DataClassBase
+    public partial class TouchDefinesClass_Obsolt : DataClassBase
     {
         public enum EDIT_TYPE_LIST
         {
@@ -183,7 +181,8 @@ namespace valviRel.ea1x_support_lib.Model
             PELNENIX_DEVELOPMENT = 0,                // F.SW = PELNENIX Softwareing / Hardware Ing. 
             PELNENIX_PRODUKTION,                     // F.FA
             CLIENT_USER_HIGH_LEVEL,                 // Kunde mit höheren Rechten
-            CLIENT_USER_LOW_LEVEL                   // Kunde mit lehren Rechten
+            CLIENT_USER_LOW_LEVEL,                  // Kunde mit lehren Rechten
+            CONFIGURATOR_WINDOWS_GROUP = PELNENIX_DEVELOPMENT   // alle Spalten der Parameterfenster (UpdateVisibility)
         }
 
         public enum VALUE_LIST          // Mapping aus ACCESS_LIST. Ist im Kunden-Programm vorgegeben

@@ -28,7 +28,14 @@ namespace valviRel.UserAuthentification.EA1x
         {
             ACCESS_LOCK = 0,
             ACCESS_VIEW,
-            ACCESS_MODIFY
+            ACCESS_MODIFY,
+            // Namen in 008: Zugriff auf einen Parameter
+            DENY = ACCESS_LOCK,
+            READ_ONLY = ACCESS_VIEW,
+            WRITE = ACCESS_MODIFY,
+            // Namen in 008, verglichen mit dem Benutzerindex (ACCESS_LEVEL_LIST.USER_UNKNOWN / USER_VIEW)
+            ENDUSER = ACCESS_LOCK,
+            VIEWER = ACCESS_VIEW
         }
         #endregion
 

@@ -11,16 +11,9 @@ using System.Windows.Controls;
 using MvvmDialogs;
 using valviRel.ea1x_support_lib.Content.ParameteringUserControl.ViewModel;
 using GalaSoft.MvvmLight.Command;
-using Infragistics;
 using Infragistics.Windows.DataPresenter;
-using Infragistics.Windows.Editors.Events;
-using Infragistics.Windows.Editors;
-using Infragistics.Windows.Helpers;
 using valviRel.Localisation;
 using System.Linq;
-using DeviceInfo.Device.Communication.Interfaces;
-using DeviceInfo.Device.Communication;
-using DeviceInfo.Device.Communication.Serial;
 using System.Windows.Threading;
 using valviRel.ea1x_support_lib.Content.ParameteringUserControl.View.ParameterInput;
 

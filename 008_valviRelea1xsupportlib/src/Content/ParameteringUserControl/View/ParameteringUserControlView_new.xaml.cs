@@ -2,9 +2,7 @@
  * Hosts only the left side menu control inside a plain grid; the constructor just loads the
  * markup.
  */
-using Infragistics.Windows.Editors;
 using valviRel.ea1x_support_lib.Content.ParameteringUserControl.ViewModel;
-using MvvmDialogs;
 using System.Windows;
 using System.Windows.Controls;
 

@@ -2,10 +2,6 @@
  * Code-behind for a left side menu that holds a connect button and the left tree. It only loads
  * the markup, and it adds a label border handler and two empty tree Loaded handlers.
  */
-using Infragistics.Windows.DataPresenter;
-using Infragistics.Windows.Editors;
-using Infragistics.Windows.Editors.Events;
-using Infragistics.Windows.Helpers;
 using valviRel.ea1x_support_lib.Content.ParameteringUserControl.ViewModel;
 using System.Windows;
 using System.Windows.Controls;

@@ -7,7 +7,6 @@ using System.Windows.Documents;
 using System.Windows.Media;
 using System.Windows.Controls;
 using System.Windows.Input;
-using Infragistics.Windows.DataPresenter;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Ioc;
 using GalaSoft.MvvmLight.CommandWpf;
@@ -835,7 +834,7 @@ namespace valviRel.ea1x_support_lib.Content.ParameteringUserControl.ViewModel
             int index = UserGroupIndex;
             Touch_UserGroups_DataClass.ACCESS_GROUP_LIST group;
 
-            group = Touch_UserGroups_DataClass.DataItemsDefines[index].Value;
+            group = (Touch_UserGroups_DataClass.ACCESS_GROUP_LIST)Touch_UserGroups_DataClass.DataItemsDefines[index].Value;
 
             switch(group)
             { 

@@ -22,6 +22,7 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.IO;
+using System.Linq;
 using System.Text;
 using System.Windows.Threading;
 using static valviRel.common_lib.Model.MesswertSpeicher;
@@ -44,6 +45,9 @@ namespace valviRel.ea1x_support_lib.Content.RealTimeUserControl.ViewModel
         /// channels than this would index past the array.
         /// </summary>
         private const int MAX_CHANNEL = 4;
+
+        // Anzahl der Messwert-Typen ohne ihre Alias-Namen (MEASUREMENT, DISPLAY)
+        private static readonly int MESSWERT_TYP_COUNT = Enum.GetValues(typeof(MESSWERT_TYP)).Cast<int>().Distinct().Count();
 
         public enum REAL_TIME_STATUS
         {
@@ -111,7 +115,7 @@ namespace valviRel.ea1x_support_lib.Content.RealTimeUserControl.ViewModel
         /// InitMesswertSpeicher fills the whole grid or SetChartInfo creates a single entry on
         /// demand; readers go through GetChartInfo and check for null.
         /// </summary>
-        private ChartInfoClass[,] MyChartInfo = new ChartInfoClass[MAX_CHANNEL, Enum.GetValues(typeof(MESSWERT_TYP)).Length];
+        private ChartInfoClass[,] MyChartInfo = new ChartInfoClass[MAX_CHANNEL, MESSWERT_TYP_COUNT];
 
         /// <summary>
         /// Chart points; assigned a new empty collection only in IntervallTimer_Start, so it is
@@ -144,7 +148,7 @@ namespace valviRel.ea1x_support_lib.Content.RealTimeUserControl.ViewModel
             OnButtonAA2Command = new RelayCommand(OnButtonAA2Action);
             OnButtonAA3Command = new RelayCommand(OnButtonAA3Action);
 
-            MyChartInfo = new ChartInfoClass[MAX_CHANNEL, Enum.GetValues(typeof(MESSWERT_TYP)).Length];
+            MyChartInfo = new ChartInfoClass[MAX_CHANNEL, MESSWERT_TYP_COUNT];
         }
 
         /// <summary>
@@ -210,7 +214,7 @@ namespace valviRel.ea1x_support_lib.Content.RealTimeUserControl.ViewModel
                 // for all four columns.
                 for (int i = 0; i < MAX_CHANNEL; i++)
                 {
-                    for (int j = 0; j < (int)(Enum.GetValues(typeof(MESSWERT_TYP)).Length); j++)
+                    for (int j = 0; j < (int)(MESSWERT_TYP_COUNT); j++)
                     {
                         // Each entry gets the same span and interval as the store, so grid
                         // statistics cover the same window.
@@ -2265,7 +2269,7 @@ namespace valviRel.ea1x_support_lib.Content.RealTimeUserControl.ViewModel
 
                 // The row index doubles as the MESSWERT_TYP cast, so row order follows the enum's
                 // declared values.
-                for (int i=0; i< (int)(Enum.GetValues(typeof(MESSWERT_TYP)).Length); i++)
+                for (int i=0; i< (int)(MESSWERT_TYP_COUNT); i++)
                 { 
                     DataGridItem_Messwerte d = new DataGridItem_Messwerte((int)i);
 
