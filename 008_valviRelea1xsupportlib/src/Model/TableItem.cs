@@ -60,7 +60,7 @@ namespace valviRel.ea1x_support_lib.Model
                 bRet = ((dLeft >= 0) && (this.LeftValue <= 20.5));
             }
 
-            bRet = ((dRight >= -999999) && (dRight <= 999999));
+            bRet &= ((dRight >= -999999) && (dRight <= 999999));
             this.LimitOK = bRet;
         }
 

@@ -156,7 +156,7 @@ namespace valviRel.ea1x_support_lib.Model
         public static readonly int[] HARDWARE_CHECK = new int[] { 410, 411, 416, 418, 419 };
         public static readonly int[] SP_ASSIGNMENT = new int[] { 148, 154, 160, 166 };
         public static readonly int[] FORMAT_INTEGER_DIGITS = new int[] { 24, 56, 88, 120 };
-        public static readonly int[] FORMAT_DECIMAL_PLACES = new int[] { 23 ,5,87,119 };
+        public static readonly int[] FORMAT_DECIMAL_PLACES = new int[] { 23, 55, 87, 119 };
         public static readonly int[] TABLE_DATA_COUNT = new int[] { 452, 453, 454, 455 };
 
     }

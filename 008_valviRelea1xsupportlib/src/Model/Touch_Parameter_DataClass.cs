@@ -110,6 +110,10 @@ namespace valviRel.ea1x_support_lib.Model
             this.MyDeviceInfo = (DeviceInfoClass)info.GetValue("Touch_Parameter_DataClass_DeviceInfo", typeof(DeviceInfoClass));
             this.MyParameters = (List<ParameterItem>)info.GetValue("Touch_Parameter_DataClass_MyParameters", typeof(List<ParameterItem>));
             this.MySearch = (Touch_Data_Search)info.GetValue("Touch_Parameter_DataClass_SearchText", typeof(Touch_Data_Search));
+            MyMeasuring = new MeasuringValueClass();
+            MyUserAuthentication = new UserAuthentication(valviRel.UserAuthentification.UserAuthentication.UserClassesListe.CROPA);
+            foreach (ParameterItem p in MyParameters)
+                SaveDevicePassword(p);
         }
 
         private valviRel.common_lib.Model.enums.VIEWS AssignedView = enums.VIEWS.none;
@@ -734,7 +738,7 @@ namespace valviRel.ea1x_support_lib.Model
 				for (int i = 0; i < count && (valid != false); i++)
 				{
 					ParameterItem item1 = dc.GetParameterFromListIndex(i);
-                    if (!side_menu.IsParameterEnable(item1.Index))
+                    if ((item1 != null) && !side_menu.IsParameterEnable(item1.Index))
                     {
                         continue;
                     }

@@ -401,9 +401,9 @@ namespace valviRel.ea1x_support_lib.Content.ParameteringUserControl.ViewModel
 
         private BreadCrumb MyBreadCrumb = new BreadCrumb();
 
-        public SideMenuTree MySideMenuTree_Left = new SideMenuTree();
+        public SideMenuTree MySideMenuTree_Left = new SideMenuTree(enums.VIEWS.LEFT);
 
-        public SideMenuTree MySideMenuTree_Right = new SideMenuTree();
+        public SideMenuTree MySideMenuTree_Right = new SideMenuTree(enums.VIEWS.RIGHT);
 
         private Touch_ParameteringUserControl_DataClass MyClassData = new Touch_ParameteringUserControl_DataClass();
 
@@ -940,7 +940,8 @@ namespace valviRel.ea1x_support_lib.Content.ParameteringUserControl.ViewModel
                         break;
                     case TouchDefinesClass.EDIT_TYPE_LIST.COMBO_EDITOR:
                         new_index = GetComboBoxIndexFromString(param, value.ToString());
-                        new_index += Convert.ToInt32(define.LimitValueMin);
+                        if (define.ValueList.Count == 0)
+                            new_index += Convert.ToInt32(define.LimitValueMin);
 
                         res = data.SetParameterValueFromParameterIndex(index, new_index.ToString());
                         break;

@@ -612,7 +612,7 @@ namespace valviRel.ea1x_support_lib.Content.ParameteringUserControl.ViewModel
             {
                 ActiveDataGridItem = xdg.ActiveDataItem as DataGridItem;
 
-                if (ActiveDataGridItem != null && ActiveDataGridItem.UserAccess == UserAuthentification.EA1x.AccessLevelClass.ACCESS_LIST.ENDUSER.ToString())
+                if (ActiveDataGridItem != null && ActiveDataGridItem.UserAccess == UserAuthentification.EA1x.AccessLevelClass.ACCESS_LIST.WRITE.ToString())
                     SetParameterInputArea(enums.VIEWS.LEFT, ActiveDataGridItem);
             }
 

@@ -62,8 +62,8 @@ namespace valviRel.ea1x_support_lib.Content.ParameteringUserControl.ViewModel
 
         private void InitCommandsRight()
         {
-            CellChangedCommand_Right = new GalaSoft.MvvmLight.Command.RelayCommand<Infragistics.Windows.DataPresenter.Events.CellChangedEventArgs>(CellChanged_LeftAction);
-            OnDataGridSortingCommand_Right = new GalaSoft.MvvmLight.Command.RelayCommand<Infragistics.Windows.DataPresenter.Events.SortingEventArgs>(OnDataGridSorting_LeftAction);
+            CellChangedCommand_Right = new GalaSoft.MvvmLight.Command.RelayCommand<Infragistics.Windows.DataPresenter.Events.CellChangedEventArgs>(CellChanged_RightAction);
+            OnDataGridSortingCommand_Right = new GalaSoft.MvvmLight.Command.RelayCommand<Infragistics.Windows.DataPresenter.Events.SortingEventArgs>(OnDataGridSorting_RightAction);
             OnMouseLeftButtonDown_Right_Command = new GalaSoft.MvvmLight.Command.RelayCommand(OnMouseLeftButtonDown_Right_Action);
             OnCellActivatingCommand_Right = new GalaSoft.MvvmLight.Command.RelayCommand<Infragistics.Windows.DataPresenter.Events.CellActivatingEventArgs>(OnCellActivating_RightAction);
             OnCellActivatedCommand_Right = new GalaSoft.MvvmLight.Command.RelayCommand<Infragistics.Windows.DataPresenter.Events.CellActivatedEventArgs>(OnCellActivated_RightAction);
@@ -110,10 +110,10 @@ namespace valviRel.ea1x_support_lib.Content.ParameteringUserControl.ViewModel
 
         public ParameteringUserControlViewModel.VIEW_MODES ParameterViewMode_Right
         {
-            get { return _ParameterViewMode_Right; }
+            get { return MyClassData._ParameterViewMode_Right; }
             set
             {
-                _ParameterViewMode_Right = value;
+                MyClassData._ParameterViewMode_Right = value;
                 RaisePropertyChanged(() => ParameterViewMode_Right);
 
             }
@@ -128,28 +128,28 @@ namespace valviRel.ea1x_support_lib.Content.ParameteringUserControl.ViewModel
 
         public double DataGridVerticalOffset_Right
         {
-            get { return _DataGridVerticalOffset_Right; }
+            get { return MyClassData._DataGridVerticalOffset_Right; }
             set
             {
-                _DataGridVerticalOffset_Right = value;
+                MyClassData._DataGridVerticalOffset_Right = value;
             }
         }
 
         public bool DataGridResetVerticalOffset_Right
         {
-            get { return _DataGridResetVerticalOffset_Right; }
+            get { return MyClassData._DataGridResetVerticalOffset_Right; }
             set
             {
-                _DataGridResetVerticalOffset_Right = value;
+                MyClassData._DataGridResetVerticalOffset_Right = value;
             }
         }
 
         public bool DataGridKeepVerticalOffset_Right
         {
-            get { return _DataGridKeepVerticalOffset_Right; }
+            get { return MyClassData._DataGridKeepVerticalOffset_Right; }
             set
             {
-                _DataGridKeepVerticalOffset_Right = value;
+                MyClassData._DataGridKeepVerticalOffset_Right = value;
             }
         }
 
@@ -598,7 +598,7 @@ namespace valviRel.ea1x_support_lib.Content.ParameteringUserControl.ViewModel
             if (xdg != null)
             {
                 ActiveDataGridItem = xdg.ActiveDataItem as DataGridItem;
-                if (ActiveDataGridItem != null && ActiveDataGridItem.UserAccess == UserAuthentification.EA1x.AccessLevelClass.ACCESS_LIST.ENDUSER.ToString())
+                if (ActiveDataGridItem != null && ActiveDataGridItem.UserAccess == UserAuthentification.EA1x.AccessLevelClass.ACCESS_LIST.WRITE.ToString())
                     SetParameterInputArea(enums.VIEWS.RIGHT, ActiveDataGridItem);
             }
 

@@ -225,6 +225,19 @@ namespace valviRel.ea1x_support_lib.Content.ParameteringUserControl.ViewModel
         {
         }
 
+        // Baum eines Parameterfensters (LEFT/RIGHT); ohne Seite (PrintHelper) das gewaehlte Fenster
+        private common_lib.Model.enums.VIEWS View = common_lib.Model.enums.VIEWS.NONE;
+
+        public SideMenuTree(common_lib.Model.enums.VIEWS view)
+        {
+            View = view;
+        }
+
+        private common_lib.Model.enums.VIEWS OwnView(ParameteringUserControlViewModel pViewModel)
+        {
+            return (View != common_lib.Model.enums.VIEWS.NONE) ? View : pViewModel.SelectedParameterWindow;
+        }
+
         public ParameteringUserControlViewModel ParameterViewModel
         {
             get
@@ -245,7 +258,7 @@ namespace valviRel.ea1x_support_lib.Content.ParameteringUserControl.ViewModel
         private bool IsMenuItemEnable(SideMenuTree_Defines.MENU_ITEM_LIST mn_index, DataTreeMenuItem item)
         {
             ParameteringUserControlViewModel pViewModel = ParameterViewModel;
-            Model.Touch_Parameter_DataClass dc = pViewModel.GetData(pViewModel.SelectedParameterWindow);
+            Model.Touch_Parameter_DataClass dc = pViewModel.GetData(OwnView(pViewModel));
             bool ret = false;
             if (dc != null)
             {
@@ -273,7 +286,7 @@ namespace valviRel.ea1x_support_lib.Content.ParameteringUserControl.ViewModel
         private bool AddUnknownParameter(ref ObservableCollection<MenuLevel1> _menuLevel1)
         {
             ParameteringUserControlViewModel pViewModel = ParameterViewModel;
-            Model.Touch_Parameter_DataClass dc = pViewModel.GetData(pViewModel.SelectedParameterWindow);
+            Model.Touch_Parameter_DataClass dc = pViewModel.GetData(OwnView(pViewModel));
             bool added = false;
             string index_list = "";
             if (dc != null)
@@ -305,7 +318,7 @@ namespace valviRel.ea1x_support_lib.Content.ParameteringUserControl.ViewModel
         private bool AddSearchItem2DataTree(ref ObservableCollection<MenuLevel1> _menuLevel1)
         {
             ParameteringUserControlViewModel pViewModel = ParameterViewModel;
-            Model.Touch_Parameter_DataClass dc = pViewModel.GetData(pViewModel.SelectedParameterWindow);
+            Model.Touch_Parameter_DataClass dc = pViewModel.GetData(OwnView(pViewModel));
             bool added = (!String.IsNullOrEmpty(SearchText));
             if (added)
             {
