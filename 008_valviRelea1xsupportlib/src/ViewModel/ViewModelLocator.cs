@@ -1,5 +1,7 @@
 using CommonServiceLocator;
 using GalaSoft.MvvmLight.Ioc;
+using MvvmDialogs;
+using valviRel.Utilities.ProgressBarUserControl.ViewModel;
 using valviRel.ea1x_support_lib.Content.ParameteringUserControl.ViewModel;
 using valviRel.ea1x_support_lib.Content.RealTimeUserControl.ViewModel;
 
@@ -17,6 +19,12 @@ namespace valviRel.ea1x_support_lib.ViewModel
         public ViewModelLocator()
         {
             ServiceLocator.SetLocatorProvider(() => SimpleIoc.Default);
+
+            // ParameteringUserControlViewModel(IDialogService), Touch_SioIO_Class (ProgressBarUserControlViewModel)
+            if (!SimpleIoc.Default.IsRegistered<IDialogService>())
+                SimpleIoc.Default.Register<IDialogService>(() => new DialogService());
+            if (!SimpleIoc.Default.IsRegistered<ProgressBarUserControlViewModel>())
+                SimpleIoc.Default.Register<ProgressBarUserControlViewModel>();
 
             SimpleIoc.Default.Register<ParameteringUserControlViewModel>();
             SimpleIoc.Default.Register<EA1x_RealTimeUserControlViewModel>();
