@@ -14,9 +14,6 @@ using GalaSoft.MvvmLight.Command;
 using Infragistics.Windows.DataPresenter;
 using valviRel.Localisation;
 using System.Linq;
-using DeviceInfo.Device.Communication.Interfaces;
-using DeviceInfo.Device.Communication;
-using DeviceInfo.Device.Communication.Serial;
 using System.Windows.Threading;
 using valviRel.ea1x_support_lib.Content.ParameteringUserControl.View.ParameterInput;
 
