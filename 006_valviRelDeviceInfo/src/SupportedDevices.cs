@@ -37,7 +37,11 @@ namespace valviRel.DeviceInfo
             // Namen in 008 (SelectUSBDevice)
             UNDEFINED = INVALID,
             EA10 = EA15,
-            EA11 = EA16
+            EA11 = EA16,
+
+            // Namen in 013: kein Geraet
+            Non = INVALID,
+            None = INVALID
         }
 
 
@@ -77,7 +81,13 @@ namespace valviRel.DeviceInfo
             // Namen in 004 (Touch_SioIO_Class): HOME = EA15-Klasse, INDUSTRY = DE90-Klasse
             VIEW_CLASS_NONE = INVALID,
             VIEW_CLASS_HOME = EA15,
-            VIEW_CLASS_INDUSTRY = DE90
+            VIEW_CLASS_INDUSTRY = DE90,
+
+            // Namen in 013 (MainWindowViewModel, MainModel)
+            EA1x = EA15,
+            ViewClass_None = INVALID,
+            ViewClass_EA1x = EA15,
+            ViewClass_DE90 = DE90
         }
 
         private DeviceList _DeviceType;

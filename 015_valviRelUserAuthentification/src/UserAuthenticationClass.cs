@@ -44,14 +44,25 @@ namespace valviRel.UserAuthentification
         {
             INVALID = 0,
             DEVICE,
-            VALVIREL
+            VALVIREL,
+            // Namen in 013: EA1x = Anmeldung am Geraet, valviRel/OFFLINE = Anmeldung in valviRel (ohne Geraet)
+            NON = INVALID,
+            EA1x = DEVICE,
+            valviRel = VALVIREL,
+            OFFLINE = VALVIREL
         }
         public enum UserClassesListe
         {
             INVALID = 0,
             EA1x,
             DE90,
-            CROPA = EA1x    // Name in 008 (Touch_Parameter_DataClass)
+            CROPA = EA1x,    // Name in 008 (Touch_Parameter_DataClass)
+            // Namen in 013 (MainWindowViewModel, MainModel)
+            Level_EA1x = EA1x,
+            Level_DE90 = DE90,
+            UserClass_Unknown = INVALID,
+            UserClass_EA11 = EA1x,
+            UserClass_DE90 = DE90
         };
         #endregion
         private UserClassesListe _UserClass;

@@ -221,6 +221,7 @@ namespace valviRel.de90_support_lib.Model
             USER_MANUFACTURER_DAC,
             USER_MANUFACTURER_ADC_DAC,
             RECOVERY,
+            REC_CONF_AND_MEAS = RECOVERY,   // Name in 013 (MainModel, Wiederherstellung)
         };
 
         private enum HeaderItemType

@@ -12,7 +12,7 @@ using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 
 using valviRel.common_lib.Model;
-using valviRel.common_lib.Model.enums;
+using static valviRel.common_lib.Model.enums;
 using valviRel.common_lib.Model.RealTimeUserControl;
 using valviRel.Utilities.ProgressBarUserControl.ViewModel;
 using valviRel.UserAuthentification;
@@ -67,7 +67,7 @@ namespace valviRel.Model
 
         public MainModel(IDialogService _dialogService)
         {
-            new UserAuthentication(UserAuthentication.UserClassesListe.UserClass_Unknown);
+            MyUserAuthentication = new UserAuthentication(UserAuthentication.UserClassesListe.UserClass_Unknown);
             dialogService = _dialogService;
         }
 
@@ -487,7 +487,7 @@ namespace valviRel.Model
             switch (ActiveViewClass)
             {
                 case ViewClassList.ViewClass_None:
-                    if (EA1x_ParameterVM.ReadFile(user, fname))
+                    if (EA1x_ParameterVM.ReadFile(user, fname, msg_option & ~MESSAGE_OPTIONS.MESSAGE_ERROR))   // die Fehlermeldung gibt der DE90-Versuch
                         ActiveDeviceType = EA1x_ParameterVM.DeviceType;
                     else if (DE90_ParameterVM.ReadFile(user, fname, msg_option))
                         ActiveDeviceType = DE90_ParameterVM.DeviceType;
@@ -801,7 +801,7 @@ namespace valviRel.Model
                 try
                 {
                     FileStream outputFile = new FileStream(fname, FileMode.Create, FileAccess.Write);
-                    string FileVersion_valviRelDocument = Settings.FileVersion_valviRelDocument;
+                    int FileVersion_valviRelDocument = Settings.FileVersion_valviRelDocument;
 
                     formatter.Serialize(outputFile, fileVersion);
                     formatter.Serialize(outputFile, EA1x_ParameterVM.MyValviRelData);

@@ -27,7 +27,12 @@ namespace valviRel.UserAuthentification.DE90
             USER_VALVIREL_VIEW = 513,
             USER_VALVIREL_EDIT = 514,
             USER_VALVIREL_ADMIN = 515,
-            USER_VALVIREL_MANUFACTURER = 516
+            USER_VALVIREL_MANUFACTURER = 516,
+            // Namen in 013 (Wiederherstellung erlaubt): Hersteller- und Service(Admin)-Anmeldung
+            ManufacturerClosedWindow = USER_MANUFACTURER,
+            ManufacturerOpenWindow = USER_MANUFACTURER,
+            ServiceClosedWindow = USER_ADMIN,
+            ServiceOpenWindow = USER_ADMIN
         };
         public static List<DataItem> DataItemsDefines =new List<DataItem>
         {

@@ -28,7 +28,10 @@ namespace valviRel.UserAuthentification.valviRel
             USER_VIEW = 1,
             USER_EDIT = 2,
             USER_ADMIN = 3,
-            USER_MANUFACTURER = 4
+            USER_MANUFACTURER = 4,
+            // Namen in 013 (Wiederherstellung erlaubt)
+            Manufactor_Mode = USER_MANUFACTURER,
+            Service_Mode = USER_ADMIN
         };
         public static List<DataItem> DataItemsDefines =new List<DataItem>
         {

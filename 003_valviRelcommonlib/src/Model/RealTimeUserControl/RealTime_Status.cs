@@ -10,7 +10,15 @@ namespace valviRel.common_lib.Model.RealTimeUserControl
         DISABLED = 0,
         ONLINE_START,
         ONLINE_PAUSE,
-        OFFLINE
+        OFFLINE,
+        // Namen in 013: RT_STOPED = gestoppt, Start moeglich; NOT_CONNECTED = keine Messung moeglich;
+        // COMMAND_AVAILABLE = Geraet verbunden, Start moeglich (nur aus NOT_CONNECTED gesetzt)
+        RT_NO_RT = DISABLED,
+        RT_ACTIVE = ONLINE_START,
+        RT_PAUSED = ONLINE_PAUSE,
+        RT_STOPED = OFFLINE,
+        NOT_CONNECTED = DISABLED,
+        COMMAND_AVAILABLE = OFFLINE
     }
 
     //--- Statische Klasse Realtimeüberwachung

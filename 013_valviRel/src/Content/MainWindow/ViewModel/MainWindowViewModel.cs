@@ -4,7 +4,7 @@ using GalaSoft.MvvmLight.Command;
 using Infragistics.Themes;
 using Infragistics.Windows.DockManager;
 using valviRel.common_lib.Model;
-using valviRel.common_lib.Model.enums;
+using static valviRel.common_lib.Model.enums;
 using valviRel.common_lib.Model.RealTimeUserControl;
 using valviRel.de90_support_lib.Content.ParameteringUserControl.ViewModel;
 using valviRel.de90_support_lib.Content.RealTimeUserControl.ViewModel;
@@ -229,7 +229,8 @@ namespace valviRel.Content.MainWindow.ViewModel
             {
                 #region EA1x HeaderText
                 var MyRealTimeVM = ServiceLocator.Current.GetInstance<EA1x_RealTimeUserControlViewModel>();
-                DE90_Parameter_DataClass de90_data;
+                var MyEA1xParameterVM = ServiceLocator.Current.GetInstance<ParameteringUserControlViewModel>();
+                Touch_Parameter_DataClass ea1x_data;
 
                 MyRealTimeVM.RealTimeWindowHeaderMiddle = timer_str;
 
@@ -238,10 +239,10 @@ namespace valviRel.Content.MainWindow.ViewModel
 
                 MyRealTimeVM.RealTimeWindowHeaderRight = timer_str;
 
-                de90_data = MyParameterVM.GetData(MyParameterVM.SelectedParameterWindow);
-                if (de90_data != null)
+                ea1x_data = MyEA1xParameterVM.GetData(MyEA1xParameterVM.SelectedParameterWindow);
+                if (ea1x_data != null)
                 {
-                    MyRealTimeVM.RealTimeWindowHeaderLeft = de90_data.DeviceKey;
+                    MyRealTimeVM.RealTimeWindowHeaderLeft = ea1x_data.DeviceKey;
                 }
                 #endregion
             }
@@ -2084,18 +2085,20 @@ namespace valviRel.Content.MainWindow.ViewModel
 
                 var EA1x_ParameteringUserControlVM = ServiceLocator.Current.GetInstance<ParameteringUserControlViewModel>();
 
-                if (EA1x_ParameteringUserControlVM.SelectedParameterWindow == VIEWS.RIGHT)
+                VIEWS next_free_window = EA1x_ParameteringUserControlVM.GetNextFreeWindow();
+
+                if (next_free_window == VIEWS.RIGHT)
                 {
                     dlg.SelectedIndexOption1 = Application_Settings.Properties.EA1x.Default.OFFLINE_EA16_AUSFUEHRUNG_RIGHT;
                 }
 
                 if (dialogService.ShowDialog(this, dlg) == true)
                 {
-                    if (EA1x_ParameteringUserControlVM.SelectedParameterWindow == VIEWS.LEFT)
+                    if (next_free_window == VIEWS.LEFT)
                     {
                         Application_Settings.Properties.EA1x.Default.OFFLINE_EA16_AUSFUEHRUNG_LEFT = dlg.SelectedIndexOption1;
                     }
-                    if (EA1x_ParameteringUserControlVM.SelectedParameterWindow == VIEWS.RIGHT)
+                    if (next_free_window == VIEWS.RIGHT)
                     {
                         Application_Settings.Properties.EA1x.Default.OFFLINE_EA16_AUSFUEHRUNG_RIGHT = dlg.SelectedIndexOption1;
                     }
@@ -2857,9 +2860,12 @@ namespace valviRel.Content.MainWindow.ViewModel
                     if ((RecoverySaveFile == true) & (state == MainModel.Recovery_States.FINISHED))
                     {
                         fname = device_serial_number + ".dat";
-                        ok = Select_CFG_FileToSave(FILE_OPTION.DAT_FILE, ref fname);
-                        state = MainModel.Recovery_States.SAVE_FILE;
-                        ok = MyModel.OnMenuRecoveryAction(connected_device, fname, device_serial_number, ref state);
+                        if (Select_CFG_FileToSave(FILE_OPTION.DAT_FILE, ref fname))
+                        {
+                            state = MainModel.Recovery_States.SAVE_FILE;
+                            old_error = RECOVERY_ERRORS.RECOVERY_ERROR_SAVE_FILE;
+                            ok = MyModel.OnMenuRecoveryAction(connected_device, fname, device_serial_number, ref state);
+                        }
                     }
 
                     error = ok ? RECOVERY_ERRORS.OK : old_error;
@@ -3054,7 +3060,7 @@ namespace valviRel.Content.MainWindow.ViewModel
             set
             {
                 _interfaceType = value;
-                Application_Settings.Settings.DeviceType = InterfaceType;
+                Application_Settings.Settings.InterfaceType = InterfaceType;
             }
 
         }
