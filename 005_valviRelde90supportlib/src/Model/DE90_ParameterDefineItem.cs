@@ -16,6 +16,7 @@ namespace valviRel.de90_support_lib.Model
 {
     #region DE90_ParameterDefineItem
 
+    [Serializable]
     public class DE90_ParameterDefineItem
     {
         public string Name = "";
