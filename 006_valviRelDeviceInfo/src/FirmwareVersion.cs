@@ -28,7 +28,10 @@ namespace valviRel.DeviceInfo
         {
             LESS = -1,
             EQUAL=0,
-            GREATER = 1
+            GREATER = 1,
+
+            // 005 (DE90): "older than"
+            LOWER = LESS, VERY_SMALLER = LESS
         }
 
         private string VersionString;

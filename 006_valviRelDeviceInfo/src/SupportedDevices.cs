@@ -32,7 +32,13 @@ namespace valviRel.DeviceInfo
 
 
             DE91 = 6,
-            DD90 = 7
+            DD90 = 7,
+
+            // 005 (DE90): NONE/UNKNOWN = no device; FT90_1K/FT90_2K3K are what DE90_Parameter_DataClass.GetDeviceType
+            // returns for a DE90 (1:1 channels) and an FT90; the DE90 variants of the installation menu are DE90s
+            NONE = INVALID, UNKNOWN = INVALID, unknown = INVALID, FT90_1K = DE90, FT90_2K3K = FT90,
+            DE90LWS = DE90, DE90_12_36_V3_1 = DE90, DE90_115_230_V3_1 = DE90,
+            DE69 = 8
         }
 
 

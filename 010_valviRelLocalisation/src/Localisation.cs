@@ -27,7 +27,13 @@ namespace valviRel.Localisation
             RESOURCE_DE90_PARA = 1,
             RESOURCE_EA1x_PARA = 2,
             CONFIG_MENU = RESOURCE_DE90_PARA,
-            RESOURCE_OPTIONS = 3
+            RESOURCE_OPTIONS = 3,
+
+            // 005 (DE90): names by the keys they ask for (ResStrings / de90_pdef / de90_pdefOptions "TEXT_..." values)
+            DE90 = RESOURCE_COMMON, COMMON = RESOURCE_COMMON, TEXT = RESOURCE_COMMON, PUBLISH = RESOURCE_COMMON,
+            STRING_RESOURCES = RESOURCE_COMMON, COMMON_RESOURCES = RESOURCE_COMMON, MAIN = RESOURCE_COMMON, RESSTRINGS = RESOURCE_COMMON,
+            PARAMETER = RESOURCE_DE90_PARA,
+            DE90_Parameter = RESOURCE_OPTIONS, PARAMETER_VALUE = RESOURCE_OPTIONS, DE90_PDEF_OPTIONS = RESOURCE_OPTIONS, SUPPORT = RESOURCE_OPTIONS
         }
 
         private static ResourceManager resMgr = new ResourceManager("valviRel.Localisation.Properties.ResStrings", Assembly.GetExecutingAssembly());

@@ -19,7 +19,13 @@ namespace valviRel.common_lib.Model
       KANAL1 = 1,
       KANAL2 = 2,
       KANAL3 = 3,
-      KANAL4 = 4     // lichtMaster
+      KANAL4 = 4,     // lichtMaster
+
+      // 005 (DE90): names of the same channels; ERROR is the "no channel" of GetNk/Display2RelativRelais
+      KANAL0 = DEAKTIV, Aus = DEAKTIV, ERROR = DEAKTIV,
+      K1 = KANAL1, K2 = KANAL2, K3 = KANAL3, ONE = KANAL1, TWO = KANAL2,
+      K_1 = KANAL1, K_2 = KANAL2, K_3 = KANAL3, KANAL_1 = KANAL1, KANAL_2 = KANAL2, KANAL_3 = KANAL3,
+      Kanal_1 = KANAL1, Kanal_2 = KANAL2, Kanal_3 = KANAL3
     };
 
     /// <summary>

@@ -1,7 +1,7 @@
 /*
  * Lists device access levels: 0 to 4 in sequence, -1 for INVALID and 99 for LOCKED.
  */
-using valviRel.common_lib.Model.enums;
+using static valviRel.common_lib.Model.enums;
 using valviRel.Communication;
 
 namespace valviRel.de90_support_lib.Model

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
-using valviRel.common_lib.Utilities;
-using valviRel.de90_support_lib.Utilities;
 using System.Runtime.Serialization;
 using System.Xml.Serialization;
 using valviRel.de90_support_lib.Content.ParameteringUserControl.ViewModel;

@@ -9,12 +9,9 @@ using valviRel;
 using valviRel.common_lib;
 using valviRel.UserAuthentification;
 using valviRel.UserAuthentification.DE90;
-using valviRel.communication_lib;
 using valviRel.common_lib.Model;
 using valviRel.Utilities;
 using static valviRel.Localisation.Localisation;
-using valviRel.common_lib.Content.ViewModel;
-using valviRel.de90_support_lib.Content.VisualisationUserControl.ViewModel;
 using valviRel.de90_support_lib.Content.ParameteringUserControl.ViewModel;
 
 namespace valviRel.de90_support_lib.Model

@@ -1,5 +1,5 @@
 using valviRel.common_lib.Model;
-using valviRel.DeviceInfo.SupportedDevices;
+using static valviRel.DeviceInfo.SupportedDevices;
 using valviRel.Utilities;
 using System;
 using System.Collections.Generic;

@@ -7,7 +7,6 @@
 using System;
 using GalaSoft.MvvmLight;
 using valviRel.de90_support_lib.Model;
-using valviRel.de90_support_lib.Module;
 using valviRel.Utilities;
 
 namespace valviRel.de90_support_lib.Content.DynFilter.Model

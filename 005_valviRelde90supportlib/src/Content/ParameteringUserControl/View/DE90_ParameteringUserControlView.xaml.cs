@@ -9,13 +9,10 @@
 using GalaSoft.MvvmLight.Messaging;
 using Infragistics.Windows.DataPresenter;
 using valviRel.de90_support_lib.Content.ParameteringUserControl.ViewModel;
-using valviRel.de90_support_lib.Definitions;
 using valviRel.de90_support_lib.Model;
-using Localisation;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Threading;
-using static valviRel.de90_support_lib.Model.DE90_Parameter;
 
 namespace valviRel.de90_support_lib.Content.ParameteringUserControl.View
 {

@@ -1,12 +1,10 @@
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command;
-using valviRel.common_lib.Model.enums;
+using static valviRel.common_lib.Model.enums;
 using valviRel.de90_support_lib.Content.DynFilter.ViewModel;
-using valviRel.de90_support_lib.Content.K2Explorer.Model;
-using valviRel.de90_support_lib.Content.K2Explorer.ViewModel;
 using valviRel.de90_support_lib.Model;
 using valviRel.Dialogs.MessageBoxDialog;
-using valviRel.DeviceInfo.SupportedDevices;
+using static valviRel.DeviceInfo.SupportedDevices;
 using valviRel.Localisation;
 using valviRel.Utilities;
 using MvvmDialogs;

@@ -4,7 +4,6 @@ using GalaSoft.MvvmLight;
 
 namespace valviRel.de90_support_lib.Content.ParameteringUserControl.ViewModel
 {
-    [Serializable]
     public partial class DE90_ParameteringUserControlViewModel : ViewModelBase, ISerializable
     {
     }

@@ -1,7 +1,7 @@
 using GalaSoft.MvvmLight;
 using valviRel.de90_support_lib.Model;
 using valviRel.common_lib.Model;
-using valviRel.common_lib.Model.enums;
+using static valviRel.common_lib.Model.enums;
 using MvvmDialogs;
 using System.Collections.Generic;
 using System.Windows;

@@ -4,7 +4,6 @@ using GalaSoft.MvvmLight.Messaging;
 using Infragistics.Windows.DataPresenter;
 using Infragistics.Windows.DataPresenter.Events;
 using valviRel.common_lib;
-using valviRel.common_lib.Controls;
 using valviRel.common_lib.Model;
 using valviRel.de90_support_lib.Model;
 using Microsoft.Win32;

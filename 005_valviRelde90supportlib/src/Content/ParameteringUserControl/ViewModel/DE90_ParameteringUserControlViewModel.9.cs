@@ -12,26 +12,20 @@ using GalaSoft.MvvmLight.Command;
 using System.Windows.Media;
 using Infragistics.Windows.DataPresenter.Events;
 using Infragistics.Windows.DataPresenter;
-using Dialogs;
 
 using valviRel.de90_support_lib.Model;
-using valviRel.DeviceInfo.SupportedDevices;
+using static valviRel.DeviceInfo.SupportedDevices;
 using valviRel.DeviceInfo;
-using valviRel.UserFileManagement;
-using valviRel.Cloud;
 using valviRel.UserAuthentification;
 using valviRel.UserAuthentification.DE90;
 using valviRel.Utilities;
-using landezo_dradalio_group.Dialogs;
 using valviRel.common_lib;
 using valviRel.common_lib.Model;
-using valviRel.common_lib.Model.enums;
+using static valviRel.common_lib.Model.enums;
 
-using valviRel.de90_support_lib.View;
 using valviRel.Utilities.ProgressBarUserControl.ViewModel;
 using CommonServiceLocator;
 
-using valviRel.Locale;
 using GalaSoft.MvvmLight.Threading;
 using MvvmDialogs;
 using valviRel.Application_Settings;

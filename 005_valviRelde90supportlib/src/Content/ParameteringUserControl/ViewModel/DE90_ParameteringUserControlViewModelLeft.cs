@@ -1,9 +1,8 @@
 using CommonServiceLocator;
-using de90_support_lib.Content.SetupTimeMonitor.Model;
 using GalaSoft.MvvmLight.Command;
 using Infragistics.Windows.DataPresenter.Events;
 using valviRel.DeviceInfo;
-using valviRel.DeviceInfo.SupportedDevices;
+using static valviRel.DeviceInfo.SupportedDevices;
 using valviRel.de90_support_lib.Model;
 using valviRel.UserAuthentification;
 using valviRel.UserAuthentification.DE90;

@@ -7,7 +7,7 @@ using System.IO;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
-using valviRel.common_lib.Model.enums;
+using static valviRel.common_lib.Model.enums;
 
 namespace valviRel.de90_support_lib.Content.ParameteringUserControl.ViewModel
 {
