@@ -32,7 +32,10 @@ namespace valviRel.DeviceInfo
             // Namen in 008
             Minor = LESS,
             Equal = EQUAL,
-            Major = GREATER
+            Major = GREATER,
+
+            // 005 (DE90): "older than"
+            LOWER = LESS, VERY_SMALLER = LESS
         }
 
         private string VersionString;
