@@ -1,8 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
 using Infragistics.Controls;
-using Infragistics.Collections;
-using Infragistics.Collections.Serialization;
 using System.Reflection;
 using System.Security.Permissions;
 using System.Windows.Markup;

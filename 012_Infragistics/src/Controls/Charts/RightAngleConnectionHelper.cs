@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Windows;
 using System.Windows.Media;
-using Infragistics.Collections;
 
 namespace Infragistics.Controls.Charts
 {

@@ -3,7 +3,6 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Data;
 using System.Windows.Controls.Primitives;
-using Infragistics.Windows;
 
 namespace Infragistics.Controls.Charts.Primitives
 {
