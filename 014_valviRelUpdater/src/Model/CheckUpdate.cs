@@ -83,7 +83,7 @@ namespace valviRelUpdater.Model
 
         public static bool AnalyseUpdateInfoFile(string update_info_content, out UpdateInfoTyp updateInfo)
         {
-            var lines = update_info_content.Split(new char[] { '\n' });
+            var lines = update_info_content.Split(new char[] { '\r', '\n' });
             updateInfo.ApplicationName = "";
             updateInfo.ApplicationDesignation = "";
             updateInfo.UpdateVersion = new Version("0.0.0.0");
@@ -168,6 +168,7 @@ namespace valviRelUpdater.Model
 
             if (IsLocalFile(path_ToUpdateInfoFile))
             {
+                path_ToUpdateInfoFile = new Uri(path_ToUpdateInfoFile).LocalPath;
                 ok = System.IO.File.Exists(path_ToUpdateInfoFile);
                 if (ok)
                 {

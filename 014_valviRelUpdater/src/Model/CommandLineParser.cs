@@ -78,7 +78,12 @@ namespace valviRelUpdater.Model
                 {
                     CommandLine = CommandLine + item + " ";
 
-                    if (item.StartsWith("-"))
+                    if (item.StartsWith("-") && i + 1 >= commandLine.Length)
+                    {
+                        Console.WriteLine("Parameter ohne Wert: " + item);
+                        Error = true;
+                    }
+                    else if (item.StartsWith("-"))
                     {
                         switch (item.ToLower())
                         {
