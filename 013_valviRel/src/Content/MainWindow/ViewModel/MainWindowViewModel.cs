@@ -45,6 +45,7 @@ using static valviRel.DeviceInfo.SupportedDevices;
 using static valviRel.UserAuthentification.UserAuthentication;
 using ServiceLocator = CommonServiceLocator.ServiceLocator;
 using Button = System.Windows.Controls.Button;
+using Touch_UserGroups_DataClass = valviRel.ea1x_support_lib.Model.Touch_UserGroups_DataClass;   // 005 holds a copy
 
 namespace valviRel.Content.MainWindow.ViewModel
 {
