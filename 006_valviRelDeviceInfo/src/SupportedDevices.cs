@@ -72,7 +72,9 @@ namespace valviRel.DeviceInfo
             // Namen in 004 (Touch_SioIO_Class): HOME = EA15-Klasse, INDUSTRY = DE90-Klasse
             VIEW_CLASS_NONE = INVALID,
             VIEW_CLASS_HOME = EA15,
-            VIEW_CLASS_INDUSTRY = DE90
+            VIEW_CLASS_INDUSTRY = DE90,
+            // Name in 015 (LoginUserClass)
+            EA1x = EA15
         }
 
         private DeviceList _DeviceType;

@@ -31,6 +31,17 @@ namespace valviRel.UserAuthentification
             VALVIREL_USER_EDIT = 514,
             VALVIREL_USER_ADMIN = 515,
             VALVIREL_USER_MANUFACTURER = 516,
+            // names used by 005 (DE90_Parameter_DataClass.GetUserRights): the device users 1-3, the admin, the fourth
+            // device level (the manufacturer) and the valviRel roles view/edit/admin/manufacturer (HERSTELLER1-4)
+            DE90_USER1 = DE90_USER_1,
+            DE90_USER2 = DE90_USER_2,
+            DE90_USER3 = DE90_USER_3,
+            DE90_ADMIN = DE90_USER_ADMIN,
+            DE90_USER4 = DE90_USER_MANUFACTURER,
+            HERSTELLER1 = VALVIREL_USER_VIEW,
+            HERSTELLER2 = VALVIREL_USER_EDIT,
+            HERSTELLER3 = VALVIREL_USER_ADMIN,
+            HERSTELLER4 = VALVIREL_USER_MANUFACTURER,
         }
 
         public static AccessLevels UserIndex { get { return _UserIndex; } 
@@ -99,7 +110,7 @@ namespace valviRel.UserAuthentification
         }
         static public void DeviceIndexToUserIndex(int dev_index)
         {
-            DialogIndexToUserIndex(dev_index, LoginMethod);
+            UserIndex = DialogIndexToUserIndex(dev_index, LoginMethod);
         }
         static public int UserIndexToDialogIndex(DeviceInfo.SupportedDevices.DeviceList dev, UserAuthentication.LoginMethodeList loginMod)
         {

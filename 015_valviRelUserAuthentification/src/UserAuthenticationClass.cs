@@ -44,13 +44,25 @@ namespace valviRel.UserAuthentification
         {
             INVALID = 0,
             DEVICE,
-            VALVIREL
+            VALVIREL,
+            // names used by 013: the device login is the EA1x/DE90 login, the login without a device is valviRel's
+            NON = INVALID,
+            EA1x = DEVICE,
+            valviRel = VALVIREL,
+            OFFLINE = VALVIREL
         }
         public enum UserClassesListe
         {
             INVALID = 0,
             EA1x,
-            DE90
+            DE90,
+            // names used by 013 and 008
+            UserClass_Unknown = INVALID,
+            Level_EA1x = EA1x,
+            UserClass_EA11 = EA1x,
+            CROPA = EA1x,
+            Level_DE90 = DE90,
+            UserClass_DE90 = DE90
         };
         #endregion
         private UserClassesListe _UserClass;

@@ -37,12 +37,26 @@ namespace valviRel.UserAuthentification.DE90
             USER_3,
             USER_ADMIN,
             USER_MANUFACTURER,
+            // names used by 005: the device's users 1-4 (its fourth user is the admin, DE90_Parameter_DataClass.SaveDevicePassword)
+            USER1 = USER_1,
+            USER2 = USER_2,
+            USER3 = USER_3,
+            USER4 = USER_ADMIN,
+            ADMIN = USER_ADMIN,
         }
        public enum ACCESS_LIST
         {
             ACCESS_LOCK = 0,
             ACCESS_VIEW,
-            ACCESS_MODIFY
+            ACCESS_MODIFY,
+            // names used by 005
+            NO_ACCESS = ACCESS_LOCK,
+            HIDDEN = ACCESS_LOCK,
+            READ_ONLY = ACCESS_VIEW,
+            READ_WRITE = ACCESS_MODIFY,
+            VISIBLE = ACCESS_MODIFY,
+            SERVICE = ACCESS_MODIFY,
+            Self = ACCESS_MODIFY
         }
     }
 }

@@ -27,16 +27,21 @@ namespace valviRel.UserAuthentification.DE90
             USER_VALVIREL_VIEW = 513,
             USER_VALVIREL_EDIT = 514,
             USER_VALVIREL_ADMIN = 515,
-            USER_VALVIREL_MANUFACTURER = 516
+            USER_VALVIREL_MANUFACTURER = 516,
+            // names 013 gives the manufacturer level (MainWindowViewModel.IsRecoveryEnabled)
+            ManufacturerClosedWindow = USER_MANUFACTURER,
+            ManufacturerOpenWindow = USER_MANUFACTURER,
+            ServiceClosedWindow = USER_MANUFACTURER,
+            ServiceOpenWindow = USER_MANUFACTURER
         };
         public static List<DataItem> DataItemsDefines =new List<DataItem>
         {
-            new DataItem(){DisplayName="LOGIN_DE90_NAME_UNKNOWN",Name="USER",Value= VALUE_LIST.USER },
-            new DataItem(){DisplayName="LOGIN_DE90_NAME_USER1",Name="USER_1",Value= VALUE_LIST.USER_1 },
-            new DataItem(){DisplayName="LOGIN_DE90_NAME_USER2",Name="USER_2",Value= VALUE_LIST.USER_2 },
-            new DataItem(){DisplayName="LOGIN_DE90_NAME_USER3",Name="USER_2",Value= VALUE_LIST.USER_3 },
-            new DataItem(){DisplayName="LOGIN_DE90_NAME_ADMIN",Name="USER_ADMIN",Value= VALUE_LIST.USER_ADMIN },
-            new DataItem(){DisplayName="LOGIN_DE90_NAME_MANUFACTURER",Name="MANUFACTURER",Value= VALUE_LIST.USER_MANUFACTURER },
+            new DataItem(){DisplayName="LOGIN_DE90_NAME_UNKNOWN",Name="USER",Value= (ComboBoxBaseClass.VALUE_LIST)VALUE_LIST.USER },
+            new DataItem(){DisplayName="LOGIN_DE90_NAME_USER1",Name="USER_1",Value= (ComboBoxBaseClass.VALUE_LIST)VALUE_LIST.USER_1 },
+            new DataItem(){DisplayName="LOGIN_DE90_NAME_USER2",Name="USER_2",Value= (ComboBoxBaseClass.VALUE_LIST)VALUE_LIST.USER_2 },
+            new DataItem(){DisplayName="LOGIN_DE90_NAME_USER3",Name="USER_3",Value= (ComboBoxBaseClass.VALUE_LIST)VALUE_LIST.USER_3 },
+            new DataItem(){DisplayName="LOGIN_DE90_NAME_ADMIN",Name="USER_ADMIN",Value= (ComboBoxBaseClass.VALUE_LIST)VALUE_LIST.USER_ADMIN },
+            new DataItem(){DisplayName="LOGIN_DE90_NAME_MANUFACTURER",Name="MANUFACTURER",Value= (ComboBoxBaseClass.VALUE_LIST)VALUE_LIST.USER_MANUFACTURER },
         };
         public static string GetDisplayName(VALUE_LIST index)
         {
@@ -56,7 +61,7 @@ namespace valviRel.UserAuthentification.DE90
 
         public static VALUE_LIST GetUserLevel(int UserIndex)
         {
-            return DataItemsDefines[UserIndex].Value;
+            return (VALUE_LIST)DataItemsDefines[UserIndex].Value;
 
         }
     }

@@ -28,7 +28,13 @@ namespace valviRel.UserAuthentification.EA1x
         {
             ACCESS_LOCK = 0,
             ACCESS_VIEW,
-            ACCESS_MODIFY
+            ACCESS_MODIFY,
+            // names used by 008 (the viewer is the user level 1, ENDUSER the level that may edit)
+            DENY = ACCESS_LOCK,
+            READ_ONLY = ACCESS_VIEW,
+            VIEWER = ACCESS_VIEW,
+            WRITE = ACCESS_MODIFY,
+            ENDUSER = ACCESS_MODIFY
         }
         #endregion
 

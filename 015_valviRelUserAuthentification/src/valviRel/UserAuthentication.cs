@@ -58,10 +58,6 @@ namespace valviRel.UserAuthentification.valviRel
                 Settings.LoginPWD_Manufacturer = user.HashValue;
                 Settings.LoginUserName_Manufacturer = user.Name;
 
-                user = ValidUsers[5];
-                Settings.LoginPWD_Supervisor = user.HashValue;
-                Settings.LoginUserName_Supervisor = user.Name;
-
             }
         }
         public void SavePasswords(List<string> passwords)
@@ -75,7 +71,7 @@ namespace valviRel.UserAuthentification.valviRel
             un = ValidUsers[3];
             un.HashValue = passwords[2];
             SetValidUser(un);
-            un = ValidUsers[5];// Supervisor
+            un = ValidUsers[4];// Manufacturer
             un.HashValue = passwords[3];
             SetValidUser(un);
             SaveValidUsers();

@@ -246,7 +246,7 @@ namespace valviRel.UserAuthentification.valviRel
 
                 userItem.Name = dataItem.DisplayName;
                 userItem.HashValue = User_DataClass.DEFALUT_PASSWORDS[i];
-                userItem.AccessLevel = User_DataClass.GetUserLevel(i);
+                userItem.AccessLevel = (AccessLevelClass.ACCESS_LEVEL_LIST)User_DataClass.GetUserLevel(i);
                 MyUsers.Add(userItem);
             }
             return true;

@@ -28,15 +28,18 @@ namespace valviRel.UserAuthentification.valviRel
             USER_VIEW = 1,
             USER_EDIT = 2,
             USER_ADMIN = 3,
-            USER_MANUFACTURER = 4
+            USER_MANUFACTURER = 4,
+            // names 013 gives the manufacturer level (MainWindowViewModel.IsRecoveryEnabled)
+            Manufactor_Mode = USER_MANUFACTURER,
+            Service_Mode = USER_MANUFACTURER
         };
         public static List<DataItem> DataItemsDefines =new List<DataItem>
         {
-            new DataItem(){DisplayName="LOGIN_VALVIREL_NAME_UNKNOWN",Name="USER",Value= VALUE_LIST.USER  },
-            new DataItem(){DisplayName="LOGIN_VALVIREL_NAME_VIEW",Name="USER_VIEW",Value= VALUE_LIST.USER_VIEW },
-            new DataItem(){DisplayName="LOGIN_VALVIREL_NAME_EDIT",Name="USER_EDIT",Value= VALUE_LIST.USER_EDIT },
-            new DataItem(){DisplayName="LOGIN_VALVIREL_NAME_ADMIN",Name="USER_ADMIN",Value= VALUE_LIST.USER_ADMIN },
-            new DataItem(){DisplayName="LOGIN_VALVIREL_NAME_MANUFACTURER",Name="MANUFACTURER",Value= VALUE_LIST.USER_MANUFACTURER },
+            new DataItem(){DisplayName="LOGIN_VALVIREL_NAME_UNKNOWN",Name="USER",Value= (ComboBoxBaseClass.VALUE_LIST)VALUE_LIST.USER },
+            new DataItem(){DisplayName="LOGIN_VALVIREL_NAME_VIEW",Name="USER_VIEW",Value= (ComboBoxBaseClass.VALUE_LIST)VALUE_LIST.USER_VIEW },
+            new DataItem(){DisplayName="LOGIN_VALVIREL_NAME_EDIT",Name="USER_EDIT",Value= (ComboBoxBaseClass.VALUE_LIST)VALUE_LIST.USER_EDIT },
+            new DataItem(){DisplayName="LOGIN_VALVIREL_NAME_ADMIN",Name="USER_ADMIN",Value= (ComboBoxBaseClass.VALUE_LIST)VALUE_LIST.USER_ADMIN },
+            new DataItem(){DisplayName="LOGIN_VALVIREL_NAME_MANUFACTURER",Name="MANUFACTURER",Value= (ComboBoxBaseClass.VALUE_LIST)VALUE_LIST.USER_MANUFACTURER },
 
         };
         public static string GetDisplayName(VALUE_LIST index)
@@ -57,7 +60,7 @@ namespace valviRel.UserAuthentification.valviRel
 
         public static VALUE_LIST GetUserLevel(int UserIndex)
         {
-            return DataItemsDefines[UserIndex].Value;
+            return (VALUE_LIST)DataItemsDefines[UserIndex].Value;
 
         }
     }
