@@ -88,7 +88,7 @@ namespace valviRel.DeviceInfo
             VIEW_CLASS_HOME = EA15,
             VIEW_CLASS_INDUSTRY = DE90,
 
-            // Namen in 013 (MainWindowViewModel, MainModel)
+            // Namen in 013 (MainWindowViewModel, MainModel) und 015 (LoginUserClass: EA1x)
             EA1x = EA15,
             ViewClass_None = INVALID,
             ViewClass_EA1x = EA15,

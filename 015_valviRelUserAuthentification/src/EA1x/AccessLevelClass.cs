@@ -33,7 +33,9 @@ namespace valviRel.UserAuthentification.EA1x
             DENY = ACCESS_LOCK,
             READ_ONLY = ACCESS_VIEW,
             WRITE = ACCESS_MODIFY,
-            // Namen in 008, verglichen mit dem Benutzerindex (ACCESS_LEVEL_LIST.USER_UNKNOWN / USER_VIEW)
+            // Namen in 008, verglichen mit dem Benutzerindex (ACCESS_LEVEL_LIST.USER_UNKNOWN / USER_VIEW).
+            // In dieser Reihenfolge liefert ToString() weiter ACCESS_VIEW / ACCESS_MODIFY, die Namen, mit denen
+            // 003 XamDataGridBehavior die Zeilen (DataGridItem.UserAccess) filtert.
             ENDUSER = ACCESS_LOCK,
             VIEWER = ACCESS_VIEW
         }
