@@ -222,6 +222,19 @@ namespace valviRel.de90_support_lib.Model
             RECOVERY,
         };
 
+        /// <summary>
+        /// The measuring mode names ParameterConverter compares the K1/K2 (DEVICE_MODE) and the K3
+        /// (DEVICE_MODE_K3) modes with; PT is the plain pressure mode of either (value 0).
+        /// </summary>
+        public sealed class MESSMODUS_LIST
+        {
+            private readonly int Value;
+            private MESSMODUS_LIST(int value) { Value = value; }
+            public static readonly MESSMODUS_LIST PT = new MESSMODUS_LIST((int)DEVICE_MODE.LINEAR);
+            public static implicit operator DEVICE_MODE(MESSMODUS_LIST m) { return (DEVICE_MODE)m.Value; }
+            public static implicit operator DEVICE_MODE_K3(MESSMODUS_LIST m) { return (DEVICE_MODE_K3)m.Value; }
+        }
+
         private enum HeaderItemType
         {
             DEVICE_TYPE,

@@ -34,7 +34,7 @@ namespace valviRel.de90_support_lib.Model
                     case "STRING":
                         ret = DE90_Parameter_DataClass.DE90_PARAMETER_TYPE_LIST.STRING;
                         if (splitter.Length > 1)
-                            len = splitter[1].StringToInt32();
+                            len = Converter.StringToInt32(splitter[1]);
                         break;
 
                     case "UINT8":

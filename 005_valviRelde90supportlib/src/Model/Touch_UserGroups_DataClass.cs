@@ -10,7 +10,10 @@ namespace valviRel.de90_support_lib.Model
             PELNENIX_DEVELOPMENT,
             PELNENIX_PRODUKTION,                    
             CLIENT_USER_HIGH_LEVEL,
-            CLIENT_USER_LOW_LEVEL
+            CLIENT_USER_LOW_LEVEL,
+
+            // names of the view model's column switch (full columns for all but the low level)
+            admin = PELNENIX_DEVELOPMENT, complete = PELNENIX_PRODUKTION, Authorised_Personall = CLIENT_USER_HIGH_LEVEL
         }
         public enum VALUE_LIST
         {

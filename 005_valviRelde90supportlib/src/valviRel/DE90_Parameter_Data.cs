@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using valviRel.common_lib.Model;
 
 namespace valviRel
 {

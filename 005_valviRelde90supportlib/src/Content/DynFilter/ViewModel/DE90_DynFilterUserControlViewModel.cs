@@ -1402,7 +1402,7 @@ public class DE90_DynFilterUserControlViewModel : ViewModelBase
 
         data.ReadMeasuringValues(device);
 
-        DE90Model.MeasuringValueClass values = data.MeasuringValues;
+        Common.MeasuringValueClass values = data.MeasuringValues;
         if (values != null)
         {
           AktMesswert_dP_With_Unit = values.GetMeasuringValue(0).MeasuringValueString;

@@ -316,7 +316,7 @@ namespace valviRel.de90_support_lib.Content.ParameteringUserControl.ViewModel
         public void UpdateVisibility()
         {
             int actIndex = UserGroupIndex;
-            Touch_UserGroups_DataClass.ACCESS_GROUP_LIST actAccess = Touch_UserGroups_DataClass.DataItemsDefines[actIndex].Value;
+            Touch_UserGroups_DataClass.ACCESS_GROUP_LIST actAccess = (Touch_UserGroups_DataClass.ACCESS_GROUP_LIST)Touch_UserGroups_DataClass.DataItemsDefines[actIndex].Value;
 
             switch (actAccess) 
             {
