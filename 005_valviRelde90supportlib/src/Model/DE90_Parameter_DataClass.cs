@@ -1604,6 +1604,7 @@ namespace valviRel.de90_support_lib.Model
             }
             int parameterCount = GetParameterCount();
             result &= parameterCount > 0;
+            DataValid = result;
             if (result)
             {
                 sio.SioProgressbar.Maximum += parameterCount;
@@ -1655,6 +1656,11 @@ namespace valviRel.de90_support_lib.Model
                     {
                         item = new DE90_ParameterItem(define);
                         item.ParameterIndex = (DE90_ParameterListe.DE90_PARAMETER_LISTE)parameterIndex;
+                    }
+                    else
+                    {
+                        item = pDef.NewParameterItem((DE90_ParameterListe.DE90_PARAMETER_LISTE)parameterIndex);
+                        define = item.ParamDefine;
                     }
                     rx_index = rx_index + 2;
                     item.ParameterType = (DE90_PARAMETER_TYPE_LIST)Converter.ByteToInt16Bit(rx_bytes[rx_index], rx_bytes[rx_index + 1]);

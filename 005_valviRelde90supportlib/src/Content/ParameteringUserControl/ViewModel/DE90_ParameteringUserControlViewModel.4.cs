@@ -683,12 +683,12 @@ namespace valviRel.de90_support_lib.Content.ParameteringUserControl.ViewModel
 
                     DE90_ParameterItem parm = Parameter_DataClass.GetParameter(index);
 
-                    // The bit's state comes from the parameter item itself through GetBit, which
-                    // returns a nullable bool.
-                    bValue = parm.GetBit(bitNo);
-
                     if (parm != null)
                     {
+                        // The bit's state comes from the parameter item itself through GetBit, which
+                        // returns a nullable bool.
+                        bValue = parm.GetBit(bitNo);
+
                         DE90_ParameterDefineItem parm_define = parm.ParamDefine;
                         UInt32 parm_param = Utilities.Converter.StringToUInt32(parm.ParameterValue);
 
