@@ -1,0 +1,151 @@
+using System;
+using System.IO;
+using valviRel.common_lib.Model;
+using valviRel.Communication.USB;
+using valviRel.de90_support_lib.Model;
+using valviRel.DeviceInfo;
+using valviRel.Tests.Communication;
+using valviRel.Utilities;
+using Xunit;
+using P = valviRel.de90_support_lib.Model.DE90_ParameterListe.DE90_PARAMETER_LISTE;
+
+namespace valviRel.Tests.DE90
+{
+    /// <summary>
+    /// The DE90 parameter jobs as the view model calls them (DE90_Parameter_DataClass with the shipped definition
+    /// file) against the device stand-in. Opening a .cfg, loading from the cloud and the offline profiles go through
+    /// DE90_Parameter_DataClass.AnalyseHeader, whose body names MessageBox: Mono cannot run them.
+    /// </summary>
+    public class DE90DeviceTests : IDisposable
+    {
+        // index;type;writeEnable;accessLevel;count;value[;min;max] (type 1 single, 2 uint32, 5 uint8, 6 string);
+        // 700 is an index the definition file does not know
+        private const string Table =
+            "0;6;1;0;16;Halle3\n" +
+            "5;5;1;0;;1\n" +
+            "29;2;1;0;;1000;0;600000\n" +
+            "31;1;1;0;;0.25;-1;1\n" +
+            "125;6;0;0;16;SN4711\n" +
+            "700;3;1;0;;7\n";
+
+        private readonly string tableFile = Path.GetTempFileName();
+        private readonly DeviceFixture device;
+        private readonly DE90_ParameterDefine define;
+
+        public DE90DeviceTests()
+        {
+            File.WriteAllText(tableFile, Table);
+            device = new DeviceFixture("DE90", tableFile);
+            define = new DE90_ParameterDefine(valviRel.Application_Settings.Settings.ParameterDefineFileDE90);
+        }
+
+        public void Dispose()
+        {
+            device.Dispose();
+            File.Delete(tableFile);
+        }
+
+        private DeviceInfoClass ReadDeviceInfo()
+        {
+            USBItem usb = new USBItem(new USBDetector.USB_DeviceProperties() { COMPort = device.PortPath }, new DeviceInfoClass());
+            DeviceInfoClass info;
+            Assert.True(usb.ReadDeviceInfo(out info));
+            return info;
+        }
+
+        private DE90_Parameter_DataClass ReadParameters(DeviceInfoClass info)
+        {
+            DE90_Parameter_DataClass data = new DE90_Parameter_DataClass(new DeviceInfoClass(), define, enums.VIEWS.LEFT);
+            Assert.True(data.ReceiveData(info));
+            return data;
+        }
+
+        [Fact]
+        public void ReceiveData_ReadsEveryParameterWithItsDefinition()
+        {
+            DE90_Parameter_DataClass data = ReadParameters(ReadDeviceInfo());
+
+            Assert.True(data.DataValid);
+            Assert.Equal("Halle3", data.GetParameterValue(P.LABEL));
+            Assert.Equal("SN4711", data.GetParameterValue(P.WERK_SERIENNUMMER));
+            Assert.Equal("1000", data.GetParameterValue(P.K1_DAMP));
+            Assert.Equal(0.25, Converter.StringToDouble(data.GetParameterValue(P.K1_OFFSET)));
+            Assert.Equal(DE90_Parameter_DataClass.DE90_PARAMETER_TYPE_LIST.STRING, data.GetParameter(P.LABEL).ParameterType);
+            Assert.Equal(DE90_Parameter_DataClass.DE90_SCALE_TYPE_LIST.ABSOLUTE_TIME, data.GetParameter(P.K1_DAMP).ScaleType);
+            Assert.False(data.GetParameter(P.K1_DAMP).IsParameterUnknown);
+        }
+
+        [Fact]
+        public void ReceiveData_KeepsAnUnknownIndexAndTheRest()
+        {
+            DE90_Parameter_DataClass data = ReadParameters(ReadDeviceInfo());
+
+            Assert.Equal(6, data.ParameterCount);
+            DE90_ParameterItem unknown = data.ParameterItems[700];
+            Assert.True(unknown.IsParameterUnknown);
+            Assert.Equal("7", unknown.ParameterValue);
+            Assert.Equal("Halle3", data.GetParameterValue(P.LABEL));
+        }
+
+        [Fact]
+        public void SendParameter_WritesAChangedValueThatReadsBack()
+        {
+            DeviceInfoClass info = ReadDeviceInfo();
+            DE90_Parameter_DataClass data = ReadParameters(info);
+
+            Assert.True(data.SetParameterValue(P.K1_DAMP, "2500"));
+            Assert.True(data.SendParameter(info, P.K1_DAMP));
+            Assert.True(data.SetParameterValue(P.LABEL, "Dach"));
+            Assert.True(data.SendParameter(info, P.LABEL));
+
+            DE90_Parameter_DataClass again = ReadParameters(info);
+            Assert.Equal("2500", again.GetParameterValue(P.K1_DAMP));
+            Assert.Equal("Dach", again.GetParameterValue(P.LABEL));
+        }
+
+        [Fact]
+        public void SendParameter_AValueTheDeviceRefuses_LeavesTheDeviceAsItWas()
+        {
+            DeviceInfoClass info = ReadDeviceInfo();
+            DE90_Parameter_DataClass data = ReadParameters(info);
+
+            data.SetParameterValue(P.K1_DAMP, "700000");
+            Assert.False(data.SendParameter(info, P.K1_DAMP));
+
+            Assert.Equal("1000", ReadParameters(info).GetParameterValue(P.K1_DAMP));
+        }
+
+        [Fact]
+        public void ReadMeasuringValues_FillsTheChannelsOfTheDevice()
+        {
+            DeviceInfoClass info = ReadDeviceInfo();
+            DE90_Parameter_DataClass data = ReadParameters(info);
+
+            Assert.True(data.ReadMeasuringValues(info));
+            Assert.Equal(3, data.MeasuringValues.ChannelCount);
+            Assert.NotEqual("", data.MeasuringValues.GetMeasuringValue(0).MeasuringValueString);
+        }
+
+        [Fact]
+        public void SaveDataFile_WritesTheHeaderAndOneRecordPerParameter()
+        {
+            DE90_Parameter_DataClass data = ReadParameters(ReadDeviceInfo());
+            string file = Path.GetTempFileName();
+            try
+            {
+                Assert.True(data.SaveDataFile(file));
+                string text = File.ReadAllText(file);
+
+                Assert.Contains("Seriennummer: SNDE900001", text);
+                Assert.Contains("@0000;6;16;1;Halle3", text);
+                Assert.Contains("@0029;2;00;1;1000", text);
+                Assert.Contains("@0125;6;16;1;SN4711", text);
+                Assert.Contains("@0700;3;00;1;7", text);
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+    }
+}
