@@ -26,10 +26,12 @@ namespace valviRel.Tests.EA1x
             { "TYPE_DOUBLE", 0 }, { "TYPE_UINT32", 2 }, { "TYPE_UINT16", 3 }, { "TYPE_UINT8", 5 }, { "TYPE_STRING", 6 }, { "TYPE_DOUBLE_ARR", 7 },
         };
 
-        public EA1xDevice(string type = "EA15", string firmware = "1.60")
+        /// <param name="indices">the parameters of the table (null: all of the reference file)</param>
+        public EA1xDevice(string type = "EA15", string firmware = "1.60", int[] indices = null)
         {
             TableFile = Path.GetTempFileName();
-            File.WriteAllLines(TableFile, TableFromCfg(ReferenceFile(type)));
+            File.WriteAllLines(TableFile, TableFromCfg(ReferenceFile(type))
+                .Where(l => indices == null || indices.Contains(int.Parse(l.Split(';')[0], CultureInfo.InvariantCulture))));
             Fixture = new DeviceFixture(type, TableFile, "--fw", firmware);
         }
 

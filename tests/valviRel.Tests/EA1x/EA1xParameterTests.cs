@@ -91,7 +91,9 @@ namespace valviRel.Tests.EA1x
         public void WriteSingle_SendsEachParameterByItself()
         {
             bool single = Settings.SendSingleParameter;
-            using (EA1xDevice dev = new EA1xDevice())
+            // one frame a parameter: the display options and the Modbus slave keep the test short
+            int[] indices = { 19, 304, 305, 306, 307, 347, 350, 354, 404, 405, 406, 407, 408, 409, 410, 411, 416 };
+            using (EA1xDevice dev = new EA1xDevice(indices: indices))
             {
                 Touch_Parameter_DataClass data = dev.Read();
                 data.SetParameterValueFromParameterIndex(305, "Halle 2");
@@ -132,7 +134,7 @@ namespace valviRel.Tests.EA1x
                     Assert.Contains("F/W-Version: 1.60", blocks.SelectMany(b => b));
 
                     Touch_Parameter_DataClass opened = new Touch_Parameter_DataClass(new DeviceInfoClass(), enums.VIEWS.LEFT);
-                    foreach (List<string> block in blocks.Where(b => b[0].StartsWith("/**")))
+                    foreach (List<string> block in blocks.Where(b => b.Count > 0 && b[0].StartsWith("/**")))
                         Assert.True((bool)CallPrivate(opened, "AnalyseData", block));
 
                     Assert.Equal(data.ParameterCount, opened.ParameterCount);
