@@ -920,7 +920,8 @@ namespace valviRel.ea1x_support_lib.Model
 					header.FwBuildTime = GetHeaderValue(line, "build-time:", header.FwBuildTime);
 					header.FwCRC32 = GetHeaderValue(line, "CRC32:", header.FwCRC32);
 				}
-                if (!header.IsFwSupported)
+                // the header blocks before "F/W-Version:" carry no firmware yet
+                if (!header.IsFwSupported && !string.IsNullOrEmpty(header.FwRev))
                 {
                     string str1 = ResStrings.PARA_TEXT_CHECK_FW_MSG1;
                     string str2 = ResStrings.PARA_TEXT_CHECK_FW_MSG2;
