@@ -8,10 +8,8 @@
  */
 using System.Windows;
 using System.Windows.Controls;
-using MvvmDialogs;
 using valviRel.ea1x_support_lib.Content.ParameteringUserControl.ViewModel;
 using GalaSoft.MvvmLight.Command;
-using Infragistics.Windows.DataPresenter;
 using valviRel.Localisation;
 using System.Linq;
 using System.Windows.Threading;
