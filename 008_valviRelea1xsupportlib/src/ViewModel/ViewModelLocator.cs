@@ -20,11 +20,7 @@ namespace valviRel.ea1x_support_lib.ViewModel
         {
             ServiceLocator.SetLocatorProvider(() => SimpleIoc.Default);
 
-            // ParameteringUserControlViewModel(IDialogService), Touch_SioIO_Class (ProgressBarUserControlViewModel)
-            if (!SimpleIoc.Default.IsRegistered<IDialogService>())
-                SimpleIoc.Default.Register<IDialogService>(() => new DialogService());
-            if (!SimpleIoc.Default.IsRegistered<ProgressBarUserControlViewModel>())
-                SimpleIoc.Default.Register<ProgressBarUserControlViewModel>();
+            RegisterServices();
 
             SimpleIoc.Default.Register<ParameteringUserControlViewModel>();
             SimpleIoc.Default.Register<EA1x_RealTimeUserControlViewModel>();
@@ -41,6 +37,7 @@ namespace valviRel.ea1x_support_lib.ViewModel
 
                 if (!SimpleIoc.Default.IsRegistered<ParameteringUserControlViewModel>())
                 {
+                    RegisterServices();
                     SimpleIoc.Default.Register<ParameteringUserControlViewModel>();
                 }
 
@@ -64,6 +61,15 @@ namespace valviRel.ea1x_support_lib.ViewModel
 
                 return ServiceLocator.Current.GetInstance<EA1x_RealTimeUserControlViewModel>();
             }
+        }
+
+        // what the view models need: ParameteringUserControlViewModel(IDialogService), Touch_SioIO_Class (ProgressBarUserControlViewModel)
+        private static void RegisterServices()
+        {
+            if (!SimpleIoc.Default.IsRegistered<IDialogService>())
+                SimpleIoc.Default.Register<IDialogService>(() => new DialogService());
+            if (!SimpleIoc.Default.IsRegistered<ProgressBarUserControlViewModel>())
+                SimpleIoc.Default.Register<ProgressBarUserControlViewModel>();
         }
 
         /// <summary>
