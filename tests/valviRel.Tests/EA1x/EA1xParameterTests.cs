@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using valviRel.Application_Settings;
+using valviRel.common_lib.Behaviors;
 using valviRel.common_lib.Model;
 using valviRel.Communication;
 using valviRel.DeviceInfo;
@@ -186,6 +187,22 @@ namespace valviRel.Tests.EA1x
                 Assert.Equal(modbus, data.GetParameterValueFromParameterIndex(416));
                 Assert.Equal("0", data.GetParameterValueFromParameterIndex(419));
             }
+        }
+
+        // GetDataGridItem keeps GetAccess(...).ToString() as the row's UserAccess; the grid filter (003
+        // XamDataGridBehavior) shows the rows whose UserAccess is named ACCESS_VIEW or ACCESS_MODIFY, and the editor
+        // opens for ACCESS_LIST.WRITE (the enum also holds the names 008 uses for the same values).
+        [Theory]
+        [InlineData(ParameterItem.ACCESS_LEVEL_LIST.LEVEL1, 1, XamDataGridBehavior_Left.Behavior_ACCESS_LIST.ACCESS_VIEW)]
+        [InlineData(ParameterItem.ACCESS_LEVEL_LIST.LEVEL2, 2, XamDataGridBehavior_Left.Behavior_ACCESS_LIST.ACCESS_MODIFY)]
+        public void GridRowAccess_IsNamedAsTheGridFilterKeepsIt(ParameterItem.ACCESS_LEVEL_LIST level, int user, XamDataGridBehavior_Left.Behavior_ACCESS_LIST shown)
+        {
+            Touch_Parameter_DataClass data = new Touch_Parameter_DataClass(new DeviceInfoClass(), enums.VIEWS.LEFT);
+            string access = data.GetAccess(new ParameterItem() { AccessLevel = level }, user).ToString();
+
+            Assert.Equal(shown.ToString(), access);
+            Assert.Equal(shown == XamDataGridBehavior_Left.Behavior_ACCESS_LIST.ACCESS_MODIFY,
+                         access == valviRel.UserAuthentification.EA1x.AccessLevelClass.ACCESS_LIST.WRITE.ToString());
         }
 
         [Fact]
