@@ -27,6 +27,7 @@ namespace valviRel.Localisation
             RESOURCE_DE90_PARA = 1,
             RESOURCE_EA1x_PARA = 2,
             CONFIG_MENU = RESOURCE_DE90_PARA,
+            ResStrings = RESOURCE_COMMON,
             RESOURCE_OPTIONS = 3
         }
 

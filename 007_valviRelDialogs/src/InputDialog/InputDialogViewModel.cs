@@ -255,7 +255,7 @@ namespace valviRel.Dialogs.InputDialog
     public bool? DialogResult
     {
       get { return this.dialogResult; }
-      private set { this.Set("DialogResult", ref this.dialogResult, value); }
+      protected set { this.Set("DialogResult", ref this.dialogResult, value); }
     }
 
     #endregion
@@ -340,27 +340,13 @@ namespace valviRel.Dialogs.InputDialog
       }
     }
 
-    public enum DialogResultButtons
-    {
-      OKButton,
-      CancelButton,
-      YesButton,
-      NoButton,
-    }
-
     /// <summary>
-    /// Result is a public field of this struct type, so the actions update it in place. Until a
+    /// Result is a public field of a struct type (valviRel.Dialogs.MyDialogResult, with
+    /// valviRel.Dialogs.DialogResultButtons), so the actions update it in place. Until a
     /// button is pressed it holds defaults: both checkboxes false and ClickedButton OKButton, the
     /// enum's first value.
     /// </summary>
-    public struct MessageBox_valviRel_ResultType
-    {
-      public Boolean checkBox1Checked;
-      public Boolean checkBox2Checked;
-      public DialogResultButtons ClickedButton;
-    }
-
-    public MessageBox_valviRel_ResultType Result;
+    public MyDialogResult Result;
 
     /// <summary>
     /// Only OK captures the checkbox states; Cancel leaves them at their earlier values. The first

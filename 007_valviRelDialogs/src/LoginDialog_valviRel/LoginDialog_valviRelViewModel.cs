@@ -9,7 +9,6 @@ using System.ComponentModel;
 using System.Windows.Controls;
 
 using valviRel.Dialogs.PasswordChangeDialog;
-using valviRel.Dialogs.DeviceInfoDialog;
 using valviRel.Dialogs.MessageBoxDialog;
 using MvvmDialogs;
 
@@ -382,8 +381,10 @@ namespace valviRel.Dialogs.LoginDialog_valviRel
             {
                 SelectedIndex_UserName = 0;
                 PasswordChecked = true;
+                IsClearPassword = true;     // the caller logs out
 
                 DialogResult = true;
+                return;
             }
 
             CheckPassword(InputPassword);
