@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using valviRel.common_lib.Model;
 using valviRel.Communication.USB;
+using valviRel.de90_support_lib.Content.RealTimeUserControl.ViewModel;
 using valviRel.de90_support_lib.Model;
 using valviRel.DeviceInfo;
 using valviRel.Tests.Communication;
@@ -45,9 +46,11 @@ namespace valviRel.Tests.DE90
             File.Delete(tableFile);
         }
 
+        private USBItem usb;
+
         private DeviceInfoClass ReadDeviceInfo()
         {
-            USBItem usb = new USBItem(new USBDetector.USB_DeviceProperties() { COMPort = device.PortPath }, new DeviceInfoClass());
+            usb = new USBItem(new USBDetector.USB_DeviceProperties() { COMPort = device.PortPath }, new DeviceInfoClass());
             DeviceInfoClass info;
             Assert.True(usb.ReadDeviceInfo(out info));
             return info;
@@ -124,6 +127,31 @@ namespace valviRel.Tests.DE90
             Assert.True(data.ReadMeasuringValues(info));
             Assert.Equal(3, data.MeasuringValues.ChannelCount);
             Assert.NotEqual("", data.MeasuringValues.GetMeasuringValue(0).MeasuringValueString);
+        }
+
+        [Fact]
+        public void RealTime_TimerReadsMeasurementsIntoTheValuesAndTheLogger()
+        {
+            DE90_Parameter_DataClass data = ReadParameters(ReadDeviceInfo());
+            DE90_RealTimeUserControlViewModel vm = new DE90_RealTimeUserControlViewModel();
+            string logger = Path.Combine(device.WorkDir, "logger.csv");
+            vm.LoggerFilename = logger;
+            vm.CheckBoxLoggerEnable = true;
+
+            vm.IntervallTimer_Start(data, usb, 100);
+            // the timer ticks on the dispatcher: let it run until two measurements are logged
+            for (int i = 0; i < 300 && (!File.Exists(logger) || File.ReadAllLines(logger).Length < 3); i++)
+            {
+                DoEvent.DoEvents();
+                System.Threading.Thread.Sleep(20);
+            }
+            vm.IntervallTimer_Stop();
+
+            string[] lines = File.ReadAllLines(logger);
+            Assert.True(lines.Length >= 3);
+            Assert.Equal(14, lines[1].Split(';').Length - 1);
+            Assert.NotEqual("", vm.K1_DP_Value);
+            Assert.True(vm.IsK3Enable);
         }
 
         [Fact]
