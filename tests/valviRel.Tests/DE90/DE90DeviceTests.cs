@@ -26,7 +26,7 @@ namespace valviRel.Tests.DE90
             "5;5;1;0;;1\n" +
             "29;2;1;0;;1000;0;600000\n" +
             "31;1;1;0;;0.25;-1;1\n" +
-            "125;6;0;0;16;SN4711\n" +
+            "255;6;0;0;16;SN4711\n" +
             "700;3;1;0;;7\n";
 
         private readonly string tableFile = Path.GetTempFileName();
@@ -167,7 +167,7 @@ namespace valviRel.Tests.DE90
                 Assert.Contains("Seriennummer: SNDE900001", text);
                 Assert.Contains("@0000;6;16;1;Halle3", text);
                 Assert.Contains("@0029;2;00;1;1000", text);
-                Assert.Contains("@0125;6;16;1;SN4711", text);
+                Assert.Contains("@0255;6;16;1;SN4711", text);
                 Assert.Contains("@0700;3;00;1;7", text);
             }
             finally
