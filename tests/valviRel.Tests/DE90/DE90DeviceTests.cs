@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using valviRel.common_lib.Model;
 using valviRel.Communication.USB;
+using valviRel.de90_support_lib.Content.RealTimeUserControl.ViewModel;
 using valviRel.de90_support_lib.Model;
 using valviRel.DeviceInfo;
 using valviRel.Tests.Communication;
@@ -25,7 +26,7 @@ namespace valviRel.Tests.DE90
             "5;5;1;0;;1\n" +
             "29;2;1;0;;1000;0;600000\n" +
             "31;1;1;0;;0.25;-1;1\n" +
-            "125;6;0;0;16;SN4711\n" +
+            "255;6;0;0;16;SN4711\n" +
             "700;3;1;0;;7\n";
 
         private readonly string tableFile = Path.GetTempFileName();
@@ -45,9 +46,11 @@ namespace valviRel.Tests.DE90
             File.Delete(tableFile);
         }
 
+        private USBItem usb;
+
         private DeviceInfoClass ReadDeviceInfo()
         {
-            USBItem usb = new USBItem(new USBDetector.USB_DeviceProperties() { COMPort = device.PortPath }, new DeviceInfoClass());
+            usb = new USBItem(new USBDetector.USB_DeviceProperties() { COMPort = device.PortPath }, new DeviceInfoClass());
             DeviceInfoClass info;
             Assert.True(usb.ReadDeviceInfo(out info));
             return info;
@@ -127,6 +130,31 @@ namespace valviRel.Tests.DE90
         }
 
         [Fact]
+        public void RealTime_TimerReadsMeasurementsIntoTheValuesAndTheLogger()
+        {
+            DE90_Parameter_DataClass data = ReadParameters(ReadDeviceInfo());
+            DE90_RealTimeUserControlViewModel vm = new DE90_RealTimeUserControlViewModel();
+            string logger = Path.Combine(device.WorkDir, "logger.csv");
+            vm.LoggerFilename = logger;
+            vm.CheckBoxLoggerEnable = true;
+
+            vm.IntervallTimer_Start(data, usb, 100);
+            // the timer ticks on the dispatcher: let it run until two measurements are logged
+            for (int i = 0; i < 300 && (!File.Exists(logger) || File.ReadAllLines(logger).Length < 3); i++)
+            {
+                DoEvent.DoEvents();
+                System.Threading.Thread.Sleep(20);
+            }
+            vm.IntervallTimer_Stop();
+
+            string[] lines = File.ReadAllLines(logger);
+            Assert.True(lines.Length >= 3);
+            Assert.Equal(14, lines[1].Split(';').Length - 1);
+            Assert.NotEqual("", vm.K1_DP_Value);
+            Assert.True(vm.IsK3Enable);
+        }
+
+        [Fact]
         public void SaveDataFile_WritesTheHeaderAndOneRecordPerParameter()
         {
             DE90_Parameter_DataClass data = ReadParameters(ReadDeviceInfo());
@@ -139,7 +167,7 @@ namespace valviRel.Tests.DE90
                 Assert.Contains("Seriennummer: SNDE900001", text);
                 Assert.Contains("@0000;6;16;1;Halle3", text);
                 Assert.Contains("@0029;2;00;1;1000", text);
-                Assert.Contains("@0125;6;16;1;SN4711", text);
+                Assert.Contains("@0255;6;16;1;SN4711", text);
                 Assert.Contains("@0700;3;00;1;7", text);
             }
             finally
