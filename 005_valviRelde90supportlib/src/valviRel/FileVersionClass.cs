@@ -2,7 +2,7 @@ using System;
 using System.Linq;
 using System.Runtime.Serialization;
 
-namespace valviRel
+namespace valviRel.de90_support_lib.Model
 {
     [Serializable]
     public class FileVersionClass : ISerializable
