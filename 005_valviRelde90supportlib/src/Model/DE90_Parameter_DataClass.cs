@@ -220,6 +220,9 @@ namespace valviRel.de90_support_lib.Model
             USER_MANUFACTURER_DAC,
             USER_MANUFACTURER_ADC_DAC,
             RECOVERY,
+
+            // the main program's name for the recovery transfer (configuration and adjustment)
+            REC_CONF_AND_MEAS = RECOVERY,
         };
 
         /// <summary>

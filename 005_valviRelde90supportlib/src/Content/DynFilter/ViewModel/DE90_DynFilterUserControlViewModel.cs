@@ -2498,7 +2498,7 @@ public class DE90_DynFilterUserControlViewModel : ViewModelBase
       bool ok = DE90_ParameterVM.SendUSBData(Common.enums.VIEWS.MODE_FLOW);
       if (!ok)
       {
-        ShowMessage(Localisation.Localisation.GetString("TEXT_PARA:SEND:ERROR", Localisation.Localisation.RESOURCES.DE90));
+        ShowMessage(Localisation.Localisation.GetString("TEXT_PARA_SEND_ERROR", Localisation.Localisation.RESOURCES.DE90));
       }
       else
       {

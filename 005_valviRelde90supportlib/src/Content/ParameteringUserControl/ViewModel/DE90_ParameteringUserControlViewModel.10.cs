@@ -142,7 +142,7 @@ namespace valviRel.de90_support_lib.Content.ParameteringUserControl.ViewModel
         {
             MessageBoxDialogViewModel md = new MessageBoxDialogViewModel
             {
-                Message = Localisation.Localisation.GetString("TEXT_INBETRIEBNAMHE", Localisation.Localisation.RESOURCES.STRING_RESOURCES),
+                Message = Localisation.Localisation.GetString("TEXT_INBETRIEBNAHME", Localisation.Localisation.RESOURCES.STRING_RESOURCES),
                 MessageBoxText = Localisation.Localisation.GetString("TEXT_FUNCTION_NOT_AVAILABLE", Localisation.Localisation.RESOURCES.STRING_RESOURCES),
                 OKButtonText = Localisation.Localisation.GetString("TEXT_OK", Localisation.Localisation.RESOURCES.STRING_RESOURCES),
                 VisibilityOKButton = true,
