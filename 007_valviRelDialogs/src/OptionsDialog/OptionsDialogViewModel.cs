@@ -17,11 +17,13 @@ namespace valviRel.Dialogs.OptionsDialog
 
         public RelayCommand OnOkCommand { get; private set; }
         public RelayCommand OnCancelCommand { get; private set; }
+        public RelayCommand OnCheckUpdateCommand { get; private set; }
 
         public OptionsDialogViewModel()
         {
             OnOkCommand = new RelayCommand(() => DialogResult = true);
             OnCancelCommand = new RelayCommand(() => DialogResult = false);
+            OnCheckUpdateCommand = new RelayCommand(() => { CheckUpate = true; DialogResult = true; });
         }
 
         public bool? DialogResult
