@@ -14,11 +14,10 @@ using valviRel.Communication;
 using valviRel.Communication.SIO;
 using valviRel.Communication.USB;
 using valviRel.common_lib.Model;
-using valviRel.common_lib.Model.enums;
+using static valviRel.common_lib.Model.enums;
 using valviRel.de90_support_lib.Content.ParameteringUserControl.ViewModel;
-using valviRel.de90_support_lib.Model.SML;
 using valviRel.DeviceInfo;
-using valviRel.DeviceInfo.SupportedDevices;
+using static valviRel.DeviceInfo.SupportedDevices;
 using valviRel.Localisation;
 using valviRel.UserAuthentification;
 using valviRel.UserAuthentification.DE90;
@@ -221,7 +220,23 @@ namespace valviRel.de90_support_lib.Model
             USER_MANUFACTURER_DAC,
             USER_MANUFACTURER_ADC_DAC,
             RECOVERY,
+
+            // the main program's name for the recovery transfer (configuration and adjustment)
+            REC_CONF_AND_MEAS = RECOVERY,
         };
+
+        /// <summary>
+        /// The measuring mode names ParameterConverter compares the K1/K2 (DEVICE_MODE) and the K3
+        /// (DEVICE_MODE_K3) modes with; PT is the plain pressure mode of either (value 0).
+        /// </summary>
+        public sealed class MESSMODUS_LIST
+        {
+            private readonly int Value;
+            private MESSMODUS_LIST(int value) { Value = value; }
+            public static readonly MESSMODUS_LIST PT = new MESSMODUS_LIST((int)DEVICE_MODE.LINEAR);
+            public static implicit operator DEVICE_MODE(MESSMODUS_LIST m) { return (DEVICE_MODE)m.Value; }
+            public static implicit operator DEVICE_MODE_K3(MESSMODUS_LIST m) { return (DEVICE_MODE_K3)m.Value; }
+        }
 
         private enum HeaderItemType
         {
@@ -1592,6 +1607,7 @@ namespace valviRel.de90_support_lib.Model
             }
             int parameterCount = GetParameterCount();
             result &= parameterCount > 0;
+            DataValid = result;
             if (result)
             {
                 sio.SioProgressbar.Maximum += parameterCount;
@@ -1643,6 +1659,11 @@ namespace valviRel.de90_support_lib.Model
                     {
                         item = new DE90_ParameterItem(define);
                         item.ParameterIndex = (DE90_ParameterListe.DE90_PARAMETER_LISTE)parameterIndex;
+                    }
+                    else
+                    {
+                        item = pDef.NewParameterItem((DE90_ParameterListe.DE90_PARAMETER_LISTE)parameterIndex);
+                        define = item.ParamDefine;
                     }
                     rx_index = rx_index + 2;
                     item.ParameterType = (DE90_PARAMETER_TYPE_LIST)Converter.ByteToInt16Bit(rx_bytes[rx_index], rx_bytes[rx_index + 1]);

@@ -24,12 +24,9 @@ using GalaSoft.MvvmLight.Command;
 using CommonServiceLocator;
 using System.Windows.Media;
 using GalaSoft.MvvmLight.Messaging;
-using CommunicationMessages = valviRel.Communication.Model.MessageSystemInterRelationsClass;
 using Common = valviRel.common_lib.Model;
 using CommonEnum = valviRel.common_lib.Model.enums;
-using DE90Communication = valviRel.de90_support_lib.Communication;
 using DE90Model = valviRel.de90_support_lib.Model;
-using DE90ModelEnum = valviRel.de90_support_lib.Model.enums;
 using Util = valviRel.Utilities;
 using Dialog = valviRel.Dialogs;
 using MvvmDialogs;
@@ -1405,7 +1402,7 @@ public class DE90_DynFilterUserControlViewModel : ViewModelBase
 
         data.ReadMeasuringValues(device);
 
-        DE90Model.MeasuringValueClass values = data.MeasuringValues;
+        Common.MeasuringValueClass values = data.MeasuringValues;
         if (values != null)
         {
           AktMesswert_dP_With_Unit = values.GetMeasuringValue(0).MeasuringValueString;
@@ -2501,7 +2498,7 @@ public class DE90_DynFilterUserControlViewModel : ViewModelBase
       bool ok = DE90_ParameterVM.SendUSBData(Common.enums.VIEWS.MODE_FLOW);
       if (!ok)
       {
-        ShowMessage(Localisation.Localisation.GetString("TEXT_PARA:SEND:ERROR", Localisation.Localisation.RESOURCES.DE90));
+        ShowMessage(Localisation.Localisation.GetString("TEXT_PARA_SEND_ERROR", Localisation.Localisation.RESOURCES.DE90));
       }
       else
       {

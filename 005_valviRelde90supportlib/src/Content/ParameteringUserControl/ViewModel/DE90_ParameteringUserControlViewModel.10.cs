@@ -1,12 +1,10 @@
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command;
-using valviRel.common_lib.Model.enums;
+using static valviRel.common_lib.Model.enums;
 using valviRel.de90_support_lib.Content.DynFilter.ViewModel;
-using valviRel.de90_support_lib.Content.K2Explorer.Model;
-using valviRel.de90_support_lib.Content.K2Explorer.ViewModel;
 using valviRel.de90_support_lib.Model;
 using valviRel.Dialogs.MessageBoxDialog;
-using valviRel.DeviceInfo.SupportedDevices;
+using static valviRel.DeviceInfo.SupportedDevices;
 using valviRel.Localisation;
 using valviRel.Utilities;
 using MvvmDialogs;
@@ -144,7 +142,7 @@ namespace valviRel.de90_support_lib.Content.ParameteringUserControl.ViewModel
         {
             MessageBoxDialogViewModel md = new MessageBoxDialogViewModel
             {
-                Message = Localisation.Localisation.GetString("TEXT_INBETRIEBNAMHE", Localisation.Localisation.RESOURCES.STRING_RESOURCES),
+                Message = Localisation.Localisation.GetString("TEXT_INBETRIEBNAHME", Localisation.Localisation.RESOURCES.STRING_RESOURCES),
                 MessageBoxText = Localisation.Localisation.GetString("TEXT_FUNCTION_NOT_AVAILABLE", Localisation.Localisation.RESOURCES.STRING_RESOURCES),
                 OKButtonText = Localisation.Localisation.GetString("TEXT_OK", Localisation.Localisation.RESOURCES.STRING_RESOURCES),
                 VisibilityOKButton = true,
