@@ -14,11 +14,10 @@ using valviRel.Communication;
 using valviRel.Communication.SIO;
 using valviRel.Communication.USB;
 using valviRel.common_lib.Model;
-using valviRel.common_lib.Model.enums;
+using static valviRel.common_lib.Model.enums;
 using valviRel.de90_support_lib.Content.ParameteringUserControl.ViewModel;
-using valviRel.de90_support_lib.Model.SML;
 using valviRel.DeviceInfo;
-using valviRel.DeviceInfo.SupportedDevices;
+using static valviRel.DeviceInfo.SupportedDevices;
 using valviRel.Localisation;
 using valviRel.UserAuthentification;
 using valviRel.UserAuthentification.DE90;
@@ -222,6 +221,19 @@ namespace valviRel.de90_support_lib.Model
             USER_MANUFACTURER_ADC_DAC,
             RECOVERY,
         };
+
+        /// <summary>
+        /// The measuring mode names ParameterConverter compares the K1/K2 (DEVICE_MODE) and the K3
+        /// (DEVICE_MODE_K3) modes with; PT is the plain pressure mode of either (value 0).
+        /// </summary>
+        public sealed class MESSMODUS_LIST
+        {
+            private readonly int Value;
+            private MESSMODUS_LIST(int value) { Value = value; }
+            public static readonly MESSMODUS_LIST PT = new MESSMODUS_LIST((int)DEVICE_MODE.LINEAR);
+            public static implicit operator DEVICE_MODE(MESSMODUS_LIST m) { return (DEVICE_MODE)m.Value; }
+            public static implicit operator DEVICE_MODE_K3(MESSMODUS_LIST m) { return (DEVICE_MODE_K3)m.Value; }
+        }
 
         private enum HeaderItemType
         {

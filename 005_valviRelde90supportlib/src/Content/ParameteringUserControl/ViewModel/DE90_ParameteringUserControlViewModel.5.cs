@@ -1,7 +1,7 @@
 using GalaSoft.MvvmLight;
 using valviRel.de90_support_lib.Model;
 using valviRel.common_lib.Model;
-using valviRel.common_lib.Model.enums;
+using static valviRel.common_lib.Model.enums;
 using MvvmDialogs;
 using System.Collections.Generic;
 using System.Windows;
@@ -316,7 +316,7 @@ namespace valviRel.de90_support_lib.Content.ParameteringUserControl.ViewModel
         public void UpdateVisibility()
         {
             int actIndex = UserGroupIndex;
-            Touch_UserGroups_DataClass.ACCESS_GROUP_LIST actAccess = Touch_UserGroups_DataClass.DataItemsDefines[actIndex].Value;
+            Touch_UserGroups_DataClass.ACCESS_GROUP_LIST actAccess = (Touch_UserGroups_DataClass.ACCESS_GROUP_LIST)Touch_UserGroups_DataClass.DataItemsDefines[actIndex].Value;
 
             switch (actAccess) 
             {
