@@ -27,6 +27,7 @@ namespace valviRel.Localisation
             RESOURCE_DE90_PARA = 1,
             RESOURCE_EA1x_PARA = 2,
             CONFIG_MENU = RESOURCE_DE90_PARA,
+            ResStrings = RESOURCE_COMMON,
             RESOURCE_OPTIONS = 3,
             // Namen in 008: EA1x-Menues und -Parameter (ea1x_pdef), allgemeine Texte (ResStrings)
             SDK = RESOURCE_EA1x_PARA,
@@ -37,9 +38,7 @@ namespace valviRel.Localisation
             DE90 = RESOURCE_COMMON, COMMON = RESOURCE_COMMON, TEXT = RESOURCE_COMMON, PUBLISH = RESOURCE_COMMON,
             STRING_RESOURCES = RESOURCE_COMMON, COMMON_RESOURCES = RESOURCE_COMMON, MAIN = RESOURCE_COMMON, RESSTRINGS = RESOURCE_COMMON,
             PARAMETER = RESOURCE_DE90_PARA,
-            DE90_Parameter = RESOURCE_OPTIONS, PARAMETER_VALUE = RESOURCE_OPTIONS, DE90_PDEF_OPTIONS = RESOURCE_OPTIONS, SUPPORT = RESOURCE_OPTIONS,
-            // Name in 007
-            ResStrings = RESOURCE_COMMON
+            DE90_Parameter = RESOURCE_OPTIONS, PARAMETER_VALUE = RESOURCE_OPTIONS, DE90_PDEF_OPTIONS = RESOURCE_OPTIONS, SUPPORT = RESOURCE_OPTIONS
         }
 
         private static ResourceManager resMgr = new ResourceManager("valviRel.Localisation.Properties.ResStrings", Assembly.GetExecutingAssembly());
