@@ -28,7 +28,11 @@ namespace valviRel.Localisation
             RESOURCE_EA1x_PARA = 2,
             CONFIG_MENU = RESOURCE_DE90_PARA,
             ResStrings = RESOURCE_COMMON,
-            RESOURCE_OPTIONS = 3
+            RESOURCE_OPTIONS = 3,
+            // Namen in 008: EA1x-Menues und -Parameter (ea1x_pdef), allgemeine Texte (ResStrings)
+            SDK = RESOURCE_EA1x_PARA,
+            StringResources = RESOURCE_EA1x_PARA,
+            STRINGS = RESOURCE_COMMON
         }
 
         private static ResourceManager resMgr = new ResourceManager("valviRel.Localisation.Properties.ResStrings", Assembly.GetExecutingAssembly());

@@ -29,12 +29,15 @@ namespace valviRel.UserAuthentification.EA1x
             ACCESS_LOCK = 0,
             ACCESS_VIEW,
             ACCESS_MODIFY,
-            // names used by 008 (the viewer is the user level 1, ENDUSER the level that may edit)
+            // Namen in 008: Zugriff auf einen Parameter
             DENY = ACCESS_LOCK,
             READ_ONLY = ACCESS_VIEW,
-            VIEWER = ACCESS_VIEW,
             WRITE = ACCESS_MODIFY,
-            ENDUSER = ACCESS_MODIFY
+            // Namen in 008, verglichen mit dem Benutzerindex (ACCESS_LEVEL_LIST.USER_UNKNOWN / USER_VIEW).
+            // In dieser Reihenfolge liefert ToString() weiter ACCESS_VIEW / ACCESS_MODIFY, die Namen, mit denen
+            // 003 XamDataGridBehavior die Zeilen (DataGridItem.UserAccess) filtert.
+            ENDUSER = ACCESS_LOCK,
+            VIEWER = ACCESS_VIEW
         }
         #endregion
 

@@ -8,15 +8,10 @@
  */
 using System.Windows;
 using System.Windows.Controls;
-using MvvmDialogs;
 using valviRel.ea1x_support_lib.Content.ParameteringUserControl.ViewModel;
 using GalaSoft.MvvmLight.Command;
-using Infragistics.Windows.DataPresenter;
 using valviRel.Localisation;
 using System.Linq;
-using DeviceInfo.Device.Communication.Interfaces;
-using DeviceInfo.Device.Communication;
-using DeviceInfo.Device.Communication.Serial;
 using System.Windows.Threading;
 using valviRel.ea1x_support_lib.Content.ParameteringUserControl.View.ParameterInput;
 

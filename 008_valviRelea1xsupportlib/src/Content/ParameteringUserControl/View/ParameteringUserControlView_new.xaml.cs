@@ -3,7 +3,6 @@
  * markup.
  */
 using valviRel.ea1x_support_lib.Content.ParameteringUserControl.ViewModel;
-using MvvmDialogs;
 using System.Windows;
 using System.Windows.Controls;
 
