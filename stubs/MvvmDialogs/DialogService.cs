@@ -22,6 +22,9 @@ namespace MvvmDialogs
             if (owner != null && owner != dialog)
                 dialog.Owner = owner;
 
+            // the handler holds the window as object: a class with a field of a WPF type can't be loaded
+            // where WPF is missing (the tests look through this assembly's types under Mono)
+            object window = dialog;
             bool open = false;
             PropertyChangedEventHandler handler = (sender, e) =>
             {
@@ -29,7 +32,7 @@ namespace MvvmDialogs
                     && viewModel.DialogResult != null)
                 {
                     open = false;
-                    dialog.DialogResult = viewModel.DialogResult;   // closes the modal window
+                    ((Window)window).DialogResult = viewModel.DialogResult;   // closes the modal window
                 }
             };
             dialog.Loaded += (sender, e) => open = true;
