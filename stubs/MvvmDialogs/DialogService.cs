@@ -19,7 +19,7 @@ namespace MvvmDialogs
             Window dialog = (Window)Activator.CreateInstance(FindViewType(viewModel.GetType()));
             dialog.DataContext = viewModel;
             Window owner = FindOwnerWindow(ownerViewModel);
-            if (owner != null && owner != dialog)
+            if (owner != null && owner != dialog && owner.IsLoaded)
                 dialog.Owner = owner;
 
             // the handler holds the window as object: a class with a field of a WPF type can't be loaded
