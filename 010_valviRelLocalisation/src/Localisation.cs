@@ -32,7 +32,13 @@ namespace valviRel.Localisation
             // Namen in 008: EA1x-Menues und -Parameter (ea1x_pdef), allgemeine Texte (ResStrings)
             SDK = RESOURCE_EA1x_PARA,
             StringResources = RESOURCE_EA1x_PARA,
-            STRINGS = RESOURCE_COMMON
+            STRINGS = RESOURCE_COMMON,
+
+            // 005 (DE90): names by the keys they ask for (ResStrings / de90_pdef / de90_pdefOptions "TEXT_..." values)
+            DE90 = RESOURCE_COMMON, COMMON = RESOURCE_COMMON, TEXT = RESOURCE_COMMON, PUBLISH = RESOURCE_COMMON,
+            STRING_RESOURCES = RESOURCE_COMMON, COMMON_RESOURCES = RESOURCE_COMMON, MAIN = RESOURCE_COMMON, RESSTRINGS = RESOURCE_COMMON,
+            PARAMETER = RESOURCE_DE90_PARA,
+            DE90_Parameter = RESOURCE_OPTIONS, PARAMETER_VALUE = RESOURCE_OPTIONS, DE90_PDEF_OPTIONS = RESOURCE_OPTIONS, SUPPORT = RESOURCE_OPTIONS
         }
 
         private static ResourceManager resMgr = new ResourceManager("valviRel.Localisation.Properties.ResStrings", Assembly.GetExecutingAssembly());
