@@ -1,5 +1,7 @@
 // Starts Debian's rclone as the WebDAV server that stands in for the NextCloud server: on a free
 // 127.0.0.1 port, serving a temp folder under /remote.php/webdav, and points the cloud settings at it.
+// NextCloudClient reads those settings once per process (static readonly): every test class that uses
+// the cloud joins the "Cloud" collection and so shares one server for the whole run.
 using System;
 using System.Diagnostics;
 using System.IO;
@@ -12,6 +14,11 @@ using valviRel.Application_Settings;
 
 namespace valviRel.Tests.Cloud
 {
+    [Xunit.CollectionDefinition("Cloud")]
+    public class CloudCollection : Xunit.ICollectionFixture<CloudServerFixture>
+    {
+    }
+
     public sealed class CloudServerFixture : IDisposable
     {
         public const string Share = "valviRel";

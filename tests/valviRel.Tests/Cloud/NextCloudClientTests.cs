@@ -7,7 +7,8 @@ using Xunit;
 
 namespace valviRel.Tests.Cloud
 {
-    public class NextCloudClientTests : IClassFixture<CloudServerFixture>
+    [Collection("Cloud")]
+    public class NextCloudClientTests
     {
         private static readonly byte[] Content = Enumerable.Range(0, 300).Select(i => (byte)(i * 7)).ToArray();
 
