@@ -14,8 +14,8 @@ namespace valviRel.Tests.DE90
 {
     /// <summary>
     /// The DE90 parameter jobs as the view model calls them (DE90_Parameter_DataClass with the shipped definition
-    /// file) against the device stand-in. Opening a .cfg, loading from the cloud and the offline profiles go through
-    /// DE90_Parameter_DataClass.AnalyseHeader, whose body names MessageBox: Mono cannot run them.
+    /// file) against the device stand-in. Opening a .cfg, the offline profile and loading from the cloud: DE90FileTests
+    /// and DE90CloudTests.
     /// </summary>
     public class DE90DeviceTests : IDisposable
     {
