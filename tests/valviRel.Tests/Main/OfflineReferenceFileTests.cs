@@ -26,10 +26,9 @@ namespace valviRel.Tests.Main
             return target.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(target, args);
         }
 
-        // profile: measuring range 0 ... 10 mbar (0 ... 40 mbar for the DD90) on the channel the device measures
+        // profile (the DE90 one: DE90FileTests): measuring range 0 ... 10 mbar (0 ... 40 mbar for the DD90) on the channel the device measures
         // with, analog output index 2 (AA type 3, AA1 active)
         [Theory]
-        [InlineData("DE90", "OFFLINE_DE90_MESSBEREICH1_LEFT", 5, "OFFLINE_DE90_ANALOGAUSGAENGE_LEFT", P.K1_WERK_RANGE_ENDE, "10")]
         [InlineData("DE91", "OFFLINE_DE91_MESSBEREICH2_LEFT", 6, "OFFLINE_DE91_ANALOGAUSGAENGE_LEFT", P.K2_WERK_RANGE_ENDE, "10")]
         [InlineData("DD90", "OFFLINE_DD90_MESSBEREICH2_LEFT", 1, "OFFLINE_DD90_ANALOGAUSGAENGE_LEFT", P.K2_WERK_RANGE_ENDE, "40")]
         [InlineData("FT90", "OFFLINE_FT90_MESSBEREICH1_LEFT", 6, "OFFLINE_FT90_ANALOGAUSGAENGE_LEFT", P.K2_WERK_RANGE_ENDE, "10")]
