@@ -1,7 +1,5 @@
 using CommonServiceLocator;
 using GalaSoft.MvvmLight.Ioc;
-using MvvmDialogs;
-using valviRel.Utilities.ProgressBarUserControl.ViewModel;
 using valviRel.ea1x_support_lib.Content.ParameteringUserControl.ViewModel;
 using valviRel.ea1x_support_lib.Content.RealTimeUserControl.ViewModel;
 
@@ -20,8 +18,6 @@ namespace valviRel.ea1x_support_lib.ViewModel
         {
             ServiceLocator.SetLocatorProvider(() => SimpleIoc.Default);
 
-            RegisterServices();
-
             SimpleIoc.Default.Register<ParameteringUserControlViewModel>();
             SimpleIoc.Default.Register<EA1x_RealTimeUserControlViewModel>();
         }
@@ -37,7 +33,6 @@ namespace valviRel.ea1x_support_lib.ViewModel
 
                 if (!SimpleIoc.Default.IsRegistered<ParameteringUserControlViewModel>())
                 {
-                    RegisterServices();
                     SimpleIoc.Default.Register<ParameteringUserControlViewModel>();
                 }
 
@@ -61,15 +56,6 @@ namespace valviRel.ea1x_support_lib.ViewModel
 
                 return ServiceLocator.Current.GetInstance<EA1x_RealTimeUserControlViewModel>();
             }
-        }
-
-        // what the view models need: ParameteringUserControlViewModel(IDialogService), Touch_SioIO_Class (ProgressBarUserControlViewModel)
-        private static void RegisterServices()
-        {
-            if (!SimpleIoc.Default.IsRegistered<IDialogService>())
-                SimpleIoc.Default.Register<IDialogService>(() => new DialogService());
-            if (!SimpleIoc.Default.IsRegistered<ProgressBarUserControlViewModel>())
-                SimpleIoc.Default.Register<ProgressBarUserControlViewModel>();
         }
 
         /// <summary>

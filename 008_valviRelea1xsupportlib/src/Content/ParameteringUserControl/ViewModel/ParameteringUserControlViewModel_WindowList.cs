@@ -18,11 +18,6 @@ namespace valviRel.ea1x_support_lib.Content.ParameteringUserControl.ViewModel
 
             public static implicit operator PARAMETER_WINDOW_LIST(enums.VIEWS view) { return new PARAMETER_WINDOW_LIST(view); }
             public static implicit operator enums.VIEWS(PARAMETER_WINDOW_LIST window) { return window.View; }
-
-            public static bool operator ==(PARAMETER_WINDOW_LIST a, PARAMETER_WINDOW_LIST b) { return a.View == b.View; }
-            public static bool operator !=(PARAMETER_WINDOW_LIST a, PARAMETER_WINDOW_LIST b) { return a.View != b.View; }
-            public override bool Equals(object obj) { return (obj is PARAMETER_WINDOW_LIST) && ((PARAMETER_WINDOW_LIST)obj).View == View; }
-            public override int GetHashCode() { return View.GetHashCode(); }
         }
     }
 }
