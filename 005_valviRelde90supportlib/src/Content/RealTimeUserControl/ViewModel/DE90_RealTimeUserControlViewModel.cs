@@ -6,6 +6,7 @@ namespace valviRel.de90_support_lib.Content.RealTimeUserControl.ViewModel
     using valviRel.common_lib.Model;
     using valviRel.de90_support_lib.Model;
     using DataPoint = valviRel.de90_support_lib.Model.DataPoint;
+    using Model = valviRel.common_lib.Model;
     using valviRel.Localisation.Properties;
     using valviRel.Utilities;
     using Infragistics.Controls.Charts;
@@ -260,7 +261,7 @@ namespace valviRel.de90_support_lib.Content.RealTimeUserControl.ViewModel
             {
                 long zeitraum = SpeicherTimerIntervallItems[ComboBoxSelectedIndexMinMaxIntervall].Value;
                 long t = TimerMessIntervall;
-                MySpeicher = new common_lib.Model.MesswertSpeicher(zeitraum * 1000, t );
+                MySpeicher = new Model.MesswertSpeicher(zeitraum * 1000, t );
             }
         }
 
@@ -434,41 +435,41 @@ namespace valviRel.de90_support_lib.Content.RealTimeUserControl.ViewModel
 
         private void UpdateMinMaxValues()
         {
-            MinValueMWDouble_K1 = MySpeicher.GetMinValue(KanalListeClass.KANAL_LISTE.KANAL_1, common_lib.Model.MesswertSpeicher.MESSWERT_TYP.INPUT);
-            MaxValueMWDouble_K1 = MySpeicher.GetMaxValue(KanalListeClass.KANAL_LISTE.KANAL_1, common_lib.Model.MesswertSpeicher.MESSWERT_TYP.INPUT);
-            MinValue_ANZ_Double_K1 = MySpeicher.GetMinValue(KanalListeClass.KANAL_LISTE.KANAL_1, common_lib.Model.MesswertSpeicher.MESSWERT_TYP.ANZEIGEWERT);
-            MaxValue_ANZ_Double_K1 = MySpeicher.GetMaxValue(KanalListeClass.KANAL_LISTE.KANAL_1, common_lib.Model.MesswertSpeicher.MESSWERT_TYP.ANZEIGEWERT);
+            MinValueMWDouble_K1 = MySpeicher.GetMinValue(KanalListeClass.KANAL_LISTE.KANAL_1, Model.MesswertSpeicher.MESSWERT_TYP.INPUT);
+            MaxValueMWDouble_K1 = MySpeicher.GetMaxValue(KanalListeClass.KANAL_LISTE.KANAL_1, Model.MesswertSpeicher.MESSWERT_TYP.INPUT);
+            MinValue_ANZ_Double_K1 = MySpeicher.GetMinValue(KanalListeClass.KANAL_LISTE.KANAL_1, Model.MesswertSpeicher.MESSWERT_TYP.ANZEIGEWERT);
+            MaxValue_ANZ_Double_K1 = MySpeicher.GetMaxValue(KanalListeClass.KANAL_LISTE.KANAL_1, Model.MesswertSpeicher.MESSWERT_TYP.ANZEIGEWERT);
             if (IsAA1Enable)
             {
-                MinValueAA1Double = MySpeicher.GetMinValue(KanalListeClass.KANAL_LISTE.KANAL_1, common_lib.Model.MesswertSpeicher.MESSWERT_TYP.OUTPUT);
-                MaxValueAA1Double = MySpeicher.GetMaxValue(KanalListeClass.KANAL_LISTE.KANAL_1, common_lib.Model.MesswertSpeicher.MESSWERT_TYP.OUTPUT);
+                MinValueAA1Double = MySpeicher.GetMinValue(KanalListeClass.KANAL_LISTE.KANAL_1, Model.MesswertSpeicher.MESSWERT_TYP.OUTPUT);
+                MaxValueAA1Double = MySpeicher.GetMaxValue(KanalListeClass.KANAL_LISTE.KANAL_1, Model.MesswertSpeicher.MESSWERT_TYP.OUTPUT);
             }
 
             if (IsK2Enable)
             {
-                MinValueMWDouble_K2 = MySpeicher.GetMinValue(KanalListeClass.KANAL_LISTE.KANAL_2, common_lib.Model.MesswertSpeicher.MESSWERT_TYP.INPUT);
-                MaxValueMWDouble_K2 = MySpeicher.GetMaxValue(KanalListeClass.KANAL_LISTE.KANAL_2, common_lib.Model.MesswertSpeicher.MESSWERT_TYP.INPUT);
-                MinValue_ANZ_Double_K2 = MySpeicher.GetMinValue(KanalListeClass.KANAL_LISTE.KANAL_2, common_lib.Model.MesswertSpeicher.MESSWERT_TYP.ANZEIGEWERT);
-                MaxValue_ANZ_Double_K2 = MySpeicher.GetMaxValue(KanalListeClass.KANAL_LISTE.KANAL_2, common_lib.Model.MesswertSpeicher.MESSWERT_TYP.ANZEIGEWERT);
+                MinValueMWDouble_K2 = MySpeicher.GetMinValue(KanalListeClass.KANAL_LISTE.KANAL_2, Model.MesswertSpeicher.MESSWERT_TYP.INPUT);
+                MaxValueMWDouble_K2 = MySpeicher.GetMaxValue(KanalListeClass.KANAL_LISTE.KANAL_2, Model.MesswertSpeicher.MESSWERT_TYP.INPUT);
+                MinValue_ANZ_Double_K2 = MySpeicher.GetMinValue(KanalListeClass.KANAL_LISTE.KANAL_2, Model.MesswertSpeicher.MESSWERT_TYP.ANZEIGEWERT);
+                MaxValue_ANZ_Double_K2 = MySpeicher.GetMaxValue(KanalListeClass.KANAL_LISTE.KANAL_2, Model.MesswertSpeicher.MESSWERT_TYP.ANZEIGEWERT);
             }
             if (IsAA2Enable)
             {
-                MinValueAA2Double = MySpeicher.GetMinValue(KanalListeClass.KANAL_LISTE.KANAL_2, common_lib.Model.MesswertSpeicher.MESSWERT_TYP.OUTPUT);
-                MaxValueAA2Double = MySpeicher.GetMaxValue(KanalListeClass.KANAL_LISTE.KANAL_2, common_lib.Model.MesswertSpeicher.MESSWERT_TYP.OUTPUT);
+                MinValueAA2Double = MySpeicher.GetMinValue(KanalListeClass.KANAL_LISTE.KANAL_2, Model.MesswertSpeicher.MESSWERT_TYP.OUTPUT);
+                MaxValueAA2Double = MySpeicher.GetMaxValue(KanalListeClass.KANAL_LISTE.KANAL_2, Model.MesswertSpeicher.MESSWERT_TYP.OUTPUT);
             }
 
 
             if (IsK3Enable)
             {
-                MinValueMWDouble_K3 = MySpeicher.GetMinValue(KanalListeClass.KANAL_LISTE.KANAL_3, common_lib.Model.MesswertSpeicher.MESSWERT_TYP.INPUT);
-                MaxValueMWDouble_K3 = MySpeicher.GetMaxValue(KanalListeClass.KANAL_LISTE.KANAL_3, common_lib.Model.MesswertSpeicher.MESSWERT_TYP.INPUT);
-                MinValue_ANZ_Double_K3 = MySpeicher.GetMinValue(KanalListeClass.KANAL_LISTE.KANAL_3, common_lib.Model.MesswertSpeicher.MESSWERT_TYP.ANZEIGEWERT);
-                MaxValue_ANZ_Double_K3 = MySpeicher.GetMaxValue(KanalListeClass.KANAL_LISTE.KANAL_3, common_lib.Model.MesswertSpeicher.MESSWERT_TYP.ANZEIGEWERT);
+                MinValueMWDouble_K3 = MySpeicher.GetMinValue(KanalListeClass.KANAL_LISTE.KANAL_3, Model.MesswertSpeicher.MESSWERT_TYP.INPUT);
+                MaxValueMWDouble_K3 = MySpeicher.GetMaxValue(KanalListeClass.KANAL_LISTE.KANAL_3, Model.MesswertSpeicher.MESSWERT_TYP.INPUT);
+                MinValue_ANZ_Double_K3 = MySpeicher.GetMinValue(KanalListeClass.KANAL_LISTE.KANAL_3, Model.MesswertSpeicher.MESSWERT_TYP.ANZEIGEWERT);
+                MaxValue_ANZ_Double_K3 = MySpeicher.GetMaxValue(KanalListeClass.KANAL_LISTE.KANAL_3, Model.MesswertSpeicher.MESSWERT_TYP.ANZEIGEWERT);
             }
             if (IsAA3Enable)
             {
-                MinValueAA3Double = MySpeicher.GetMinValue(KanalListeClass.KANAL_LISTE.KANAL_3, common_lib.Model.MesswertSpeicher.MESSWERT_TYP.OUTPUT);
-                MaxValueAA3Double = MySpeicher.GetMaxValue(KanalListeClass.KANAL_LISTE.KANAL_3, common_lib.Model.MesswertSpeicher.MESSWERT_TYP.OUTPUT);
+                MinValueAA3Double = MySpeicher.GetMinValue(KanalListeClass.KANAL_LISTE.KANAL_3, Model.MesswertSpeicher.MESSWERT_TYP.OUTPUT);
+                MaxValueAA3Double = MySpeicher.GetMaxValue(KanalListeClass.KANAL_LISTE.KANAL_3, Model.MesswertSpeicher.MESSWERT_TYP.OUTPUT);
             }
         }
 
