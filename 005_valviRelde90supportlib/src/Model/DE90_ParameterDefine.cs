@@ -28,10 +28,7 @@ namespace valviRel.de90_support_lib.Model
             CHECK_EDITOR,
             COMBO_EDITOR,
             TABLE_EDITOR,
-            FLAGS_EDITOR,
-            CURRENCY_EDITOR,
-            DATA_TIME_EDITOR,
-            MASKED_EDITOR
+            FLAGS_EDITOR
         }
 
         public enum PARA_EINHEIT_OPTION
@@ -90,10 +87,6 @@ namespace valviRel.de90_support_lib.Model
         /// </summary>
         public enum DE90_SML_ANALOGAUSGANG
         {
-            NONE = 0,
-            AA_0_10V = 1,
-            AA_0_20MA = 2,
-            AA_4_20MA = 3,
             MODBUS_OHNE_SW = 4,
             MODBUS_MIT_SW = 5,
             IO_LINK = 6
@@ -102,11 +95,8 @@ namespace valviRel.de90_support_lib.Model
         private List<DE90_ParameterDefineItem> Defines = new List<DE90_ParameterDefineItem>();
         private Dictionary<int, DE90_ParameterDefineItem> DefinesByIndex = new Dictionary<int, DE90_ParameterDefineItem>();
 
-        public string Filename { get; private set; }
-
         public DE90_ParameterDefine(string file)
         {
-            Filename = file;
             if (!string.IsNullOrEmpty(file))
             {
                 string path = Path.IsPathRooted(file) ? file : Path.Combine(AppDomain.CurrentDomain.BaseDirectory, file);
@@ -167,7 +157,6 @@ namespace valviRel.de90_support_lib.Model
             int length;
             item.ParameterIndex = index;
             item.Name = Field(record, "Name");
-            item.AnzeigeName = item.Name;
             item.Type = DE90_Converter.String2ParameterType(Field(record, "Type"), out length);
             item.StringLength = length;
             item.EditType = ParseEnum(Field(record, "EditType"), EDIT_TYPE_LIST.NUMERIC_EDITOR);

@@ -5,7 +5,6 @@
  */
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 using valviRel.Utilities;
 
 namespace valviRel.de90_support_lib.Model
@@ -14,8 +13,6 @@ namespace valviRel.de90_support_lib.Model
     public class DE90_ParameterItem
     {
         private DE90_ParameterDefineItem _ParamDefine;
-        private string _ParameterHeader;
-        private string _Beschreibung;
 
         public DE90_ParameterListe.DE90_PARAMETER_LISTE ParameterIndex;
         public DE90_Parameter_DataClass.DE90_PARAMETER_TYPE_LIST ParameterType = DE90_Parameter_DataClass.DE90_PARAMETER_TYPE_LIST.INVALID;
@@ -73,17 +70,11 @@ namespace valviRel.de90_support_lib.Model
         }
 
         /// <summary>
-        /// The menu path of the parameter ('›' separated), from its definition unless set.
+        /// The menu path of the parameter ('›' separated), from its definition.
         /// </summary>
         public string Beschreibung
         {
-            get
-            {
-                if (_Beschreibung != null)
-                    return _Beschreibung;
-                return _ParamDefine != null ? _ParamDefine.Description : ParameterIndex.ToString();
-            }
-            set { _Beschreibung = value; }
+            get { return _ParamDefine != null ? _ParamDefine.Description : ParameterIndex.ToString(); }
         }
 
         /// <summary>
@@ -91,13 +82,7 @@ namespace valviRel.de90_support_lib.Model
         /// </summary>
         public string ParameterHeader
         {
-            get
-            {
-                if (string.IsNullOrEmpty(_ParameterHeader))
-                    return "/* " + Beschreibung + " */";
-                return _ParameterHeader;
-            }
-            set { _ParameterHeader = value; }
+            get { return "/* " + Beschreibung + " */"; }
         }
 
         public string GetName()
@@ -108,23 +93,13 @@ namespace valviRel.de90_support_lib.Model
         }
 
         /// <summary>
-        /// State of one bit of an integer value; null when the value is no number.
+        /// State of one bit of the integer value; null when there is no value.
         /// </summary>
         public bool? GetBit(int bit_no)
         {
-            long value;
-            if (string.IsNullOrEmpty(ParameterValue) || bit_no < 0 || bit_no > 31)
+            if (string.IsNullOrEmpty(ParameterValue))
                 return null;
-            if (ParameterValue.StartsWith("0x", StringComparison.OrdinalIgnoreCase))
-            {
-                if (!long.TryParse(ParameterValue.Substring(2), NumberStyles.HexNumber, CultureInfo.InvariantCulture, out value))
-                    return null;
-            }
-            else if (!long.TryParse(ParameterValue.Trim(), NumberStyles.Integer, CultureInfo.InvariantCulture, out value))
-            {
-                return null;
-            }
-            return ((value >> bit_no) & 1) != 0;
+            return ((Converter.StringToUInt32(ParameterValue) >> bit_no) & 1) != 0;
         }
 
         /// <summary>
