@@ -227,7 +227,7 @@ namespace valviRel.de90_support_lib.Model
 
         /// <summary>
         /// The measuring mode names ParameterConverter compares the K1/K2 (DEVICE_MODE) and the K3
-        /// (DEVICE_MODE_K3) modes with; PT is the plain pressure mode of either (value 0).
+        /// (DEVICE_MODE_K3) modes with; PT is value 0 of either (LINEAR, for K3 INACTIVE).
         /// </summary>
         public sealed class MESSMODUS_LIST
         {

@@ -12,7 +12,7 @@ namespace valviRel.de90_support_lib.Model
             CLIENT_USER_HIGH_LEVEL,
             CLIENT_USER_LOW_LEVEL,
 
-            // names of the view model's column switch (full columns for all but the low level)
+            // names of the view model's column switch (more columns for all but the low level)
             admin = PELNENIX_DEVELOPMENT, complete = PELNENIX_PRODUKTION, Authorised_Personall = CLIENT_USER_HIGH_LEVEL
         }
         public enum VALUE_LIST
