@@ -790,7 +790,7 @@ namespace valviRel.Content.MainWindow.ViewModel
                     }
                     if (text != "")
                     {
-                        text = ActiveDeviceType.ToString() + " | " + text;
+                        text = MyModel.ActiveDevice2String + " | " + text;
                     }
                 }
                 if (LoginUserClass.LoginMethod == LoginMethodeList.valviRel)
@@ -963,7 +963,7 @@ namespace valviRel.Content.MainWindow.ViewModel
                 {
                     if (ActiveDeviceType != DeviceList.Non)
                     {
-                        valid_devices = new string[] { ActiveDeviceType.ToString() };
+                        valid_devices = new string[] { MyModel.ActiveDevice2String };
                     }
                     else
                     {
@@ -2839,7 +2839,7 @@ namespace valviRel.Content.MainWindow.ViewModel
                 Recovery_Activ = true;
                 txt = Localisation.Localisation.GetString("RECOVERY_TEXT_AUSLIEFERZUSTAND") + ": ";
                 txt += Environment.NewLine;
-                txt += Localisation.Localisation.GetString("LOGIN_TEXT_DEVICE_TYPE") + ": " + ActiveDeviceType.ToString();
+                txt += Localisation.Localisation.GetString("LOGIN_TEXT_DEVICE_TYPE") + ": " + MyModel.ActiveDevice2String;
                 txt += Environment.NewLine;
                 txt += Localisation.Localisation.GetString("PRINT_TEXT_SERIAL") + " " + device_serial_number;
                 txt += Environment.NewLine;
