@@ -71,11 +71,10 @@ namespace Cloud
 
             try
             {
-                // buffer is uploaded and becomes the internal buffer.
-                MyBuffer = buffer;
                 var t = WebDav_Upload(path, null);
                 t.Wait();
                 bOK = t.Result;
+                // The argument is not read; the internal buffer is uploaded and then handed back.
                 buffer = MyBuffer;
             }
             catch (Exception e)
