@@ -163,7 +163,7 @@ namespace valviRel.de90_support_lib.Model
         {
             // Recomputed on every read; the same '›' separator and the DE90 resource set are
             // passed to the localisation helper.
-            get { return Localisation.Localisation.SplitWithLocalisation(Description, '›', Localisation.Localisation.RESOURCES.DE90); }
+            get { return Localisation.Localisation.SplitWithLocalisation(Description, '›', Localisation.Localisation.RESOURCES.RESOURCE_DE90_PARA); }
         }
     }
     // ##### end of class DE90_ParameterDefineItem
