@@ -28,10 +28,6 @@ namespace valviRel.Communication.USB
         private Timer PollTimer = null;
         private List<string> KnownPorts = new List<string>();
 
-        public USBDetector()
-        {
-        }
-
         /// <summary>
         /// Startet die Ueberwachung der COM-Ports (DeviceAttached / DeviceRemoved).
         /// </summary>
