@@ -5,7 +5,6 @@
  */
 using GalaSoft.MvvmLight.Command;
 using MvvmDialogs;
-using valviRel.Localisation.Properties;
 
 namespace valviRel.Dialogs.MessageBoxDialog_Recovery
 {
