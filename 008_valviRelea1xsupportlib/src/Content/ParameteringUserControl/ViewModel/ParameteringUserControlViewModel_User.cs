@@ -1346,7 +1346,7 @@ namespace valviRel.ea1x_support_lib.Content.ParameteringUserControl.ViewModel
                     ParameterInputUnit_Left = dgi.Unit;
 
                     EditorType_Left = define.EditType;
-                    EditorInput_Left = dgi.ParameterValue;
+                    EditorInput_Left = data.ParameterData2DataGrid(index, param.Value[0]);
 
                     ResetInputValue_Left = EditorInput_Left;
 
@@ -1365,7 +1365,7 @@ namespace valviRel.ea1x_support_lib.Content.ParameteringUserControl.ViewModel
                     ParameterInputUnit_Right = dgi.Unit;
 
                     EditorType_Right = define.EditType;
-                    EditorInput_Right = dgi.ParameterValue;
+                    EditorInput_Right = data.ParameterData2DataGrid(index, param.Value[0]);
 
                     ResetInputValue_Right = EditorInput_Right;
 

@@ -581,7 +581,7 @@ namespace valviRel.ea1x_support_lib.Content.ParameteringUserControl.ViewModel
                 dgi.TableValue = GetTableItems(TableInputDataSource_Left);
 
 
-                DataGrid2ParameterData(enums.VIEWS.LEFT, Convert.ToInt32(dgi.Index), dgi.ParameterValue, dgi.TableValue);
+                DataGrid2ParameterData(enums.VIEWS.LEFT, Convert.ToInt32(dgi.Index), EditorInput_Left, dgi.TableValue);
 
                 RaisePropertyChanged(() => Visibility_ConfirmButtons_Left);
                 ResetInputValue_Left = EditorInput_Left;

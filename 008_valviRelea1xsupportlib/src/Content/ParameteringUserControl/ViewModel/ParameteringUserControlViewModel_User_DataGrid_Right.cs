@@ -575,7 +575,7 @@ namespace valviRel.ea1x_support_lib.Content.ParameteringUserControl.ViewModel
                 dgi.TableValue = GetTableItems(TableInputDataSource_Right);
 
 
-                DataGrid2ParameterData(enums.VIEWS.RIGHT, Convert.ToInt32(dgi.Index), dgi.ParameterValue, dgi.TableValue);
+                DataGrid2ParameterData(enums.VIEWS.RIGHT, Convert.ToInt32(dgi.Index), EditorInput_Right, dgi.TableValue);
 
                 RaisePropertyChanged(() => Visibility_ConfirmButtons_Right);
                 ResetInputValue_Right = EditorInput_Right;
