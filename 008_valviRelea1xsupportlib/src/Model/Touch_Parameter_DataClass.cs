@@ -2638,7 +2638,7 @@ namespace valviRel.ea1x_support_lib.Model
 					res = ((param.ValueString != pd.TextList[0]) && (param.ValueString != pd.TextList[1]));
 					break;
 				case TouchDefinesClass.EDIT_TYPE_LIST.COMBO_EDITOR:
-					res = GetComboBoxParameterValue(pd, param.Value[0]) != "";
+					res = GetComboBoxParameterValue(pd, param.Value[0]) != "---";
 					break;
 				case TouchDefinesClass.EDIT_TYPE_LIST.CURRENCY_EDITOR:
 
