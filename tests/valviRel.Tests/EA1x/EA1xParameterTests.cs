@@ -205,6 +205,43 @@ namespace valviRel.Tests.EA1x
                          access == valviRel.UserAuthentification.EA1x.AccessLevelClass.ACCESS_LIST.WRITE.ToString());
         }
 
+        // The view model (which Mono cannot load) fills the editors with ParameterData2DataGrid's text and its confirm
+        // passes the editor's value on as given: a chosen list text, looked up in the define's TextList, is stored as
+        // that entry's index, a typed text as typed. Before, both passed the text with a blank and the (empty) unit
+        // on, which matched no entry: the index past the list was stored, shown as "---".
+        [Fact]
+        public void ConfirmedListText_IsStoredAsItsEntryIndex_TypedTextAsGiven()
+        {
+            using (EA1xDevice dev = new EA1xDevice(indices: new[] { 305, 306 }))
+            {
+                Touch_Parameter_DataClass data = dev.Read();
+                List<string> entries = data.GetParameterFromParameterIndex(306).Define.TextList;
+                Assert.True(data.SetParameterValueFromParameterIndex(306, entries.IndexOf("JJJJ-MM-TT").ToString()));
+                Assert.True(data.SetParameterValueFromParameterIndex(305, "Kessel 3"));
+
+                Assert.Equal("JJJJ-MM-TT", data.ParameterData2DataGrid(306, data.GetParameterValueFromParameterIndex(306)));
+                Assert.Equal("Kessel 3", data.ParameterData2DataGrid(305, data.GetParameterValueFromParameterIndex(305)));
+
+                data.SetParameterValueFromParameterIndex(306, entries.Count.ToString());
+                Assert.Equal("---", data.ParameterData2DataGrid(306, data.GetParameterValueFromParameterIndex(306)));
+            }
+        }
+
+        // CheckLimits (COMBO_EDITOR) flags a list value that has no entry, for which GetComboBoxParameterValue answers "---".
+        [Fact]
+        public void ListValueOutsideTheList_IsFlagged()
+        {
+            using (EA1xDevice dev = new EA1xDevice(indices: new[] { 306 }))
+            {
+                Touch_Parameter_DataClass data = dev.Read();
+                ParameterItem format = data.GetParameterFromParameterIndex(306);
+                Assert.True(data.CheckLimits(format, format.Define, null));
+
+                data.SetParameterValueFromParameterIndex(306, "7");
+                Assert.False(data.CheckLimits(format, format.Define, null));
+            }
+        }
+
         [Fact]
         public void Search_FindsAParameterByNameAndByValue()
         {
