@@ -2629,14 +2629,14 @@ public class DE90_DynFilterUserControlViewModel : ViewModelBase
 
   public void OnDataGridFilterChanged(Content.DynFilter.Model.Filter_DataGridItem item)
   {
-    // The list index is the number after the space in FilterType, or 0 when there is no space.
+    // The row "F n" is list index n - 1, or 0 when there is no space.
     // Indexes outside the list are ignored.
     string[] sl = item.FilterType.Split(' ');
-    int index = (sl.Length > 1 ? Util.Converter.StringToInt32(sl[1]) : 0);
+    int index = (sl.Length > 1 ? Util.Converter.StringToInt32(sl[1]) - 1 : 0);
     if (index >= 0 && index < Data2DataGrid_Filterdaten.Count)
     {
       if (_Data2DataGrid_Filterdaten[index].FilterType != item.FilterType) _Data2DataGrid_Filterdaten[index].FilterType = item.FilterType;
-      if (_Data2DataGrid_Filterdaten[index].Anzahl != item.Anzahl) _Data2DataGrid_Filterdaten[index].Filter_Length = item.Filter_Length;
+      if (_Data2DataGrid_Filterdaten[index].Anzahl != item.Anzahl) _Data2DataGrid_Filterdaten[index].Anzahl = item.Anzahl;
       if (_Data2DataGrid_Filterdaten[index].Filter_Width != item.Filter_Width) _Data2DataGrid_Filterdaten[index].Filter_Width = item.Filter_Width;
       if (_Data2DataGrid_Filterdaten[index].Pressure != item.Pressure) _Data2DataGrid_Filterdaten[index].Pressure = item.Pressure;
       if (_Data2DataGrid_Filterdaten[index].Volumenstrom != item.Volumenstrom) _Data2DataGrid_Filterdaten[index].Volumenstrom = item.Volumenstrom;
