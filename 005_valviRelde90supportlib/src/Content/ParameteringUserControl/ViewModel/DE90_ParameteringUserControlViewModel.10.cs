@@ -693,7 +693,7 @@ namespace valviRel.de90_support_lib.Content.ParameteringUserControl.ViewModel
                     case DE90_ParameterDefine.EDIT_TYPE_LIST.CHECK_EDITOR:
                         // Write
                         string tmpBoolean = this.MyClassData._EditorInput_Right;
-                        if (tmpBoolean.ToLower().Contains(Localisation.Properties.ResStrings.TEXT_EIN))
+                        if (tmpBoolean.ToLower().Contains(Localisation.Properties.ResStrings.TEXT_EIN.ToLower()))
                         {
                             tmpBoolean = "true";
                         }

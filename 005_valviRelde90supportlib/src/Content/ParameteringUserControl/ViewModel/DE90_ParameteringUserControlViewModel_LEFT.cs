@@ -616,7 +616,7 @@ namespace valviRel.de90_support_lib.Content.ParameteringUserControl.ViewModel
                         {
                             string m = this.MyClassData._EditorInput_Left;
 
-                            if (m.ToUpper().Contains(Localisation.Properties.ResStrings.TEXT_EIN))
+                            if (m.ToUpper().Contains(Localisation.Properties.ResStrings.TEXT_EIN.ToUpper()))
                             {
                                 m = "true";
                             }
