@@ -855,7 +855,7 @@ namespace valviRel.Model
                     break;
 
                 case Recovery_States.SAVE_FILE:
-                    text = Localisation.Localisation.GetString("RECOVERY_STATE_DAVE_FILE") + "...";
+                    text = Localisation.Localisation.GetString("RECOVERY_STATE_SAVE_FILE") + "...";
                     break;
 
                 case Recovery_States.FINISHED:

@@ -96,7 +96,7 @@ namespace valviRel.Content.MainWindow.ViewModel
             MenuUserLogoutExitCommand = new RelayCommand(MenuUserLogoutExitAction, MenuUserLogoutExitCanExecute);
             MenuAnsichtLayoutSaveCommand = new RelayCommand<object>((param) => MenuAnsichtLayoutSaveAction(param), (can => true));
             MenuAnsichtLayoutLoadCommand = new RelayCommand<object>((param) => MenuAnsichtLayoutLoadAction(param), (can => true));
-            MenuAnsichtLayoutResetCommand = new RelayCommand<object>((param) => MenuAnsichtLayoutResetAction(param), (can => true));
+            MenuAnsichtLayoutResetCommand = new RelayCommand<object>((param) => MenuAnsichtLayoutResetAction(param), (can => MenuAnsichtLayoutResetCanExecute()));
             OnButtonSystemMenuCommand = new RelayCommand(OnButtonSystemMenuAction, OnButtonSystemMenuCanExecute);
             OnButtonOperationModeCommand = new RelayCommand(OnButtonOperationMenuAction, OnButtonOperationMenuCanExecute);
             OnButtonSimulationCommand = new RelayCommand(OnButtonSimulationAction, OnButtonSimulationCanExecute);
@@ -1247,6 +1247,8 @@ namespace valviRel.Content.MainWindow.ViewModel
 
             OnOfflineData_DE90_Command.RaiseCanExecuteChanged();
             OnOfflineData_FT90_Command.RaiseCanExecuteChanged();
+            OnOfflineData_DE91_Command.RaiseCanExecuteChanged();
+            OnOfflineData_DD90_Command.RaiseCanExecuteChanged();
             OnOfflineData_EA15_Command.RaiseCanExecuteChanged();
             OnOfflineData_EA16_Command.RaiseCanExecuteChanged();
 
@@ -1386,6 +1388,7 @@ namespace valviRel.Content.MainWindow.ViewModel
             ComboBox_SelectedIndex_OperationMode = (int)OPERATION_MODES.SYSTEM_CONFIG;
             ManufacturerLogin = LoginUserClass.IsManufacturerLogin;
             UpdateButtonImportExport();
+            ApplicationThemeIndex = Application_Settings.Settings.ApplicationTheme;
 
             UpdateData();
 
@@ -2382,7 +2385,7 @@ namespace valviRel.Content.MainWindow.ViewModel
 
             dlg.SelectedIndexOption1 = Application_Settings.Settings.Option1;
             dlg.SelectedIndexOption2 = Application_Settings.Settings.Option2;
-            dlg.SelectedIndexOption3 = Math.Max(0, Application_Settings.Settings.Option3);
+            dlg.SelectedIndexOption3 = Math.Max(0, (int)LoginUserClass.LoginMethod - 1);
 
             dlg.SelectedIndexOption4 = Application_Settings.Settings.Option4;
             dlg.SelectedIndexOption5 = Application_Settings.Settings.Option5;
@@ -2395,8 +2398,9 @@ namespace valviRel.Content.MainWindow.ViewModel
                     MessageBox_valviRel(Localisation.Properties.ResStrings.OPTIONS_TEXT_RESTART, "valviRel", MessageBoxButton.OK);
                 }
 
-                if (Application_Settings.Settings.Option3 != dlg.SelectedIndexOption3)
+                if (LoginUserClass.LoginMethod != (UserAuthentication.LoginMethodeList)(dlg.SelectedIndexOption3 + 1))
                 {
+                    LoginUserClass.LoginMethod = (UserAuthentication.LoginMethodeList)(dlg.SelectedIndexOption3 + 1);
                     LoginUserClass.Logout();
                 }
 
@@ -2406,8 +2410,6 @@ namespace valviRel.Content.MainWindow.ViewModel
                 Application_Settings.Settings.Option4 = dlg.SelectedIndexOption4;
                 Application_Settings.Settings.Option5 = dlg.SelectedIndexOption5;
                 Application_Settings.Settings.Option6 = dlg.SelectedIndexOption6;
-
-                LoginUserClass.LoginMethod = (UserAuthentication.LoginMethodeList)(dlg.SelectedIndexOption3 + 1);
 
                 IsEnablInstallationHelper = (Application_Settings.Settings.Option6 == 0);
                 UpdateControls();
