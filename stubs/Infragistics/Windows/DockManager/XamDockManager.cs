@@ -1,8 +1,10 @@
 /*
  * Stand-in for the Infragistics XamDockManager: a plain content host (no docking of its own) whose
  * layout is the size and visibility of the named elements inside it. SaveLayout writes them to a stream
- * as XML; LoadLayout reads such XML and gives each named element found again its saved values.
+ * as XML; LoadLayout reads such XML and gives the named elements it met, in the same order, their saved values
+ * as current values (bindings on them stay).
  */
+using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Windows;
@@ -47,14 +49,32 @@ namespace Infragistics.Windows.DockManager
         {
             XmlDocument layout = new XmlDocument();
             layout.Load(stream);
-            foreach (XmlElement saved in layout.SelectNodes("/layout/element"))
+            // a name inside a template comes once per copy: the n-th saved entry of a name goes to the n-th element of that name
+            Dictionary<string, Queue<XmlElement>> saved = new Dictionary<string, Queue<XmlElement>>();
+            foreach (XmlElement entry in layout.SelectNodes("/layout/element"))
             {
-                if (Utilities.GetDescendantFromName(this, saved.GetAttribute("name")) is FrameworkElement element)
+                string name = entry.GetAttribute("name");
+                if (!saved.ContainsKey(name))
+                    saved[name] = new Queue<XmlElement>();
+                saved[name].Enqueue(entry);
+            }
+            ReadElements(saved, this);
+        }
+
+        private static void ReadElements(Dictionary<string, Queue<XmlElement>> saved, DependencyObject parent)
+        {
+            int count = VisualTreeHelper.GetChildrenCount(parent);
+            for (int i = 0; i < count; i++)
+            {
+                DependencyObject child = VisualTreeHelper.GetChild(parent, i);
+                if (child is FrameworkElement element && saved.TryGetValue(element.Name, out Queue<XmlElement> entries) && entries.Count > 0)
                 {
-                    element.Visibility = (Visibility)System.Enum.Parse(typeof(Visibility), saved.GetAttribute("visibility"));
-                    element.Width = double.Parse(saved.GetAttribute("width"), CultureInfo.InvariantCulture);
-                    element.Height = double.Parse(saved.GetAttribute("height"), CultureInfo.InvariantCulture);
+                    XmlElement entry = entries.Dequeue();
+                    element.SetCurrentValue(VisibilityProperty, (Visibility)System.Enum.Parse(typeof(Visibility), entry.GetAttribute("visibility")));
+                    element.SetCurrentValue(WidthProperty, double.Parse(entry.GetAttribute("width"), CultureInfo.InvariantCulture));
+                    element.SetCurrentValue(HeightProperty, double.Parse(entry.GetAttribute("height"), CultureInfo.InvariantCulture));
                 }
+                ReadElements(saved, child);
             }
         }
     }
