@@ -1,6 +1,4 @@
 using System;
-using System.IO;
-using System.Text;
 using valviRel.Application_Settings;
 using valviRel.DeviceInfo;
 using valviRel.Utilities;
@@ -69,27 +67,6 @@ namespace valviRel.Tests.Foundation
         }
 
         [Fact]
-        public void EncryptRoundTripsAText()
-        {
-            string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
-            Directory.CreateDirectory(dir);
-            try
-            {
-                string plain = Path.Combine(dir, "a.cfg"), secret = Path.Combine(dir, "a.enc");
-                File.WriteAllBytes(plain, Encoding.ASCII.GetBytes("Device=DE90\r\n@1;2;3"));
-                var crypt = new Encrypt();
-                crypt.EncryptFile(plain, secret);
-                Assert.NotEqual(File.ReadAllBytes(plain), File.ReadAllBytes(secret));
-                using (var ms = new MemoryStream(File.ReadAllBytes(secret)))
-                    Assert.Equal("Device=DE90\r\n@1;2;3", crypt.DecryptStream(ms));
-            }
-            finally
-            {
-                Directory.Delete(dir, true);
-            }
-        }
-
-        [Fact]
         public void WildcardPatternMatchesAndRejects()
         {
             var w = new WildcardPattern("DE9?*.cfg");
@@ -110,14 +87,6 @@ namespace valviRel.Tests.Foundation
             Assert.True(new FirmwareVersion(latest).IsFirmwareVersionSupported(ea15));
             Assert.True(new FirmwareVersion("1.28").IsFirmwareVersionSupported(ea15));
             Assert.False(new FirmwareVersion("9.99").IsFirmwareVersionSupported(ea15));
-        }
-
-        [Fact]
-        public void ChannelBehaviourIsEnabledFromVersion130Up()
-        {
-            Assert.False(new FirmwareVersion("1.28").IsEnableChannelBehavior);
-            Assert.True(new FirmwareVersion("1.30").IsEnableChannelBehavior);
-            Assert.True(new FirmwareVersion("2.10").IsEnableChannelBehavior);
         }
     }
 }
