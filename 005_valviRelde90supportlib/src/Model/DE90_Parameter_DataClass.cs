@@ -1796,15 +1796,15 @@ namespace valviRel.de90_support_lib.Model
                         {
                             if ((int)parameterIndex >= 7 && (int)parameterIndex <= 28)
                             {
-                                send &= options >= SEND_USB_OPTIONS.USER_MANUFACTURER_ADC;
+                                send &= options == SEND_USB_OPTIONS.USER_MANUFACTURER_ADC || options == SEND_USB_OPTIONS.USER_MANUFACTURER_ADC_DAC;
                             }
                             if ((int)parameterIndex >= 207 && (int)parameterIndex <= 214 || (int)parameterIndex >= 382 && (int)parameterIndex <= 389)
                             {
-                                send &= options >= SEND_USB_OPTIONS.USER_MANUFACTURER_ADC_DAC;
+                                send &= options == SEND_USB_OPTIONS.USER_MANUFACTURER_DAC || options == SEND_USB_OPTIONS.USER_MANUFACTURER_ADC_DAC;
                             }
                             if ((int)parameterIndex >= 338 && (int)parameterIndex <= 341)
                             {
-                                send &= options >= SEND_USB_OPTIONS.USER_MANUFACTURER_ADC_DAC;
+                                send &= options == SEND_USB_OPTIONS.USER_MANUFACTURER_DAC || options == SEND_USB_OPTIONS.USER_MANUFACTURER_ADC_DAC;
                             }
                         }
                         else
@@ -2654,7 +2654,7 @@ namespace valviRel.de90_support_lib.Model
                 messbereich2 = valviRel.Application_Settings.Properties.DE91.Default.OFFLINE_DE91_MESSBEREICH2_RIGHT;
                 analogausgaenge = valviRel.Application_Settings.Properties.DE91.Default.OFFLINE_DE91_ANALOGAUSGAENGE_RIGHT;
             }
-            string mb2 = DE90_SML_Definitions.Messbereiche2.ElementAt(messbereich2);
+            string mb2 = DE91_SML_Definitions.Messbereiche2.ElementAt(messbereich2);
             bool kanal2 = DE91_SetMB2(mb2);
             Set_AA(analogausgaenge, kanal2);
         }
