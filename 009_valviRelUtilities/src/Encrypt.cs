@@ -10,7 +10,7 @@ namespace valviRel.Utilities
         const string Password = "KEY_HERE";
    
         //have a buffer size constant for the size of our buffer used in the DecryptStream function.
-        const int BUFFER_SIZE = 30000;  // your value may differ and depending on the size of the data you are decrypting
+        const int BUFFER_SIZE = 30000;
         public void EncryptFile(string inputFile, string outputFile)
         {
             try
@@ -74,12 +74,10 @@ namespace valviRel.Utilities
                                                               RMCrypto.CreateDecryptor(passwordBytes, passwordBytes),
                                                               CryptoStreamMode.Read)))
             {
-                // specify the buffer size ... 
-                byte[] buffer = new byte[BUFFER_SIZE];
-
-                // read the decrypted stream into the buffer
-                int decryptedByteCount = br.Read(buffer, 0, BUFFER_SIZE);
-                decryptString = System.Text.Encoding.Default.GetString(buffer, 0, decryptedByteCount); 
+                // read the decrypted stream to its end, BUFFER_SIZE bytes at a time
+                MemoryStream decrypted = new MemoryStream();
+                br.BaseStream.CopyTo(decrypted, BUFFER_SIZE);
+                decryptString = System.Text.Encoding.Default.GetString(decrypted.ToArray()); 
             }
             return decryptString;
 
@@ -94,12 +92,10 @@ namespace valviRel.Utilities
                                                               RMCrypto.CreateDecryptor(passwordBytes, passwordBytes),
                                                               CryptoStreamMode.Read)))
             {
-                // specify the buffer size ... 
-                byte[] buffer = new byte[BUFFER_SIZE];
-
-                // read the decrypted stream into the buffer
-                int decryptedByteCount = br.Read(buffer, 0, BUFFER_SIZE);
-                decryptString = System.Text.Encoding.Default.GetString(buffer, 0, decryptedByteCount); 
+                // read the decrypted stream to its end, BUFFER_SIZE bytes at a time
+                MemoryStream decrypted = new MemoryStream();
+                br.BaseStream.CopyTo(decrypted, BUFFER_SIZE);
+                decryptString = System.Text.Encoding.Default.GetString(decrypted.ToArray()); 
             }
             return decryptString;
 
