@@ -16,8 +16,8 @@ using System.Threading;
 namespace Cloud
 {
     /// <summary>
-    /// Holds file content of at most BUFFER_SIZE bytes for download, upload and decryption; Count
-    /// is the number of valid bytes, and BufferLength can be larger.
+    /// Holds file content for download, upload and decryption; Count is the number of valid bytes,
+    /// and BufferLength can be larger.
     /// </summary>
     public class DataBufferClass
     {
@@ -26,9 +26,7 @@ namespace Cloud
         public int Count
         {
             get { return _Count; }
-            // Clamps every assignment so Count never exceeds BUFFER_SIZE, even when a downloaded
-            // array is longer. For example, a 25000 byte array gives Count 20000.
-            private set { _Count = Math.Min(value, BUFFER_SIZE); }
+            private set { _Count = value; }
         }
         public int BufferLength
         {
@@ -46,10 +44,10 @@ namespace Cloud
         }
         public DataBufferClass(byte[] data, int count)
         {
-            DataBuffer = new byte[BUFFER_SIZE];
+            DataBuffer = new byte[Math.Max(count, BUFFER_SIZE)];
             // The source array must hold at least Count bytes; a shorter array throws
             // IndexOutOfRangeException in the copy loop below.
-            Count = Math.Min(count, BUFFER_SIZE);
+            Count = count;
 
             for (int i = 0; i < Count; i++)
             {
@@ -88,7 +86,7 @@ namespace Cloud
             if (stream is MemoryStream)
             {
                 // Replaces the fixed array with a copy of the whole stream, so BufferLength
-                // follows the stream length while Count stays capped at BUFFER_SIZE.
+                // and Count follow the stream length.
                 DataBuffer = ((MemoryStream)stream).ToArray();
                 // The cast to int assumes the stream is shorter than int.MaxValue bytes.
                 Count = (int)stream.Length;
@@ -198,9 +196,7 @@ namespace Cloud
                 if (bOK)
                 using (var bw = new BinaryWriter(new FileStream(dest_filename, FileMode.Create)))
                 {
-                    // Loops over BufferLength, not Count; ToByte returns 0 for every index at or
-                    // past Count.
-                    for (int i = 0; i < MyBuffer.BufferLength; i++)
+                    for (int i = 0; i < MyBuffer.Count; i++)
                     {
                         bw.Write(MyBuffer.ToByte(i));
                     }
