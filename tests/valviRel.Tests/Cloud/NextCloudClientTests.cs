@@ -10,7 +10,9 @@ namespace valviRel.Tests.Cloud
     [Collection("Cloud")]
     public class NextCloudClientTests
     {
-        private static readonly byte[] Content = Enumerable.Range(0, 300).Select(i => (byte)(i * 7)).ToArray();
+        // the full DE90 configuration (the offline reference file, about 43 KB)
+        private static readonly byte[] Content = File.ReadAllBytes(Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory,
+            valviRel.Application_Settings.Settings.OfflineReferenzfile_DE90));
 
         private readonly CloudServerFixture server;
 

@@ -5,6 +5,7 @@ using valviRel.Communication.USB;
 using valviRel.de90_support_lib.Content.RealTimeUserControl.ViewModel;
 using valviRel.de90_support_lib.Model;
 using valviRel.DeviceInfo;
+using valviRel.UserAuthentification;
 using valviRel.Tests.Communication;
 using valviRel.Utilities;
 using Xunit;
@@ -19,11 +20,15 @@ namespace valviRel.Tests.DE90
     /// </summary>
     public class DE90DeviceTests : IDisposable
     {
-        // index;type;writeEnable;accessLevel;count;value[;min;max] (type 1 single, 2 uint32, 5 uint8, 6 string);
-        // 700 is an index the definition file does not know
+        // index;type;writeEnable;accessLevel;count;value[;min;max] (type 1 single, 2 uint32, 3 uint16, 5 uint8, 6 string,
+        // 8 int32); 19 is in the ADC group, 207 in the DAC group, 219-229 the AA1 limits SendData looks at; 700 is an
+        // index the definition file does not know
         private const string Table =
             "0;6;1;0;16;Halle3\n" +
             "5;5;1;0;;1\n" +
+            "19;8;1;0;;100\n" +
+            "207;3;1;0;;2000\n" +
+            "219;1;1;0;;0\n221;1;1;0;;10.5\n223;1;1;0;;10.5\n225;1;1;0;;0\n227;1;1;0;;21\n229;1;1;0;;21.5\n" +
             "29;2;1;0;;1000;0;600000\n" +
             "31;1;1;0;;0.25;-1;1\n" +
             "255;6;0;0;16;SN4711\n" +
@@ -83,7 +88,7 @@ namespace valviRel.Tests.DE90
         {
             DE90_Parameter_DataClass data = ReadParameters(ReadDeviceInfo());
 
-            Assert.Equal(6, data.ParameterCount);
+            Assert.Equal(14, data.ParameterCount);
             DE90_ParameterItem unknown = data.ParameterItems[700];
             Assert.True(unknown.IsParameterUnknown);
             Assert.Equal("7", unknown.ParameterValue);
@@ -116,6 +121,39 @@ namespace valviRel.Tests.DE90
             Assert.False(data.SendParameter(info, P.K1_DAMP));
 
             Assert.Equal("1000", ReadParameters(info).GetParameterValue(P.K1_DAMP));
+        }
+
+        [Fact]
+        public void SendData_ManufacturerDac_SendsTheDacGroupAndNotTheAdcGroup()
+        {
+            DeviceInfoClass info = ReadDeviceInfo();
+            DE90_Parameter_DataClass data = ReadParameters(info);
+            // the tree marks what it shows (DE90_TreeMenu.BuildTreeMenu); a manufacturer login shows both groups
+            data.GetParameter(P.K1_ADC0).Visibility = true;
+            data.GetParameter(P.AA1_DAC_U_0).Visibility = true;
+            data.SetParameterValue(P.K1_ADC0, "150");
+            data.SetParameterValue(P.AA1_DAC_U_0, "2500");
+
+            var method = LoginUserClass.LoginMethod;
+            var device = LoginUserClass.DeviceType;
+            var user = LoginUserClass.UserIndex;
+            LoginUserClass.LoginMethod = UserAuthentication.LoginMethodeList.DEVICE;
+            LoginUserClass.DeviceType = SupportedDevices.DeviceList.DE90;
+            LoginUserClass.UserIndex = LoginUserClass.AccessLevels.DE90_USER_MANUFACTURER;
+            try
+            {
+                Assert.True(data.SendData(info, DE90_Parameter_DataClass.SEND_USB_OPTIONS.USER_MANUFACTURER_DAC));
+            }
+            finally
+            {
+                LoginUserClass.LoginMethod = method;
+                LoginUserClass.DeviceType = device;
+                LoginUserClass.UserIndex = user;
+            }
+
+            DE90_Parameter_DataClass again = ReadParameters(info);
+            Assert.Equal("2500", again.GetParameterValue(P.AA1_DAC_U_0));
+            Assert.Equal("100", again.GetParameterValue(P.K1_ADC0));
         }
 
         [Fact]

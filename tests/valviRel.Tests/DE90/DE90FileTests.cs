@@ -27,7 +27,7 @@ namespace valviRel.Tests.DE90
         // the name OpenDataFile compares with (the program's folder + the setting) and the file (this test host
         // gives BaseDirectory without its trailing separator)
         private static string OfflineName => AppDomain.CurrentDomain.BaseDirectory + Settings.OfflineReferenzfile_DE90;
-        private static List<List<string>> OfflineBlocks =>
+        internal static List<List<string>> OfflineBlocks =>
             new Touch_FileIO_Class().ReadFromFile(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, Settings.OfflineReferenzfile_DE90));
 
         internal static DE90_Parameter_DataClass Open(string filename, List<List<string>> blocks, enums.VIEWS view = enums.VIEWS.LEFT)
@@ -42,13 +42,11 @@ namespace valviRel.Tests.DE90
         }
 
         /// <summary>
-        /// The first 149 parameters of the offline reference data with some values changed, saved to a .cfg file:
-        /// small enough for an encrypted file (Encrypt.DecryptStream reads 30000 bytes) and the cloud (a
-        /// DataBufferClass holds 20000).
+        /// The full offline reference configuration (496 parameters) with some values changed, saved to a .cfg file.
         /// </summary>
         internal static DE90_Parameter_DataClass SaveChanged(string file)
         {
-            DE90_Parameter_DataClass data = Open("", OfflineBlocks.Take(150).ToList());
+            DE90_Parameter_DataClass data = Open("", OfflineBlocks);
             Assert.True(data.SetParameterValue(P.LABEL, "Halle 3"));
             Assert.True(data.SetParameterValue(P.K1_DAMP, "2500"));
             Assert.True(data.SetParameterValue(P.K1_OFFSET, "-0.25"));

@@ -26,10 +26,10 @@ namespace valviRel.Tests.Main
             return target.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(target, args);
         }
 
-        // profile (the DE90 one: DE90FileTests): measuring range 0 ... 10 mbar (0 ... 40 mbar for the DD90) on the channel the device measures
-        // with, analog output index 2 (AA type 3, AA1 active)
+        // profile (the DE90 one: DE90FileTests): measuring range 0 ... 10 mbar (0 ... 25 Pa for the DE91, 0 ... 40 mbar for the DD90) on the
+        // channel the device measures with, analog output index 2 (AA type 3, AA1 active)
         [Theory]
-        [InlineData("DE91", "OFFLINE_DE91_MESSBEREICH2_LEFT", 6, "OFFLINE_DE91_ANALOGAUSGAENGE_LEFT", P.K2_WERK_RANGE_ENDE, "10")]
+        [InlineData("DE91", "OFFLINE_DE91_MESSBEREICH2_LEFT", 1, "OFFLINE_DE91_ANALOGAUSGAENGE_LEFT", P.K2_WERK_RANGE_ENDE, "25")]
         [InlineData("DD90", "OFFLINE_DD90_MESSBEREICH2_LEFT", 1, "OFFLINE_DD90_ANALOGAUSGAENGE_LEFT", P.K2_WERK_RANGE_ENDE, "40")]
         [InlineData("FT90", "OFFLINE_FT90_MESSBEREICH1_LEFT", 6, "OFFLINE_FT90_ANALOGAUSGAENGE_LEFT", P.K2_WERK_RANGE_ENDE, "10")]
         public void ReferenceFile_OpensAndTakesTheOfflineProfile(string device, string rangeSetting, int range, string aaSetting, P rangeEnd, string end)
