@@ -134,22 +134,7 @@ namespace valviRel.Tests.DE90
             data.SetParameterValue(P.K1_ADC0, "150");
             data.SetParameterValue(P.AA1_DAC_U_0, "2500");
 
-            var method = LoginUserClass.LoginMethod;
-            var device = LoginUserClass.DeviceType;
-            var user = LoginUserClass.UserIndex;
-            LoginUserClass.LoginMethod = UserAuthentication.LoginMethodeList.DEVICE;
-            LoginUserClass.DeviceType = SupportedDevices.DeviceList.DE90;
-            LoginUserClass.UserIndex = LoginUserClass.AccessLevels.DE90_USER_MANUFACTURER;
-            try
-            {
-                Assert.True(data.SendData(info, DE90_Parameter_DataClass.SEND_USB_OPTIONS.USER_MANUFACTURER_DAC));
-            }
-            finally
-            {
-                LoginUserClass.LoginMethod = method;
-                LoginUserClass.DeviceType = device;
-                LoginUserClass.UserIndex = user;
-            }
+            DE90MenuTests.AsManufacturer(() => Assert.True(data.SendData(info, DE90_Parameter_DataClass.SEND_USB_OPTIONS.USER_MANUFACTURER_DAC)));
 
             DE90_Parameter_DataClass again = ReadParameters(info);
             Assert.Equal("2500", again.GetParameterValue(P.AA1_DAC_U_0));

@@ -24,22 +24,7 @@ namespace valviRel.Tests.DE90
             DE90_TreeMenu tree = new DE90_TreeMenu(null, enums.VIEWS.LEFT);
             tree.ParameterModel = model;
 
-            var method = LoginUserClass.LoginMethod;
-            var device = LoginUserClass.DeviceType;
-            var user = LoginUserClass.UserIndex;
-            LoginUserClass.LoginMethod = UserAuthentication.LoginMethodeList.DEVICE;
-            LoginUserClass.DeviceType = SupportedDevices.DeviceList.DE90;
-            LoginUserClass.UserIndex = LoginUserClass.AccessLevels.DE90_USER_MANUFACTURER;
-            try
-            {
-                tree.BuildTreeMenu(enums.VIEWS.LEFT, new DE90_ParameterDefine(Application_Settings.Settings.ParameterDefineFileDE90));
-            }
-            finally
-            {
-                LoginUserClass.LoginMethod = method;
-                LoginUserClass.DeviceType = device;
-                LoginUserClass.UserIndex = user;
-            }
+            AsManufacturer(() => tree.BuildTreeMenu(enums.VIEWS.LEFT, new DE90_ParameterDefine(Application_Settings.Settings.ParameterDefineFileDE90)));
 
             Assert.Equal(new[] { "Schnellzugriff", "Parametrierung", "Login", "Werksabgleich" }.Select(n => LocalisationParameter(n)),
                 tree.TreeMenuItems.Select(t => t.Name));
@@ -55,6 +40,27 @@ namespace valviRel.Tests.DE90
 
             ErrorStatus status;
             Assert.Equal("Deutsch", data.GetDisplayValue(P.LANGUAGE, out status));
+        }
+
+        /// <summary>Runs the action logged in on the device as the DE90 manufacturer, then restores the login.</summary>
+        internal static void AsManufacturer(System.Action action)
+        {
+            var method = LoginUserClass.LoginMethod;
+            var device = LoginUserClass.DeviceType;
+            var user = LoginUserClass.UserIndex;
+            LoginUserClass.LoginMethod = UserAuthentication.LoginMethodeList.DEVICE;
+            LoginUserClass.DeviceType = SupportedDevices.DeviceList.DE90;
+            LoginUserClass.UserIndex = LoginUserClass.AccessLevels.DE90_USER_MANUFACTURER;
+            try
+            {
+                action();
+            }
+            finally
+            {
+                LoginUserClass.LoginMethod = method;
+                LoginUserClass.DeviceType = device;
+                LoginUserClass.UserIndex = user;
+            }
         }
     }
 }
