@@ -16,7 +16,7 @@ namespace valviRel.Application_Settings.Properties {
         }
 
         [global::System.Configuration.UserScopedSettingAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("0")]
+        [global::System.Configuration.DefaultSettingValueAttribute("1")]
         public int FAN_COUNT {
             get {
                 return ((int)(this["FAN_COUNT"]));

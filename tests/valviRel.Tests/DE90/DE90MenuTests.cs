@@ -42,6 +42,28 @@ namespace valviRel.Tests.DE90
             Assert.Equal("Deutsch", data.GetDisplayValue(P.LANGUAGE, out status));
         }
 
+        /// <summary>
+        /// The list editor's OK and the dynamic filter store a list value by looking the shown text up
+        /// (GetComboBoxIndexFromString, through RESOURCES.RESSTRINGS): every text GetComboValueList shows must be found.
+        /// </summary>
+        [Fact]
+        public void ListTexts_AsShown_AreFoundByTheConfirmLookup()
+        {
+            DE90_Parameter_DataClass data = DE90FileTests.Open("", DE90FileTests.OfflineBlocks);
+            DE90_ParameterDefine define = new DE90_ParameterDefine(Application_Settings.Settings.ParameterDefineFileDE90);
+            for (int i = 0; i < define.ParameterDefinesCount; i++)
+            {
+                P p = define.GetParameterIndex(i);
+                DE90_ParameterDefineItem item = define.GetParameterDefineFromElementIndex((int)p);
+                if (item.EditType != DE90_ParameterDefine.EDIT_TYPE_LIST.COMBO_EDITOR || item.StringList == null)
+                    continue;
+                string[] lookup = LocalisationStringListParameterValue(item.StringList.ToArray(), RESOURCES.RESSTRINGS);
+                string name;
+                foreach (string shown in data.GetComboValueList(p, out name))
+                    Assert.True(lookup.Contains(shown), p + ": " + shown);
+            }
+        }
+
         /// <summary>Runs the action logged in on the device as the DE90 manufacturer, then restores the login.</summary>
         internal static void AsManufacturer(System.Action action)
         {

@@ -74,7 +74,7 @@ public class DE90_DynFilterUserControlViewModel : ViewModelBase
   private readonly IDialogService dialogService;
 
   /// <summary>
-  /// True while Parameter2Data loads values. SetModifyFlag, CalcVolumenstromDruckbereich,
+  /// True while Parameter2Data or OpenFile loads values. SetModifyFlag, CalcVolumenstromDruckbereich,
   /// Calc_K_Faktor and the channel and fan-count setters skip their side effects while it is set,
   /// so a load neither marks the screen modified nor recalculates from half-loaded values.
   /// </summary>
@@ -3202,9 +3202,8 @@ public class DE90_DynFilterUserControlViewModel : ViewModelBase
     RaisePropertyChanged(() => Data2DataGrid_Filterdaten);
 
     res = GetLineData(lines[m_index], m_index - 3, out svalue);
-    // Values go through their property setters, so the reloads and recalculations those setters
-    // start run during loading. A later line can change a value set by an earlier one; for
-    // example, each channel setter moves the other channel.
+    // Values go through their property setters; OpenFile sets InitBusyFlag, so they store the
+    // values without the reloads and recalculations they start outside a load.
     SelectedIndex_dP_KanalZuordnung = Util.Converter.StringToInt32(svalue);
     m_index++;
     if (!res) return res;
@@ -3398,7 +3397,10 @@ public class DE90_DynFilterUserControlViewModel : ViewModelBase
     List<List<string>> ll = file_io.ReadFromFile(fname, progress);
     if (ll.Count > 0)
     {
+      InitBusyFlag = true;
       res = FileLines2Data(ll[0]);
+      UpdateControls();
+      InitBusyFlag = false;
     }
     return res;
   }

@@ -423,7 +423,7 @@ namespace valviRel.de90_support_lib.Content.ParameteringUserControl.ViewModel
         {
             get
             {
-                return Math.Max(0, (int)Converter.StringToDouble(ParameterMaxValue_Right, -1) - 1);
+                return Math.Max(0, (int)Converter.StringToDouble(ParameterMaxValue_Right, -1));
             }
         }
         /// <summary>
