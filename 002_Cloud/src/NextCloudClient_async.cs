@@ -71,10 +71,11 @@ namespace Cloud
 
             try
             {
+                MyBuffer = buffer;
                 var t = WebDav_Upload(path, null);
                 t.Wait();
                 bOK = t.Result;
-                // The argument is not read; the internal buffer is uploaded and then handed back.
+                // The caller's buffer becomes the internal buffer, is uploaded and then handed back.
                 buffer = MyBuffer;
             }
             catch (Exception e)
