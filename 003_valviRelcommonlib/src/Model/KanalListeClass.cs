@@ -91,6 +91,7 @@ namespace valviRel.common_lib.Model
         case KANAL_LISTE.KANAL1: { k_resultat = "K1"; } break;
         case KANAL_LISTE.KANAL2: { k_resultat = "K2"; } break;
         case KANAL_LISTE.KANAL3: { k_resultat = "K3"; } break;
+        case KANAL_LISTE.KANAL4: { k_resultat = "K4"; } break;
         default: { throw new Exception("Invalid Kanal :" + kanal.ToString() ); }
       }
 
