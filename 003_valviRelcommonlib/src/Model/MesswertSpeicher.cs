@@ -43,7 +43,7 @@ namespace valviRel.common_lib.Model
       }
       if (t_abtast > 0)
       {
-        double t1 = t_dauer / t_abtast;
+        double t1 = (double)t_dauer / t_abtast;
         Speicher_Length = (int)Math.Round(t1, 0);
       }
       else
