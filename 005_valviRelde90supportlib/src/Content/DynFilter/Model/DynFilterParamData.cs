@@ -96,12 +96,12 @@ namespace valviRel.de90_support_lib.Content.DynFilter.Model
 
         public int GetValueInt()
         {
-            return Converter.StringToInt32(GetValue());
+            return Converter.StringToInt32(MyParameter != null ? MyParameter.ParameterValue : "");
         }
 
         public double GetValueDouble()
         {
-            return Converter.StringToDouble(GetValue());
+            return Converter.StringToDouble(MyParameter != null ? MyParameter.ParameterValue : "");
         }
     }
 }
