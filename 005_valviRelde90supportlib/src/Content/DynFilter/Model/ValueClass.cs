@@ -57,8 +57,9 @@ namespace valviRel.de90_support_lib.Content.DynFilter.Model
             MyErrorStatus = ErrorStatus.OK;
         }
 
-        public ValueClass(double val) : this(Converter.DoubleToString(val))
+        public ValueClass(double val) : this("")
         {
+            SetValue(val, double.MinValue, double.MaxValue);
         }
 
         public string ToString
