@@ -88,14 +88,16 @@ namespace valviRel.de90_support_lib.Content.ParameteringUserControl.View
                 // Setting only when the offsets differ stops the grids from echoing each other.
                 // For example, if left moves to 120 while right is at 80, right is set to 120;
                 // right's handler then finds left already at 120 and stops.
+                bool movedRight = false;
                 if (viewModel.DataGridVerticalOffset_Left != xamDataGrid_Right.ScrollInfo.VerticalOffset)
                 {
                     xamDataGrid_Right.ScrollInfo.SetVerticalOffset(viewModel.DataGridVerticalOffset_Left);
+                    movedRight = true;
                 }
 
-                // A left offset of 0 arms the right grid's reset, so its next scroll event snaps
-                // it to the top; any nonzero offset disarms it.
-                viewModel.DataGridResetVerticalOffset_Right = viewModel.DataGridVerticalOffset_Left == 0;
+                // Moving the right grid to 0 arms its reset, so the ScrollChanged that move raises
+                // snaps it to the top; otherwise the reset is disarmed.
+                viewModel.DataGridResetVerticalOffset_Right = movedRight && viewModel.DataGridVerticalOffset_Left == 0;
             }
         }
 
@@ -103,7 +105,7 @@ namespace valviRel.de90_support_lib.Content.ParameteringUserControl.View
         private void ScrollViewer_DataGridRight(object sender, ScrollChangedEventArgs e)
         {
             // Mirror of the left handler with the sides swapped; here the left grid's reset is
-            // armed when the right offset is 0.
+            // armed when the left grid was moved to 0.
             var viewModel = DataContext as DE90_ParameteringUserControlViewModel;
             if (viewModel != null)
             {
@@ -130,12 +132,14 @@ namespace valviRel.de90_support_lib.Content.ParameteringUserControl.View
 
             if (viewModel != null && xamDataGrid_Left.ScrollInfo != null && viewModel.ConnectedParameterWindow != connectedParameterWindow.NOT_CONNECTED)
             {
+                bool movedLeft = false;
                 if (viewModel.DataGridVerticalOffset_Right != xamDataGrid_Left.ScrollInfo.VerticalOffset)
                 {
                     xamDataGrid_Left.ScrollInfo.SetVerticalOffset(viewModel.DataGridVerticalOffset_Right);
+                    movedLeft = true;
                 }
 
-                viewModel.DataGridResetVerticalOffset_Left = viewModel.DataGridVerticalOffset_Right == 0;
+                viewModel.DataGridResetVerticalOffset_Left = movedLeft && viewModel.DataGridVerticalOffset_Right == 0;
             }
         }
 
