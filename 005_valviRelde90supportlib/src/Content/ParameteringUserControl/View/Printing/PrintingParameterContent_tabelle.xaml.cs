@@ -255,7 +255,7 @@ namespace valviRel.de90_support_lib.Content.ParameteringUserControl.View.Printin
         {
             get
             {
-                if (!(Col3Width > 0)) return Visibility.Visible;
+                if (Col3Width > 0) return Visibility.Visible;
 
                 return Visibility.Collapsed;
             }
