@@ -36,6 +36,7 @@ namespace valviRel.de90_support_lib.Content.ParameteringUserControl.ViewModel
             {
                 _BreadCrumb1Text = value;
                 RaisePropertyChanged(() => BreadCrumb1Text);
+                RaisePropertyChanged(() => VisibilityBreadCrumb1);
             }
         }
         public string BreadCrumb2Text
@@ -45,6 +46,7 @@ namespace valviRel.de90_support_lib.Content.ParameteringUserControl.ViewModel
             {
                 _BreadCrumb2Text = value;
                 RaisePropertyChanged(() => BreadCrumb2Text);
+                RaisePropertyChanged(() => VisibilityBreadCrumb2);
             }
         }
         public string BreadCrumb3Text
@@ -54,6 +56,7 @@ namespace valviRel.de90_support_lib.Content.ParameteringUserControl.ViewModel
             {
                 _BreadCrumb3Text = value;
                 RaisePropertyChanged(() => BreadCrumb3Text);
+                RaisePropertyChanged(() => VisibilityBreadCrumb3);
             }
         }
         public string BreadCrumb4Text
@@ -63,6 +66,7 @@ namespace valviRel.de90_support_lib.Content.ParameteringUserControl.ViewModel
             {
                 _BreadCrumb4Text = value;
                 RaisePropertyChanged(() => BreadCrumb4Text);
+                RaisePropertyChanged(() => VisibilityBreadCrumb4);
             }
         }
 
