@@ -181,6 +181,7 @@ namespace valviRel.de90_support_lib.Content.ParameteringUserControl.ViewModel
                             else
                                 sOut += (value ? '1' : '0').ToString();
                         }
+                        ParameterInputValueFlags_Right = sOut;
 
                     }
                 }
