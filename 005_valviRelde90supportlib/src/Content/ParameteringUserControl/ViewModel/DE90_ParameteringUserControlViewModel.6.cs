@@ -383,13 +383,13 @@ namespace valviRel.de90_support_lib.Content.ParameteringUserControl.ViewModel
                     else
                     {
                         // StringList bzw. enum
-                        ErrorStatus errStatus1;
+                        ErrorStatus errStatus1, errStatus1Min;
                         ParameterMaxValue_Left = data.GetDisplayValueFromValue(index, param.LimitMax, out errStatus1);
-                        ParameterMinValue_Left = data.GetDisplayValueFromValue(index, param.LimitMin, out errStatus1);
+                        ParameterMinValue_Left = data.GetDisplayValueFromValue(index, param.LimitMin, out errStatus1Min);
                         // Einheit
                         ParameterInputUnit_Left = param.Unit;
 
-                        errStatus = errStatus1;
+                        errStatus = (errStatus1 != ErrorStatus.OK) ? errStatus1 : errStatus1Min;
                     }
 
                     EditorType_Left = paramDefine.EditType;
@@ -420,13 +420,13 @@ namespace valviRel.de90_support_lib.Content.ParameteringUserControl.ViewModel
                     else
                     {
                         // StringList bzw. enum
-                        ErrorStatus errStatus2;
+                        ErrorStatus errStatus2, errStatus2Min;
                         ParameterMaxValue_Right = data.GetDisplayValueFromValue(index, param.LimitMax, out errStatus2);
-                        ParameterMinValue_Right = data.GetDisplayValueFromValue(index, param.LimitMin, out errStatus2);
+                        ParameterMinValue_Right = data.GetDisplayValueFromValue(index, param.LimitMin, out errStatus2Min);
                         // Einheit
                         ParameterInputUnit_Right = param.Unit;
 
-                        errStatus = errStatus2;
+                        errStatus = (errStatus2 != ErrorStatus.OK) ? errStatus2 : errStatus2Min;
                     }
 
                     EditorType_Right = paramDefine.EditType;
