@@ -545,7 +545,7 @@ namespace valviRel.de90_support_lib.Content.ParameteringUserControl.ViewModel
             {
                 VIEWS SELECTED_VIEW = VIEWS.VIEW_RIGHT;
                 var p_data = MyModel.GetParameterData(SELECTED_VIEW);
-                if (p_data.DataValid)
+                if (p_data != null && p_data.DataValid)
                 {
                     DataGridKeepVerticalOffset_Right = true;
                     var selected_menu_entry = SelectedItemTreeMenuRight;
