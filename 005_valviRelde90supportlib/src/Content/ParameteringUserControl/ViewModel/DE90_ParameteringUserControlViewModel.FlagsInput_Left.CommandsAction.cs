@@ -317,6 +317,8 @@ tempPlus = tempPlus + (value == true ? '1' : '0').ToString();
 
 }
 
+ParameterInputValueFlags_Left = tempPlus;
+
 }
 
 }
