@@ -266,7 +266,7 @@ namespace valviRel.de90_support_lib.Content.ParameteringUserControl.ViewModel
                 var i = VIEWS.LEFT;
                 var p_data = MyModel.GetParameterData(i);
 
-                if (p_data.DataValid)
+                if (p_data != null && p_data.DataValid)
                 {
                     DataGridKeepVerticalOffset_Left = true;
 
