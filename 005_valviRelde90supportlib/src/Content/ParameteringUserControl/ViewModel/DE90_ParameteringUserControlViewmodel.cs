@@ -99,6 +99,9 @@ namespace valviRel.de90_support_lib.Content.ParameteringUserControl.ViewModel
 			if (view == (VIEWS)(-1))
 				view = SelectedParameterWindow;
 
+			VIEWS orgView = SelectedParameterWindow;
+			SelectedParameterWindow = view;
+
 			var data = GetData(view);
 			string sourceFilename = data.GetSourceFilename();
 			USBItem sourceUSB = data.GetSourceUSBDevice();
@@ -110,6 +113,7 @@ namespace valviRel.de90_support_lib.Content.ParameteringUserControl.ViewModel
 
 			// Baumstruktur aufbauen
 			BuildTreeMenu(view);
+			SelectedParameterWindow = orgView;
 			RaisePropertyChanged(() => SelectedItemTreeMenuLeft);
 		}
 		public void SelectFreeView()
@@ -206,11 +210,14 @@ namespace valviRel.de90_support_lib.Content.ParameteringUserControl.ViewModel
 		}
 		public bool ReadFile(UserAuthentication user, string fname, MESSAGE_OPTIONS msg_option)
 		{
-			MyUserAutentication_Left = user;
-			MyUSBDevice_Left = null;
-
 			VIEWS orgView = SelectedParameterWindow;
 			SelectFreeView();
+
+			if (SelectedParameterWindow == VIEWS.VIEW_LEFT)
+			{
+				MyUserAutentication_Left = user;
+				MyUSBDevice_Left = null;
+			}
 
 			bool ok = ReadCFGFile(user, fname, msg_option, FILE_OPTION.FILE_ON_PC);
 			DoEvent.DoEvents();
@@ -301,11 +308,15 @@ namespace valviRel.de90_support_lib.Content.ParameteringUserControl.ViewModel
 		public bool SendUSBData(VIEWS view)
 		{
 			bool ok = false;
+			VIEWS orgView = SelectedParameterWindow;
+			SelectedParameterWindow = view;
 
 			if (view == VIEWS.VIEW_LEFT)
 				ok = SendUSBData(MyUserAutentication_Left, MyUSBDevice_Left, SEND_USB_OPTIONS.USER_PARAMETER_ONLY, false);
 			else
 				ok = SendUSBData(MyUserAutentication_Right, MyUSBDevice_Right, SEND_USB_OPTIONS.USER_PARAMETER_ONLY, false);
+
+			SelectedParameterWindow = orgView;
 
 			return ok;
 		}
@@ -329,7 +340,10 @@ namespace valviRel.de90_support_lib.Content.ParameteringUserControl.ViewModel
 
 			if (usb != null)
 			{
-				MyUSBDevice_Left = usb;
+				if (SelectedParameterWindow == VIEWS.VIEW_LEFT)
+					MyUSBDevice_Left = usb;
+				else
+					MyUSBDevice_Right = usb;
 
 				VIEWS currentView = SelectedParameterWindow;
 				
@@ -523,14 +537,16 @@ namespace valviRel.de90_support_lib.Content.ParameteringUserControl.ViewModel
 
 			try
 			{
-				FileStream outStream = new FileStream(fname, FileMode.Create, FileAccess.Write);
-				var temp = Settings.FileVersion_valviRelDocument;
-				formatter.Serialize(outStream, fileVersion);
-				formatter.Serialize(outStream, MyModel);
+				using (FileStream outStream = new FileStream(fname, FileMode.Create, FileAccess.Write))
+				{
+					var temp = Settings.FileVersion_valviRelDocument;
+					formatter.Serialize(outStream, fileVersion);
+					formatter.Serialize(outStream, MyModel);
 
-				formatter.Serialize(outStream, this);
+					formatter.Serialize(outStream, this);
 
-				outStream.Close();
+					outStream.Close();
+				}
 			}
 			catch (System.Exception e)
 			{
