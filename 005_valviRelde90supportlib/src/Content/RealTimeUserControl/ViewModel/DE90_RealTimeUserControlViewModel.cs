@@ -267,24 +267,45 @@ namespace valviRel.de90_support_lib.Content.RealTimeUserControl.ViewModel
 
         private void ResetYAxis()
         {
-            Y_Min1 = 0.0;
-            Y_Min2 = 0.0;
-            Y_Min3 = 0.0;
-            Y_Min4 = 0.0;
-            Y_Min5 = 0.0;
-            Y_Min6 = 0.0;
-            Y_Min7 = 0.0;
-            Y_Min8 = 0.0;
-            Y_Min9 = 0.0;
+            _Y_Min1 = 0.0;
+            _Y_Min2 = 0.0;
+            _Y_Min3 = 0.0;
+            _Y_Min4 = 0.0;
+            _Y_Min5 = 0.0;
+            _Y_Min6 = 0.0;
+            _Y_Min7 = 0.0;
+            _Y_Min8 = 0.0;
+            _Y_Min9 = 0.0;
 
-            Y_Max1 = 1.0;
-            Y_Max2 = 1.0;
-            Y_Max3 = 1.0;
-            Y_Max4 = 1.0;
-            Y_Max5 = 1.0;
-            Y_Max6 = 1.0;
-            Y_Max7 = 1.0;
-            Y_Max8 = 1.0;
+            _Y_Max1 = 1.0;
+            _Y_Max2 = 1.0;
+            _Y_Max3 = 1.0;
+            _Y_Max4 = 1.0;
+            _Y_Max5 = 1.0;
+            _Y_Max6 = 1.0;
+            _Y_Max7 = 1.0;
+            _Y_Max8 = 1.0;
+            _Y_Max9 = 1.0;
+
+            RaisePropertyChanged(() => Y_Min1);
+            RaisePropertyChanged(() => Y_Min2);
+            RaisePropertyChanged(() => Y_Min3);
+            RaisePropertyChanged(() => Y_Min4);
+            RaisePropertyChanged(() => Y_Min5);
+            RaisePropertyChanged(() => Y_Min6);
+            RaisePropertyChanged(() => Y_Min7);
+            RaisePropertyChanged(() => Y_Min8);
+            RaisePropertyChanged(() => Y_Min9);
+
+            RaisePropertyChanged(() => Y_Max1);
+            RaisePropertyChanged(() => Y_Max2);
+            RaisePropertyChanged(() => Y_Max3);
+            RaisePropertyChanged(() => Y_Max4);
+            RaisePropertyChanged(() => Y_Max5);
+            RaisePropertyChanged(() => Y_Max6);
+            RaisePropertyChanged(() => Y_Max7);
+            RaisePropertyChanged(() => Y_Max8);
+            RaisePropertyChanged(() => Y_Max9);
         }
 
         /// <summary>
@@ -1269,6 +1290,7 @@ namespace valviRel.de90_support_lib.Content.RealTimeUserControl.ViewModel
                     }
                     sw.WriteLine(text);
                 }
+                ret = true;
             }
             catch (Exception ex)
             {
@@ -2009,7 +2031,7 @@ namespace valviRel.de90_support_lib.Content.RealTimeUserControl.ViewModel
             }
             set
             {
-                if ((_ComboBoxSelectedIndexMinMaxIntervall != value) && (value != 0))
+                if ((_ComboBoxSelectedIndexMinMaxIntervall != value) && (value >= 0))
                 {
                     _ComboBoxSelectedIndexMinMaxIntervall = value;
                     InitMesswertSpeicher();
@@ -2623,7 +2645,7 @@ namespace valviRel.de90_support_lib.Content.RealTimeUserControl.ViewModel
             catch (Exception e)
             {
                 Console.WriteLine("Logger Filename Exception: " + e.Message);
-                Settings.Filename_valviRelDocument = "";
+                Settings.LoggerFilename = "";
             }
         }
     }
