@@ -53,7 +53,7 @@ namespace valviRel.de90_support_lib.Model
         /// </summary>
         public void GetObjectData(SerializationInfo info, StreamingContext context)
         {
-            info.AddValue("AccLevel", _AccessLevelIndex);
+            info.AddValue("AccLevel", AccessLevelIndex);
             info.AddValue("Filter_Left", _gridFilterString_Left);
             info.AddValue("Filter_Right", _gridFilterString_Right);
             info.AddValue("ParameterData_Left", MyParameterData[0], typeof(DE90_Parameter_DataClass));
