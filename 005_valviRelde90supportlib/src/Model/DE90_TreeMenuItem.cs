@@ -112,7 +112,7 @@ namespace valviRel.de90_support_lib.Model
                 {
                     foreach (var Menu in SubMenus)
                     {
-                        Result |= (Menu.SubMenus.Count > 0);
+                        Result |= Menu.HasSubMenu;
                     }
                 }
                 return Result;
