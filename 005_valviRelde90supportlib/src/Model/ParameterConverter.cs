@@ -75,7 +75,7 @@ namespace valviRel.de90_support_lib.Model
 											KanalListeClass.KANAL_LISTE zuordnung)
 		{
 			String result = "";
-			errStatus = ErrorStatus.Fail;
+			errStatus = ErrorStatus.OK;
 			DE90_ParameterListe.DE90_PARAMETER_LISTE pi = param_item.ParameterIndex;
 			DE90_Parameter_DataClass.DE90_SCALE_TYPE_LIST st = param_item.ScaleType;
 			DE90_ParameterDefineItem pd = param_item.ParamDefine;
@@ -900,9 +900,9 @@ namespace valviRel.de90_support_lib.Model
 
 		private String Display2AbsoluteTime(String pv, Double scaleFactor)
 		{
-			UInt32 pvd = (UInt32)Utilities.Converter.StringToDouble(pv, 0);
+			Double pvd = Utilities.Converter.StringToDouble(pv);
 			Double result = 0;
-			result = pvd * scaleFactor;
+			result = (UInt32)Math.Round(pvd * scaleFactor);
 
 			return result.ToString();
 		}
