@@ -295,9 +295,11 @@ namespace valviRel.de90_support_lib.Model
                 Anwender_Messbereich_Anfang = CalcRelGMB(norm_user_Range_min);
                 Anwender_Messbereich_Ende = CalcRelGMB(norm_user_Range_max);
                 Anwender_Messbereich_Einheit = GetParameterValueInt32(DE90_PARAMETER_LISTE.K1_TEMPERATURE_UNIT);
+                TemperaturGrundEinheit = TEMPERATUR_EINHEIT_LIST.CELSIUS;
+                TemperaturAnwendereinheit = (TEMPERATUR_EINHEIT_LIST)Anwender_Messbereich_Einheit;
 
-                Anzeigebereich_Anfang = Anwender_Messbereich_Anfang;
-                Anzeigebereich_Ende = Anwender_Messbereich_Ende;
+                Anzeigebereich_Anfang = ToAnzeigenEinheit(Anwender_Messbereich_Anfang);
+                Anzeigebereich_Ende = ToAnzeigenEinheit(Anwender_Messbereich_Ende);
 
                 Anzeigebereich_Einheit = (Anwender_Messbereich_Einheit == 1) ? "°F" : "°C";
 
@@ -431,9 +433,11 @@ namespace valviRel.de90_support_lib.Model
                 Anwender_Messbereich_Anfang = CalcRelGMB(norm_user_Range_min);
                 Anwender_Messbereich_Ende = CalcRelGMB(norm_user_Range_max);
                 Anwender_Messbereich_Einheit = GetParameterValueInt32(DE90_PARAMETER_LISTE.K2_TEMPERATURE_UNIT);
+                TemperaturGrundEinheit = TEMPERATUR_EINHEIT_LIST.CELSIUS;
+                TemperaturAnwendereinheit = (TEMPERATUR_EINHEIT_LIST)Anwender_Messbereich_Einheit;
 
-                Anzeigebereich_Anfang = Anwender_Messbereich_Anfang;
-                Anzeigebereich_Ende = Anwender_Messbereich_Ende;
+                Anzeigebereich_Anfang = ToAnzeigenEinheit(Anwender_Messbereich_Anfang);
+                Anzeigebereich_Ende = ToAnzeigenEinheit(Anwender_Messbereich_Ende);
 
                 Anzeigebereich_Einheit = (Anwender_Messbereich_Einheit == 1) ? "°F" : "°C";
              
