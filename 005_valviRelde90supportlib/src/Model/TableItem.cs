@@ -91,7 +91,7 @@ namespace valviRel.de90_support_lib.Model
 
             rightOk = (TryRight >= -999999d) && (TryRight <= 999999d);
 
-            this.LimitOK = rightOk;
+            this.LimitOK = leftOk && rightOk;
         }
 
         public double LeftValue
