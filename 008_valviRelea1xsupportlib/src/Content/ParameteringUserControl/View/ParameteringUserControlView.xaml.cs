@@ -106,18 +106,20 @@ namespace valviRel.ea1x_support_lib.Content.ParameteringUserControl.View
         {
           // The right grid moves only when its offset differs. If that move raises the right
           // grid's ScrollChanged, the right handler finds equal offsets and does not push back.
-          // Reaching 0 here sets the right grid's one-shot reset.
+          // Moving it to 0 here sets the right grid's one-shot reset.
           if (ThisViewModel.ConnectedParameterWindow != ConnectState.None)
           {
+            bool movedRight = false;
             //set vertical offset
             if (ThisViewModel.DataGridVerticalOffset_Left != xamDataGrid_Right.ScrollInfo.VerticalOffset)
             {
               //set the vertical offset to the other datagrid
               xamDataGrid_Right.ScrollInfo.SetVerticalOffset(ThisViewModel.DataGridVerticalOffset_Left);
+              movedRight = true;
             }
 
             // reset the offset of the right datagrid if scrolled to top
-            if (ThisViewModel.DataGridVerticalOffset_Left == 0)
+            if (ThisViewModel.DataGridVerticalOffset_Left == 0 && movedRight)
             { ThisViewModel.DataGridResetVerticalOffset_Right = true; }
             else
             { ThisViewModel.DataGridResetVerticalOffset_Right = false; }
@@ -161,19 +163,21 @@ namespace valviRel.ea1x_support_lib.Content.ParameteringUserControl.View
         //only synchronize when both windows are connected
         if (xamDataGrid_Left.ScrollInfo != null)
         {
-          // For example, scrolling the right grid to 0 moves the left grid to 0 if needed and sets
-          // DataGridResetVerticalOffset_Left, so the next left event snaps to 0.
+          // For example, scrolling the right grid to 0 moves the left grid to 0 if needed and, when it
+          // moved, sets DataGridResetVerticalOffset_Left, so the next left event snaps to 0.
           if (ThisViewModel.ConnectedParameterWindow != ConnectState.None)
           {
+            bool movedLeft = false;
             //set vertical offset
             if (ThisViewModel.DataGridVerticalOffset_Right != xamDataGrid_Left.ScrollInfo.VerticalOffset)
             {
               //set the vertical offset to the other datagrid
               xamDataGrid_Left.ScrollInfo.SetVerticalOffset(ThisViewModel.DataGridVerticalOffset_Right);
+              movedLeft = true;
             }
 
             // reset the offset of the left datagrid if scrolled to top
-            if (ThisViewModel.DataGridVerticalOffset_Right == 0)
+            if (ThisViewModel.DataGridVerticalOffset_Right == 0 && movedLeft)
             {
               ThisViewModel.DataGridResetVerticalOffset_Left = true;
             }
