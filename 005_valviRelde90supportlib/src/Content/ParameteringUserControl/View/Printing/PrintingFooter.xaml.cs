@@ -1,3 +1,4 @@
+using System.ComponentModel;
 using System.Windows.Controls;
 
 
@@ -6,11 +7,13 @@ namespace valviRel.de90_support_lib.Content.ParameteringUserControl.View.Printin
   /// <summary>
   /// Interaction logic for PrintingFooter.xaml
   /// </summary>
-  public partial class PrintingFooter : UserControl
+  public partial class PrintingFooter : UserControl, INotifyPropertyChanged
   {
 
 
     private string _TextBlock_Seitenzahl;
+
+    public event PropertyChangedEventHandler PropertyChanged;
 
     public PrintingFooter()
     {
@@ -27,6 +30,11 @@ namespace valviRel.de90_support_lib.Content.ParameteringUserControl.View.Printin
       set
       {
         _TextBlock_Seitenzahl = value;
+        PropertyChangedEventHandler handler = PropertyChanged;
+        if (handler != null)
+        {
+          handler(this, new PropertyChangedEventArgs("TextBlock_Seitenzahl"));
+        }
       }
     }
   }

@@ -1,3 +1,4 @@
+using System.ComponentModel;
 using System.Windows.Controls;
 using valviRel.Localisation.Properties;
 
@@ -6,9 +7,20 @@ namespace valviRel.de90_support_lib.Content.ParameteringUserControl.View.Printin
     /// <summary>
     /// Interaction logic for PrintingHeaderFirstPageView.xaml
     /// </summary>
-    public partial class PrintingHeaderFristPageView : UserControl
+    public partial class PrintingHeaderFristPageView : UserControl, INotifyPropertyChanged
     {
         public double CalculatedHeight = 380;
+
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        private void OnPropertyChanged(string propertyName)
+        {
+            PropertyChangedEventHandler handler = PropertyChanged;
+            if (handler != null)
+            {
+                handler(this, new PropertyChangedEventArgs(propertyName));
+            }
+        }
 
         public PrintingHeaderFristPageView()
         {
@@ -27,6 +39,7 @@ namespace valviRel.de90_support_lib.Content.ParameteringUserControl.View.Printin
             set
             {
                 _TextBlock_Manufacturer = value;
+                OnPropertyChanged("TextBlock_Manufacturer");
             }
         }
 
@@ -40,6 +53,7 @@ namespace valviRel.de90_support_lib.Content.ParameteringUserControl.View.Printin
             set
             {
                 _TextBlock_Typ = value;
+                OnPropertyChanged("TextBlock_Typ");
             }
         }
 
@@ -53,6 +67,7 @@ namespace valviRel.de90_support_lib.Content.ParameteringUserControl.View.Printin
             set
             {
                 _TextBlock_SerialNumber = value;
+                OnPropertyChanged("TextBlock_SerialNumber");
             }
         }
 
@@ -66,6 +81,7 @@ namespace valviRel.de90_support_lib.Content.ParameteringUserControl.View.Printin
             set
             {
                 _TextBlock_Hardware_Revision = value;
+                OnPropertyChanged("TextBlock_Hardware_Revision");
             }
         }
 
@@ -79,6 +95,7 @@ namespace valviRel.de90_support_lib.Content.ParameteringUserControl.View.Printin
             set
             {
                 _TextBlock_Firmware_Version = value;
+                OnPropertyChanged("TextBlock_Firmware_Version");
             }
         }
 
@@ -92,6 +109,7 @@ namespace valviRel.de90_support_lib.Content.ParameteringUserControl.View.Printin
             set
             {
                 _TextBlock_Designation = value;
+                OnPropertyChanged("TextBlock_Designatior");
             }
         }
 
@@ -105,6 +123,7 @@ namespace valviRel.de90_support_lib.Content.ParameteringUserControl.View.Printin
             set
             {
                 _TextBlock_PrintDate = value;
+                OnPropertyChanged("TextBlock_PrintDate");
             }
         }
     }

@@ -1,3 +1,4 @@
+using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls;
 using valviRel.Utilities;
@@ -8,9 +9,11 @@ namespace valviRel.ea1x_support_lib.Content.ParameteringUserControl.View.Printin
     /// <summary>
     /// Logique d'interaction pour PrintingFooter.xaml
     /// </summary>
-    public partial class PrintingFooter : UserControl
+    public partial class PrintingFooter : UserControl, INotifyPropertyChanged
     {
         private string _TextBlock_Seitenzahl;
+
+        public event PropertyChangedEventHandler PropertyChanged;
 
         /// <summary>
         /// Konstruktor PrintingFooter
@@ -28,7 +31,15 @@ namespace valviRel.ea1x_support_lib.Content.ParameteringUserControl.View.Printin
         public string TextBlock_Seitenzahl
         {
             get { return _TextBlock_Seitenzahl; }
-            set { _TextBlock_Seitenzahl = value; }
+            set
+            {
+                _TextBlock_Seitenzahl = value;
+                PropertyChangedEventHandler handler = PropertyChanged;
+                if (handler != null)
+                {
+                    handler(this, new PropertyChangedEventArgs("TextBlock_Seitenzahl"));
+                }
+            }
         }
     }
 }

@@ -1,3 +1,4 @@
+using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls;
 using valviRel.Utilities;
@@ -9,7 +10,7 @@ namespace valviRel.ea1x_support_lib.Content.ParameteringUserControl.View.Printin
     /// <summary>
     /// Logique d'interaction pour PrintingHeaderFristPageView.xaml
     /// </summary>
-    public partial class PrintingHeaderFristPageView : UserControl
+    public partial class PrintingHeaderFristPageView : UserControl, INotifyPropertyChanged
     {
         public double CalculatedHeight = 380;
 
@@ -20,6 +21,17 @@ namespace valviRel.ea1x_support_lib.Content.ParameteringUserControl.View.Printin
         private string _TextBlock_Firmware_Version;
         private string _TextBlock_Designation;
         private string _TextBlock_PrintDate;
+
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        private void OnPropertyChanged(string propertyName)
+        {
+            PropertyChangedEventHandler handler = PropertyChanged;
+            if (handler != null)
+            {
+                handler(this, new PropertyChangedEventArgs(propertyName));
+            }
+        }
 
         /// <summary>
         /// Konstruktor PrintingHeaderFristPageView
@@ -39,7 +51,7 @@ namespace valviRel.ea1x_support_lib.Content.ParameteringUserControl.View.Printin
         public string TextBlock_Manufacturer
         {
             get { return _TextBlock_Manufacturer; }
-            set { _TextBlock_Manufacturer = value; }
+            set { _TextBlock_Manufacturer = value; OnPropertyChanged("TextBlock_Manufacturer"); }
         }
 
         /// <summary>
@@ -49,7 +61,7 @@ namespace valviRel.ea1x_support_lib.Content.ParameteringUserControl.View.Printin
         public string TextBlock_Typ
         {
             get { return _TextBlock_Typ; }
-            set { _TextBlock_Typ = value; }
+            set { _TextBlock_Typ = value; OnPropertyChanged("TextBlock_Typ"); }
         }
 
         /// <summary>
@@ -59,7 +71,7 @@ namespace valviRel.ea1x_support_lib.Content.ParameteringUserControl.View.Printin
         public string TextBlock_SerialNumber
         {
             get { return _TextBlock_SerialNumber; }
-            set { _TextBlock_SerialNumber = value; }
+            set { _TextBlock_SerialNumber = value; OnPropertyChanged("TextBlock_SerialNumber"); }
         }
 
         /// <summary>
@@ -69,7 +81,7 @@ namespace valviRel.ea1x_support_lib.Content.ParameteringUserControl.View.Printin
         public string TextBlock_Hardware_Revision
         {
             get { return _TextBlock_Hardware_Revision; }
-            set { _TextBlock_Hardware_Revision = value; }
+            set { _TextBlock_Hardware_Revision = value; OnPropertyChanged("TextBlock_Hardware_Revision"); }
         }
 
         /// <summary>
@@ -79,7 +91,7 @@ namespace valviRel.ea1x_support_lib.Content.ParameteringUserControl.View.Printin
         public string TextBlock_Firmware_Version
         {
             get { return _TextBlock_Firmware_Version; }
-            set { _TextBlock_Firmware_Version = value; }
+            set { _TextBlock_Firmware_Version = value; OnPropertyChanged("TextBlock_Firmware_Version"); }
         }
 
         /// <summary>
@@ -89,7 +101,7 @@ namespace valviRel.ea1x_support_lib.Content.ParameteringUserControl.View.Printin
         public string TextBlock_Designatior
         {
             get { return _TextBlock_Designation; }
-            set { _TextBlock_Designation = value; }
+            set { _TextBlock_Designation = value; OnPropertyChanged("TextBlock_Designatior"); }
         }
 
         /// <summary>
@@ -99,7 +111,7 @@ namespace valviRel.ea1x_support_lib.Content.ParameteringUserControl.View.Printin
         public string TextBlock_PrintDate
         {
             get { return _TextBlock_PrintDate; }
-            set { _TextBlock_PrintDate = value; }
+            set { _TextBlock_PrintDate = value; OnPropertyChanged("TextBlock_PrintDate"); }
         }
     }
 }
