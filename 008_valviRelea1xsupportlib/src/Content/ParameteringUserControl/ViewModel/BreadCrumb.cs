@@ -180,8 +180,9 @@ namespace valviRel.ea1x_support_lib.Content.ParameteringUserControl.ViewModel
                 if (obj is MenuLevel2)
                 {
                     // For a level-2 entry, crumb 2 gets its name and crumb 1 gets ParentName when
-                    // that is not empty; crumb 3 keeps its earlier text.
+                    // that is not empty; crumb 3 is cleared.
                     BreadCrumb2Text = ((MenuLevel2)obj).Name;
+                    BreadCrumb3Text = "";
 
                     temp = ((MenuLevel2)obj).ParentName;
                     if (temp != "")
@@ -192,8 +193,10 @@ namespace valviRel.ea1x_support_lib.Content.ParameteringUserControl.ViewModel
 
                 if (obj is MenuLevel1)
                 {
-                    // A level-1 entry sets only crumb 1.
+                    // A level-1 entry sets crumb 1 and clears crumbs 2 and 3.
                     BreadCrumb1Text = ((MenuLevel1)obj).Name;
+                    BreadCrumb2Text = "";
+                    BreadCrumb3Text = "";
                 }
             }
             catch { };
