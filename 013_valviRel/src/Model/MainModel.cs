@@ -800,16 +800,16 @@ namespace valviRel.Model
                 IFormatter formatter = new BinaryFormatter();
                 try
                 {
-                    FileStream outputFile = new FileStream(fname, FileMode.Create, FileAccess.Write);
-                    int FileVersion_valviRelDocument = Settings.FileVersion_valviRelDocument;
+                    using (FileStream outputFile = new FileStream(fname, FileMode.Create, FileAccess.Write))
+                    {
+                        int FileVersion_valviRelDocument = Settings.FileVersion_valviRelDocument;
 
-                    formatter.Serialize(outputFile, fileVersion);
-                    formatter.Serialize(outputFile, EA1x_ParameterVM.MyValviRelData);
+                        formatter.Serialize(outputFile, fileVersion);
+                        formatter.Serialize(outputFile, EA1x_ParameterVM.MyValviRelData);
 
-                    formatter.Serialize(outputFile, fileVersionDE90);
-                    formatter.Serialize(outputFile, DE90_ParameterVM.MyModel);
-
-                    outputFile.Close();
+                        formatter.Serialize(outputFile, fileVersionDE90);
+                        formatter.Serialize(outputFile, DE90_ParameterVM.MyModel);
+                    }
 
                 }
                 catch (Exception ex)

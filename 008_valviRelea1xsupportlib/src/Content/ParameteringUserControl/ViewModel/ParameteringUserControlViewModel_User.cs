@@ -359,11 +359,12 @@ namespace valviRel.ea1x_support_lib.Content.ParameteringUserControl.ViewModel
 
             try
             {
-                FileStream fs = new FileStream(fname, FileMode.Create, FileAccess.Write);
-                formatter.Serialize(fs, file_version);
-                formatter.Serialize(fs, MyValviRelData);
-                formatter.Serialize(fs, this);
-                fs.Close();
+                using (FileStream fs = new FileStream(fname, FileMode.Create, FileAccess.Write))
+                {
+                    formatter.Serialize(fs, file_version);
+                    formatter.Serialize(fs, MyValviRelData);
+                    formatter.Serialize(fs, this);
+                }
             }
             catch (Exception ex)
             {
@@ -998,6 +999,9 @@ namespace valviRel.ea1x_support_lib.Content.ParameteringUserControl.ViewModel
             if (view == enums.VIEWS.NONE)
                 view = SelectedParameterWindow;
 
+            enums.VIEWS orgView = SelectedParameterWindow;
+            SelectedParameterWindow = view;
+
             Touch_Parameter_DataClass data = GetData(view);
             str = data.GetSourceFilename();
             usbDevice = data.GetSourceUSBDevice();
@@ -1008,6 +1012,7 @@ namespace valviRel.ea1x_support_lib.Content.ParameteringUserControl.ViewModel
             if (usbDevice != null)
                 ReadUSBData(user, usbDevice);
 
+            SelectedParameterWindow = orgView;
         }
 
         public void RefreshParameterWindow(enums.VIEWS view = enums.VIEWS.BOTH)
