@@ -216,7 +216,7 @@ namespace valviRel.ea1x_support_lib.Content.ParameteringUserControl.ViewModel
                             // Second-level nodes use the same split, but without the leading-comma
                             // check; the index > 0 test still skips a filter string that starts
                             // with ",,".
-                            if (mn_item_Level2.FilterString.Contains(",,"))  // Level_2  Gibt es Parameter
+                            if (mn_item_Level2.FilterString.Contains(",,") && mn_item_Level2.MenuLevel3Count > 0)  // Level_2  Gibt es Parameter
                             {
                                 int FilterIndex = mn_item_Level2.FilterString.IndexOf(",,");
                                 if (FilterIndex > 0)
@@ -230,8 +230,8 @@ namespace valviRel.ea1x_support_lib.Content.ParameteringUserControl.ViewModel
 
                             int NrOfChilren_Level3 = mn_item_Level2.MenuLevel3Count;
                             // Without third-level children, the complete filter string of the
-                            // second-level node is printed, including any part before ",," that
-                            // the branch above already printed.
+                            // second-level node is printed, including any part before ",,"; the
+                            // branch above skips such nodes.
                             if (NrOfChilren_Level3 == 0)  // Level_2 kein SM vorhanden
                             {
                                 CreateContent(pageInfo, mn_item.Name, mn_item_Level2.Name, null, mn_item_Level2.FilterString, out pContParam, out pContTab);
