@@ -319,7 +319,7 @@ namespace valviRel.ea1x_support_lib.Content.ParameteringUserControl.ViewModel
         {
             ParameteringUserControlViewModel pViewModel = ParameterViewModel;
             Model.Touch_Parameter_DataClass dc = pViewModel.GetData(OwnView(pViewModel));
-            bool added = (!String.IsNullOrEmpty(SearchText));
+            bool added = (dc != null && !String.IsNullOrEmpty(SearchText));
             if (added)
             {
                 string mliste = Localisation.Properties.ResStrings.SIDE_MENU_TEXT_H_SUCHFILTER;
