@@ -869,12 +869,16 @@ namespace valviRel.de90_support_lib.Content.ParameteringUserControl.ViewModel
     /// <summary>
     /// Returns a fixed color for any value
     /// </summary>
-    [ValueConversion(typeof(object), typeof(System.Drawing.Color))]
+    [ValueConversion(typeof(object), typeof(System.Windows.Media.Color))]
     public class BoolToColor : IValueConverter
     {
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            return System.Drawing.Color.BlueViolet;
+            if (targetType != null && typeof(System.Windows.Media.Brush).IsAssignableFrom(targetType))
+            {
+                return System.Windows.Media.Brushes.BlueViolet;
+            }
+            return System.Windows.Media.Colors.BlueViolet;
         }
 
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)

@@ -143,7 +143,7 @@ namespace valviRel.ea1x_support_lib.Content.ParameteringUserControl.ViewModel
         }
     }
 
-    [ValueConversion(typeof(object), typeof(System.Drawing.Color))]
+    [ValueConversion(typeof(object), typeof(System.Windows.Media.Color))]
     public class BoolToColor : IValueConverter
     {
         /// <summary>
@@ -151,7 +151,11 @@ namespace valviRel.ea1x_support_lib.Content.ParameteringUserControl.ViewModel
         /// </summary>
         public object Convert(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
         {
-            return System.Drawing.Color.BlueViolet;
+            if (targetType != null && typeof(System.Windows.Media.Brush).IsAssignableFrom(targetType))
+            {
+                return System.Windows.Media.Brushes.BlueViolet;
+            }
+            return System.Windows.Media.Colors.BlueViolet;
         }
 
         public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
