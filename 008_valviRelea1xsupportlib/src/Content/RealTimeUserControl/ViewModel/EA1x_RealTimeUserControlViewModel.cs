@@ -225,30 +225,49 @@ namespace valviRel.ea1x_support_lib.Content.RealTimeUserControl.ViewModel
         }
 
         /// <summary>
-        /// Writes go through the Y_Min and Y_Max setters, which only store a value below the
-        /// current minimum or above the current maximum. With the initial 0 and 1 these assignments
-        /// store nothing and raise no notification.
+        /// Writes the fields directly, because the Y_Min and Y_Max setters only store a value below
+        /// the current minimum or above the current maximum, then raises their notifications.
         /// </summary>
         private void ResetYAxis()
         {
-            this.Y_Min1 = 0;
-            this.Y_Min2 = 0;
-            this.Y_Min3 = 0;
-            this.Y_Min4 = 0;
-            this.Y_Min5 = 0;
-            this.Y_Min6 = 0;
-            this.Y_Min7 = 0;
-            this.Y_Min8 = 0;
-            this.Y_Min9 = 0;
+            this._Y_Min1 = 0;
+            this._Y_Min2 = 0;
+            this._Y_Min3 = 0;
+            this._Y_Min4 = 0;
+            this._Y_Min5 = 0;
+            this._Y_Min6 = 0;
+            this._Y_Min7 = 0;
+            this._Y_Min8 = 0;
+            this._Y_Min9 = 0;
 
-            this.Y_Max1 = 1;
-            this.Y_Max2 = 1;
-            this.Y_Max3 = 1;
-            this.Y_Max4 = 1;
-            this.Y_Max5 = 1;
-            this.Y_Max6 = 1;
-            this.Y_Max7 = 1;
-            this.Y_Max8 = 1;
+            this._Y_Max1 = 1;
+            this._Y_Max2 = 1;
+            this._Y_Max3 = 1;
+            this._Y_Max4 = 1;
+            this._Y_Max5 = 1;
+            this._Y_Max6 = 1;
+            this._Y_Max7 = 1;
+            this._Y_Max8 = 1;
+            this._Y_Max9 = 1;
+
+            this.RaisePropertyChanged(() => this.Y_Min1);
+            this.RaisePropertyChanged(() => this.Y_Min2);
+            this.RaisePropertyChanged(() => this.Y_Min3);
+            this.RaisePropertyChanged(() => this.Y_Min4);
+            this.RaisePropertyChanged(() => this.Y_Min5);
+            this.RaisePropertyChanged(() => this.Y_Min6);
+            this.RaisePropertyChanged(() => this.Y_Min7);
+            this.RaisePropertyChanged(() => this.Y_Min8);
+            this.RaisePropertyChanged(() => this.Y_Min9);
+            this.RaisePropertyChanged(() => this.Y_Max1);
+            this.RaisePropertyChanged(() => this.Y_Max2);
+            this.RaisePropertyChanged(() => this.Y_Max3);
+            this.RaisePropertyChanged(() => this.Y_Max4);
+            this.RaisePropertyChanged(() => this.Y_Max5);
+            this.RaisePropertyChanged(() => this.Y_Max6);
+            this.RaisePropertyChanged(() => this.Y_Max7);
+            this.RaisePropertyChanged(() => this.Y_Max8);
+            this.RaisePropertyChanged(() => this.Y_Max9);
         }
 
         /// <summary>
@@ -1653,8 +1672,8 @@ namespace valviRel.ea1x_support_lib.Content.RealTimeUserControl.ViewModel
         }
 
         /// <summary>
-        /// Index into SpeicherTimerIntervallItems that selects the statistics span. A changed,
-        /// nonzero index is stored and rebuilds the stores right away. The field starts at 0, the
+        /// Index into SpeicherTimerIntervallItems that selects the statistics span. A changed
+        /// index of 0 or more is stored and rebuilds the stores right away. The field starts at 0, the
         /// 10 second entry, and no notification is raised here.
         /// </summary>
         public int ComboBoxSelectedIndexMinMaxIntervall
@@ -1667,7 +1686,7 @@ namespace valviRel.ea1x_support_lib.Content.RealTimeUserControl.ViewModel
             {
                 // An index past the list end is stored as given; InitMesswertSpeicher then fails
                 // when it reads that entry while a timer exists.
-                if ((_ComboBoxSelectedIndexMinMaxIntervall != value) && (value != 0))
+                if ((_ComboBoxSelectedIndexMinMaxIntervall != value) && (value >= 0))
                 {
                     _ComboBoxSelectedIndexMinMaxIntervall = value;
 
@@ -2228,7 +2247,7 @@ namespace valviRel.ea1x_support_lib.Content.RealTimeUserControl.ViewModel
             catch (Exception ex)
             {
                 System.Console.WriteLine("Logger Filename Exception: " + ex.Message);
-                valviRel.Application_Settings.Settings.Filename_valviRelDocument = "";
+                valviRel.Application_Settings.Settings.LoggerFilename = "";
             }
 
         }
