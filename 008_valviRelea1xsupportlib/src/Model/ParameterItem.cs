@@ -166,6 +166,10 @@ namespace valviRel.ea1x_support_lib.Model
                             if (i < this.Value.Count)
                             {
                                 xi = this.Value[i].Split(';');
+                                if (xi.Length < 2)
+                                {
+                                    xi = new string[] { "0", "0" };
+                                }
                             }
                             if (xi.Length > 1)
                             {
