@@ -124,7 +124,7 @@ namespace valviRel.ea1x_support_lib.Model
 
         public static KeyValuePair<int,ParameterDefine> GetParameterDefineFromElementIndex(int index)
         {
-            if (TouchParameterDefines.ContainsKey(index))
+            if (index >= 0 && index < TouchParameterDefines.Count)
             {
                 return TouchParameterDefines.ElementAt(index);
             }
