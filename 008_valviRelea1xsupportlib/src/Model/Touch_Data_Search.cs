@@ -85,6 +85,11 @@ namespace valviRel.ea1x_support_lib.Model
                     hitCount = MySearchResult.Count;
                 }
             }
+            else
+            {
+                MySearchResult = null;
+                FilterString = "";
+            }
             return hitCount;
         }
 
