@@ -52,7 +52,7 @@ namespace valviRel.Utilities
 
             if (str.ToUpper().StartsWith("0X"))
             {
-                int ival = 0;
+                long ival = 0;
                 for (int i = 2; i < str.Length; ++i)
                 {
                     ival = ival * 16;
@@ -89,6 +89,14 @@ namespace valviRel.Utilities
             }
 
             double dval = 0.0;
+            if (Thread.CurrentThread.CurrentCulture.NumberFormat.NumberDecimalSeparator == ".")
+            {
+                str = str.Replace(',', '.');
+            }
+            else
+            {
+                str = str.Replace('.', ',');
+            }
             double.TryParse(str, out dval);
             st = (Int32)dval;
 
