@@ -66,8 +66,10 @@ namespace valviRel.Utilities
                     bool istzahl = true;
                     do
                     {
+                        if (tmp_val.Length == 0)
+                            break;
                         char lastchar = tmp_val[tmp_val.Length - 1]; 
-                        istzahl = Char.IsDigit(lastchar);
+                        istzahl = Char.IsDigit(lastchar) && tmp_val.Trim("0123456789.,+-eE".ToCharArray()).Length == 0;
                         if (!istzahl)
                         {
                             vorzahlenzeichen = vorzahlenzeichen + lastchar.ToString(); // die reihenfolge invertieren
