@@ -288,7 +288,8 @@ namespace Infragistics.Controls.Charts
             values.RemoveAt(indexToRemove);
             List<BoundIndexes> valuesIndexes = GetValueIndexes(edgeType);
 
-            IncreaseBoundsIndex(valuesIndexes.Count + 1, indexToRemove, boundIndexes, edgeType);
+            IncreaseBoundsIndex(valuesIndexes.Count, indexToRemove, boundIndexes, edgeType);
+            valuesIndexes.RemoveAt(valuesIndexes.Count - 1);
         }
 
         public void RemoveBoundsIndexesRange(IList<BoundIndexes> boundIndexesItems)
