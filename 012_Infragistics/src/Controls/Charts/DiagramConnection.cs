@@ -1604,7 +1604,7 @@ namespace Infragistics.Controls.Charts
 				return;
 			}
 
-			if (null != this.StartNode && this.StartNode.Key == newKey)
+			if (null != this.StartNode && object.Equals(this.StartNode.Key, newKey))
 			{
 				return;
 			}
@@ -1625,7 +1625,7 @@ namespace Infragistics.Controls.Charts
 			{
 				return;
 			}
-			if (null != this.EndNode && this.EndNode.Key == newKey)
+			if (null != this.EndNode && object.Equals(this.EndNode.Key, newKey))
 			{
 				return;
 			}
@@ -1887,7 +1887,7 @@ namespace Infragistics.Controls.Charts
 				{
 					pointsToAdd.Remove(p);
 				}
-				pointsToAdd.Distinct(new PointComparerWithErrorMargin());
+				pointsToAdd = pointsToAdd.Distinct(new PointComparerWithErrorMargin()).ToList();
 				foreach (Point p1 in pointsToAdd)
 				{
 					_startPolyLineSegment.Points.Add(p1);
