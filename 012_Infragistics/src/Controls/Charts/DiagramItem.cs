@@ -752,7 +752,7 @@ namespace Infragistics.Controls.Charts
 			this.EditPanel.Visibility = Visibility.Visible;
 
 
-			if (this.Diagram.ConnectionPointsDisplayMode != ConnectionPointsDisplayMode.Automatic)
+			if (this.Diagram.ConnectionPointsDisplayMode == ConnectionPointsDisplayMode.Automatic)
 				this.HideConnectionPointPresenters();
 
 			DiagramEditModeEnteredEventArgs beginEditedArgs = new DiagramEditModeEnteredEventArgs(this);
@@ -1177,7 +1177,7 @@ namespace Infragistics.Controls.Charts
 
 			try
 			{
-				Type elementType = Type.GetType(type.FullName.Replace("[]", string.Empty));
+				Type elementType = type.GetElementType();
 				if (elementType != null && array != null)
 				{
 					var copied = Array.CreateInstance(elementType, array.Length);
