@@ -1219,17 +1219,20 @@ namespace Infragistics.Controls.Charts
 				}
 			}
 
-			if (this.IsLoaded && propertyName == PositionPropertyName)
+			if (this.IsLoaded && propertyName == PositionPropertyName
+				&& this.Diagram != null && this.Diagram.View.ConnectionPointsLayer != null)
 			{
+				DiagramConnectionPointPresenter cpp = null;
 				if (_connectorPointControls != null)
 				{
-					DiagramConnectionPointPresenter cpp = _connectorPointControls.FirstOrDefault(cpp2 => cpp2.ConnectionPoint == point);
+					cpp = _connectorPointControls.FirstOrDefault(cpp2 => cpp2.ConnectionPoint == point);
 					if (cpp != null)
 					{
 						HideConnectionPointPresenter(cpp);
 					}
 				}
-				ShowConnectionPointPresenter(point);
+				if (cpp != null)
+					ShowConnectionPointPresenter(point);
 			}
 		}
 		#endregion
