@@ -76,7 +76,7 @@ namespace Infragistics.Controls.Charts
                 this.rowHeights = childHeights;
             }
 
-            return new Size(availableSize.Width, newHeight);
+            return new Size(double.IsInfinity(availableSize.Width) ? this.numberOfColumns * this.largestWidth : availableSize.Width, newHeight);
         }
 
         protected override Size ArrangeOverride(Size finalSize)
