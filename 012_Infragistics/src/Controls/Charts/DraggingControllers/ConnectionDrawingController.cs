@@ -156,7 +156,7 @@ namespace Infragistics.Controls.Charts.DraggingControllers
 							if (mouseRect.Contains(absolutePoint))
 							{
 								// is this a different point which was set alredy?
-								if (_lastHighlightedPointId != point.Name)
+								if (_lastHighlightedPointId != point.Name || !Object.ReferenceEquals(_lastNode, node))
 								{
 									ClearLastHighlightedPoint();
 									_lastHighlightedPointId = point.Name;
@@ -429,7 +429,7 @@ namespace Infragistics.Controls.Charts.DraggingControllers
 				if (this._connectionSide == DiagramConnectionHandleType.Start)
 				{
 					// Check the Content
-					if (this._connection.StartNode.Content == null)
+					if (this._connection.StartNode.Content == null || node.Content == null)
 					{
 						return false;
 					}
@@ -455,7 +455,7 @@ namespace Infragistics.Controls.Charts.DraggingControllers
 				else if (this._connectionSide == DiagramConnectionHandleType.End)
 				{
 					// Check the Content
-					if (this._connection.EndNode.Content == null)
+					if (this._connection.EndNode.Content == null || node.Content == null)
 					{
 						return false;
 					}
