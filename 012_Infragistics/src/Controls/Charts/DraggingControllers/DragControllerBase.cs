@@ -62,6 +62,7 @@ namespace Infragistics.Controls.Charts.DraggingControllers
 		{
 			UnwireMouseEvents();
 			EndDrag(false);
+			Mouse.OverrideCursor = null;
 			e.Handled = true;
 		}
 
@@ -132,7 +133,10 @@ namespace Infragistics.Controls.Charts.DraggingControllers
 			bool result = this._rootElement.CaptureMouse();
 
 			if (!result || !_areEventsWired) //sanity check
+			{
+				UnwireMouseEvents();
 				return false;
+			}
 
 			return result;
 		}
