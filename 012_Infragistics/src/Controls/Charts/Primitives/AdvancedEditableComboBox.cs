@@ -58,6 +58,13 @@ namespace Infragistics.Controls.Charts.Primitives
         {
             base.OnApplyTemplate();
             
+            if (this._editableTextBox != null)
+            {
+                this._editableTextBox.TextChanged -= EditableTextBoxTextChanged;
+                this._editableTextBox.LostFocus -= EditableTextBoxLostFocus;
+                this._editableTextBox = null;
+            }
+            
             this.EditableTextBox.TextChanged += EditableTextBoxTextChanged;
             this.EditableTextBox.LostFocus += EditableTextBoxLostFocus;
         }
