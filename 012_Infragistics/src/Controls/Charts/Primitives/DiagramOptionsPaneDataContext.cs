@@ -224,15 +224,26 @@ namespace Infragistics.Controls.Charts.Primitives
 
 		private void ResolveHeight()
 		{
-			_height = _nodes[0].Height;
+			_height = ResolvedHeight(_nodes[0]);
 			for (var i = 1; i < _nodes.Count; i++)
 			{
-				if (_height != _nodes[i].Height)
+				if (_height != ResolvedHeight(_nodes[i]))
 				{
 					_height = null;
 					break;
 				}
 			}
+		}
+
+		// The declared size, or the laid-out size where none is declared (NaN).
+		private static double ResolvedHeight(DiagramNode node)
+		{
+			return double.IsNaN(node.Height) ? node.ActualHeight : node.Height;
+		}
+
+		private static double ResolvedWidth(DiagramNode node)
+		{
+			return double.IsNaN(node.Width) ? node.ActualWidth : node.Width;
 		}
 
 		private double? _height;
@@ -269,10 +280,10 @@ namespace Infragistics.Controls.Charts.Primitives
 
 		private void ResolveWidth()
 		{
-			_width = _nodes[0].Width;
+			_width = ResolvedWidth(_nodes[0]);
 			for (var i = 1; i < _nodes.Count; i++)
 			{
-				if (_width != _nodes[i].Width)
+				if (_width != ResolvedWidth(_nodes[i]))
 				{
 					_width = null;
 					break;
