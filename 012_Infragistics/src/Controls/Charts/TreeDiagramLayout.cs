@@ -611,11 +611,17 @@ namespace Infragistics.Controls.Charts
 
                 var rect = new Rect(rx, ry, rwidth, rheight);
                 n.Position = rect.TopLeft;
+                info.IsArranged = true;
 
                 if (info.Children.Count > 0)
                 {
                     foreach (var c in info.Children)
                     {
+                        if (this.nodeInfos[c].IsArranged)
+                        {
+                            continue;
+                        }
+
                         double sx, sy;
                         if (vert)
                         {
