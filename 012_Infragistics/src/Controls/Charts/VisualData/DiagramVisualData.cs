@@ -424,7 +424,7 @@ namespace Infragistics.Controls.Charts.VisualData
                     json.Append(", ");
 
                 json.Append("width: ");
-                json.AppendLine(this.Width.ToString());
+                json.AppendLine(this.Width.ToString(System.Globalization.CultureInfo.InvariantCulture));
             }
             if (!Double.IsNaN(this.Height))
             {
@@ -434,7 +434,7 @@ namespace Infragistics.Controls.Charts.VisualData
                     json.Append(", ");
 
                 json.Append("height: ");
-                json.AppendLine(this.Height.ToString());
+                json.AppendLine(this.Height.ToString(System.Globalization.CultureInfo.InvariantCulture));
             }
             if (Items != null)
             {
