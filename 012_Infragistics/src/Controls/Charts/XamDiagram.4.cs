@@ -396,8 +396,10 @@ namespace Infragistics.Controls.Charts
 
                                 if (e.NewStartingIndex > 0)
                                     diagramItem.ZIndex = Items[e.NewStartingIndex - 1].ZIndex;
-                                else
+                                else if (Items.Count > 1)
                                     diagramItem.ZIndex = Items[1].ZIndex - 1;
+                                else
+                                    diagramItem.ZIndex = 0;
 
                                 this._sortedItems.Add(diagramItem);
                                 
