@@ -334,6 +334,10 @@ namespace Infragistics.Controls.Charts
         {
             foreach (var key in keys)
             {
+                if (key == null)
+                {
+                    continue;
+                }
                 var childKeysFastItemsSource = _nodeChildKeysCollectionsReverse[node];
                 Dictionary<FastItemsSource, int> itemsSourcesCounter = null;
 
@@ -632,6 +636,7 @@ namespace Infragistics.Controls.Charts
                 {
                     var diagramConnectionPoint = _createdConnectionPoints[item];
                     node.ConnectionPoints.Remove(diagramConnectionPoint);
+                    _createdConnectionPoints.Remove(item);
                 }
             }
         }
@@ -641,7 +646,8 @@ namespace Infragistics.Controls.Charts
             var dataItemType = dataItem.GetType();
             foreach (var connectionPointDefinition in this.ConnectionPointDefinitions)
             {
-                if (connectionPointDefinition.TargetType.IsAssignableFrom(dataItemType))
+                if (connectionPointDefinition.TargetType != null
+                    && connectionPointDefinition.TargetType.IsAssignableFrom(dataItemType))
                 {
                     return connectionPointDefinition;
                 }
