@@ -129,10 +129,6 @@ namespace Infragistics.Controls.Charts
                 {
                     diagram.CopiedItems[i].Move(MinimumNodeSpacing, MinimumNodeSpacing);
                 }
-                else
-                {
-                    diagram.IsCutCommandExecuted = false;
-                }
                 DiagramItem item = diagram.CopiedItems[i].Clone() as DiagramItem;  
                 diagram.AddDiagramItem(item);
 
@@ -140,6 +136,7 @@ namespace Infragistics.Controls.Charts
             }
 
             diagram.SelectedItems.EndSelectionChange();
+            diagram.IsCutCommandExecuted = false;
             int count = diagram.Items.Count;
             int copiedSize = diagram.CopiedItems.Count;
             for(int i = 0; i < diagram.CopiedItems.Count; i++)
