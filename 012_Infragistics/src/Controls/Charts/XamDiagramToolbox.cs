@@ -294,6 +294,17 @@ namespace Infragistics.Controls.Charts
                     _customCategories.CollectionChanged -= CustomCategories_CollectionChanged;
                     _customCategories = value;
                     _customCategories.CollectionChanged += CustomCategories_CollectionChanged;
+
+                    foreach (DiagramToolboxCategory item in _customCategories)
+                    {
+                        if (this.Categories != null && !this.Categories.Contains(item))
+                        {
+                            item.IsCustom = true;
+                            this.Categories.Add(item);
+                        }
+                    }
+
+                    _lastCustomCategories = _customCategories.ToArray();
                 }
             }
         }
@@ -309,7 +320,7 @@ namespace Infragistics.Controls.Charts
         public DiagramToolboxVisualData ExportVisualData()
         {
             DiagramToolboxVisualData diagramToolboxVisualData = new DiagramToolboxVisualData();
-            diagramToolboxVisualData.Title = this.Header.ToString();
+            diagramToolboxVisualData.Title = this.Header != null ? this.Header.ToString() : null;
             try
             {
                 DependencyObject headerChild = VisualTreeHelper.GetChild((DependencyObject)VisualTreeHelper.GetChild((DependencyObject)VisualTreeHelper.GetChild(this, 0), 0), 0);
@@ -764,7 +775,7 @@ namespace Infragistics.Controls.Charts
         #region CustomCategories_CollectionChanged
         private void CustomCategories_CollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
         {
-            if (e.Action == NotifyCollectionChangedAction.Add)
+            if (e.Action == NotifyCollectionChangedAction.Add || e.Action == NotifyCollectionChangedAction.Replace)
             {
                 foreach (DiagramToolboxCategory item in e.NewItems)
                 {
@@ -779,7 +790,7 @@ namespace Infragistics.Controls.Charts
             {
                 foreach (DiagramToolboxCategory item in e.OldItems)
                 {
-                    if (this.Categories.Contains(item))
+                    if (this.Categories.Contains(item) && (e.NewItems == null || !e.NewItems.Contains(item)))
                     {
                         this.Categories.Remove(item);
                     }
