@@ -65,11 +65,13 @@ namespace valviRelUpdater.Model
 
                 req.CookieContainer = cookie;
 
-                var webResponse = req.GetResponse();
-                var receiveStream = webResponse.GetResponseStream();
-                var readStream = new StreamReader(receiveStream, System.Text.Encoding.Default);
-                var gelesen = readStream.ReadToEnd();
-                read_text = gelesen;
+                using (var webResponse = req.GetResponse())
+                using (var receiveStream = webResponse.GetResponseStream())
+                using (var readStream = new StreamReader(receiveStream, System.Text.Encoding.Default))
+                {
+                    var gelesen = readStream.ReadToEnd();
+                    read_text = gelesen;
+                }
                 return true;
             }
             catch (System.Net.WebException ex)
@@ -102,7 +104,7 @@ namespace valviRelUpdater.Model
                     }
                     if (tag == "APPLICATIONDESIGNATION")
                     {
-                        updateInfo.ApplicationDesignation = items.Length > 1 ? items[1] : "";
+                        updateInfo.ApplicationDesignation = items.Length > 1 ? string.Join(" ", items, 1, items.Length - 1) : "";
                     }
                     if (tag == "VERSION")
                     {
@@ -130,7 +132,11 @@ namespace valviRelUpdater.Model
         {
             if (url != null && url != "")
             {
-                Uri uri = new Uri(url);
+                Uri uri;
+                if (!Uri.TryCreate(url, UriKind.Absolute, out uri))
+                {
+                    return true;
+                }
                 return uri.IsFile;
             }
             return false;
@@ -168,7 +174,11 @@ namespace valviRelUpdater.Model
 
             if (IsLocalFile(path_ToUpdateInfoFile))
             {
-                path_ToUpdateInfoFile = new Uri(path_ToUpdateInfoFile).LocalPath;
+                Uri uri;
+                if (Uri.TryCreate(path_ToUpdateInfoFile, UriKind.Absolute, out uri))
+                {
+                    path_ToUpdateInfoFile = uri.LocalPath;
+                }
                 ok = System.IO.File.Exists(path_ToUpdateInfoFile);
                 if (ok)
                 {
