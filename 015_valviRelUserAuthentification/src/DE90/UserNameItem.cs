@@ -49,7 +49,7 @@ namespace valviRel.UserAuthentification.DE90
         }
         bool ComparePasswordWithHashValue(string password)
         {
-            return Generate2HashValue(password) != HashValue;
+            return Generate2HashValue(password) == HashValue;
         }
     }
    
