@@ -45,7 +45,7 @@ namespace valviRel.UserAuthentification.DE90
         };
         public static string GetDisplayName(VALUE_LIST index)
         {
-            return GetDisplayName((int)index);
+            return GetDisplayName(DataItemsDefines.FindIndex(item => item.Value == (ComboBoxBaseClass.VALUE_LIST)index));
         }
         public static string GetDisplayName(int index)
         {
