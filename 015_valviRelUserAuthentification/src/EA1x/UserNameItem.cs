@@ -48,7 +48,7 @@ namespace valviRel.UserAuthentification.EA1x
         }
         private bool ComparePasswordWithHashValue(String password)
         {
-            return (Generate2HashValue(password) != this.HashValue);
+            return (Generate2HashValue(password) == this.HashValue);
         }
 
 
