@@ -198,7 +198,7 @@ namespace valviRel.UserAuthentification.valviRel
         private bool ComparePasswordWithHashValue(string password)
         {
             string textBoxHash = Generate2HashValue(password);
-            return (textBoxHash != this.HashValue);
+            return (textBoxHash == this.HashValue);
 
         }
     }
