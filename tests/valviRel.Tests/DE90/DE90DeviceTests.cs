@@ -160,8 +160,13 @@ namespace valviRel.Tests.DE90
             string logger = Path.Combine(device.WorkDir, "logger.csv");
             vm.LoggerFilename = logger;
             vm.CheckBoxLoggerEnable = true;
+            vm.Y_Max9 = 50;     // left from an earlier run: a start sets the axes back
+            vm.ComboBoxSelectedIndexMinMaxIntervall = 2;
+            vm.ComboBoxSelectedIndexMinMaxIntervall = 0;
+            Assert.Equal(0, vm.ComboBoxSelectedIndexMinMaxIntervall);
 
             vm.IntervallTimer_Start(data, usb, 100);
+            Assert.Equal(1.0, vm.Y_Max9);
             // the timer ticks on the dispatcher: let it run until two measurements are logged
             for (int i = 0; i < 300 && (!File.Exists(logger) || File.ReadAllLines(logger).Length < 3); i++)
             {

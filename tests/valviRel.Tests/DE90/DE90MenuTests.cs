@@ -42,6 +42,24 @@ namespace valviRel.Tests.DE90
             Assert.Equal("Deutsch", data.GetDisplayValue(P.LANGUAGE, out status));
         }
 
+        [Fact]
+        public void TimeEnteredWithAFraction_IsStoredScaledAndNotCut()
+        {
+            DE90_Parameter_DataClass data = DE90FileTests.Open("", DE90FileTests.OfflineBlocks);
+
+            ErrorStatus status;
+            Assert.Equal("1250", data.SetParameterFromDisplayValue(P.SP1_VERZOEGERUNG, "1.25", out status));
+        }
+
+        [Fact]
+        public void SavedModel_KeepsTheAccessLevelOfTheLogin()
+        {
+            var info = new System.Runtime.Serialization.SerializationInfo(typeof(DE90_Model), new System.Runtime.Serialization.FormatterConverter());
+            AsManufacturer(() => new DE90_Model().GetObjectData(info, new System.Runtime.Serialization.StreamingContext()));
+
+            Assert.Equal(5, info.GetInt32("AccLevel"));     // the manufacturer's device index
+        }
+
         /// <summary>
         /// The list editor's OK and the dynamic filter store a list value by looking the shown text up
         /// (GetComboBoxIndexFromString, through RESOURCES.RESSTRINGS): every text GetComboValueList shows must be found.

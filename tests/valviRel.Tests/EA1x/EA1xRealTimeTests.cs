@@ -22,6 +22,9 @@ namespace valviRel.Tests.EA1x
                 DeviceInfoClass info = dev.ReadDeviceInfo();
                 Touch_Parameter_DataClass data = new Touch_Parameter_DataClass(new DeviceInfoClass(), enums.VIEWS.LEFT);
                 MesswertSpeicher_Druckwert store = new MesswertSpeicher_Druckwert(3000, 1000); // keeps 3 values
+                // a span that is no whole number of intervals keeps the rounded count
+                Assert.Equal(7, new MesswertSpeicher_Druckwert(10000, 1500).Speicher_Length);
+                Assert.Equal(7, new MesswertSpeicher(10000, 1500).Speicher_Length);
 
                 // the stand-in's channel 1 gives 0, 62.5, 125, 187.5 mbar on the first four reads
                 for (int tick = 0; tick < 4; tick++)

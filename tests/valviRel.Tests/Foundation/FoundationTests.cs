@@ -64,6 +64,17 @@ namespace valviRel.Tests.Foundation
             var t = new Druckwert("21.5 °C");
             Assert.Equal(UNIT_CLASS.TEMPERATURE, t.UnitClass);
             Assert.Equal(21.5, t.To_mbar, 6);
+            // a unit with a digit, written without a blank
+            var f = new Druckwert("12.5m3/h");
+            Assert.Equal(UNIT_CLASS.FLOW_M3_H, f.UnitClass);
+            Assert.Equal(12.5, f.PValue, 6);
+        }
+
+        [Fact]
+        public void HexTextsAboveTheSignedRangeAndDecimalCommasConvert()
+        {
+            Assert.Equal(2147483649.0, Converter.StringToDouble("0x80000001"));
+            Assert.Equal(Converter.StringToInt32("1.5"), Converter.StringToInt32("1,5"));
         }
 
         [Fact]

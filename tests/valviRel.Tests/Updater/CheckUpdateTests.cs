@@ -42,6 +42,10 @@ namespace valviRel.Tests.Updater
                 AssertInfo(info);
                 Assert.True(CheckUpdate.CheckApplication(new Uri(file).AbsoluteUri, new Version(2, 1, 0, 4), out info));
                 AssertInfo(info);
+
+                File.WriteAllText(file, InfoFile.Replace("DESIGNATION valviRel", "DESIGNATION valviRel Configuration Tool"));
+                Assert.True(CheckUpdate.CheckApplication(file, new Version(2, 1, 0, 4), out info));
+                Assert.Equal("valviRel Configuration Tool", info.ApplicationDesignation);
             }
             finally
             {
@@ -65,6 +69,7 @@ namespace valviRel.Tests.Updater
                 File.Delete(file);
             }
             Assert.False(CheckUpdate.CheckApplication(file, new Version(1, 0)));
+            Assert.False(CheckUpdate.CheckApplication("no_such_update_info.txt", new Version(1, 0)));
         }
 
         [Fact]
