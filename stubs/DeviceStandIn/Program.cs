@@ -1,5 +1,5 @@
 // Stand-in for the device on the USB serial link (a DE90/FT90/DE91/DD90 or EA15/EA16 controller, virtual COM port
-// 0483:5740). It answers the SIO protocol of 004 Communication (Touch_SioIO_Class) on one end of a pseudo-terminal
+// 0483:5740). It answers the SIO protocol of Communication (Touch_SioIO_Class) on one end of a pseudo-terminal
 // pair made with socat (`socat pty,raw,echo=0,link=A pty,raw,echo=0,link=B`), from a parameter table it keeps:
 // a write changes what a later read returns. It is not the device's firmware.
 //

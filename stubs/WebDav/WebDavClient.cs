@@ -1,5 +1,5 @@
 // Stands in for the WebDav.Client library (namespace WebDav), which is not served here: a WebDAV
-// client over HttpClient with the requests 002 Cloud makes (GET, PUT, PROPFIND, MKCOL, DELETE,
+// client over HttpClient with the requests Cloud makes (GET, PUT, PROPFIND, MKCOL, DELETE,
 // COPY, MOVE), Basic credentials, default headers, timeout and proxy choice from WebDavClientParams.
 using System;
 using System.IO;

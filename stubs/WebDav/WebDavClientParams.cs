@@ -1,5 +1,5 @@
 // Stands in for the WebDav.Client library (namespace WebDav), which is not served here: the
-// settings a WebDavClient is built from, with the members 002 Cloud sets.
+// settings a WebDavClient is built from, with the members Cloud sets.
 using System;
 using System.Collections.Generic;
 using System.Net;

@@ -1,5 +1,5 @@
 // Stands in for the WebDav.Client library (namespace WebDav), which is not served here: the
-// results of the WebDAV requests, with the members 002 Cloud reads.
+// results of the WebDAV requests, with the members Cloud reads.
 using System;
 using System.IO;
 using System.Net.Http;

@@ -15,7 +15,7 @@ using UserClass = valviRel.UserAuthentification.UserAuthentication.UserClassesLi
 namespace valviRel.Tests.Auth
 {
     /// <summary>
-    /// The logins as 013's ValidateLogin / ValidateLogin_valviRel drive the dialog view models (no windows):
+    /// The logins as valviRel's ValidateLogin / ValidateLogin_valviRel drive the dialog view models (no windows):
     /// users from UserAuthentication, the password check of the view model, the reset.
     /// </summary>
     public class LoginTests

@@ -1,4 +1,4 @@
-// The cloud's .dat files are encrypted by 009 Encrypt; DataBufferClass decrypts a downloaded one.
+// The cloud's .dat files are encrypted by Utilities Encrypt; DataBufferClass decrypts a downloaded one.
 using System.IO;
 using Cloud;
 using valviRel.Utilities;

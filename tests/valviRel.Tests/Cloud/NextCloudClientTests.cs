@@ -1,4 +1,4 @@
-// NextCloudClient against the rclone WebDAV server, called as 005 calls it (a new client per job:
+// NextCloudClient against the rclone WebDAV server, called as de90_support_lib calls it (a new client per job:
 // Download for ReadFromCloud, Download_ToFile for CopyFileFromCloud).
 using System.IO;
 using System.Linq;

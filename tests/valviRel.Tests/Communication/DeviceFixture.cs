@@ -51,7 +51,7 @@ namespace valviRel.Tests.Communication
                 throw new InvalidOperationException("device stand-in did not start: " + line);
             }
 
-            // the program registers the progress bar view model at start (009 ViewModelLocator)
+            // the program registers the progress bar view model at start (Utilities ViewModelLocator)
             var pb = valviRel.Utilities.ViewModel.ViewModelLocator.ProgressBarUserControlViewModel;
         }
 

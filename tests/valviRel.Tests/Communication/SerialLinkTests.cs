@@ -8,12 +8,12 @@ using Xunit;
 namespace valviRel.Tests.Communication
 {
     /// <summary>
-    /// The serial link (004 Touch_SioIO_Class, 003 USBItem/MeasuringValueClass) against the device stand-in,
-    /// called as 005/008 call it. Stand-in table: 0 string "DE90" (read only), 1 uint16 250 (0..1000), ...
+    /// The serial link (Communication Touch_SioIO_Class, common_lib USBItem/MeasuringValueClass) against the device stand-in,
+    /// called as de90_support_lib/ea1x_support_lib call it. Stand-in table: 0 string "DE90" (read only), 1 uint16 250 (0..1000), ...
     /// </summary>
     public class SerialLinkTests
     {
-        // a write record as 005/008 Parameter2SioBytes build it: index u16, type u16, count u16, value
+        // a write record as de90_support_lib/ea1x_support_lib Parameter2SioBytes build it: index u16, type u16, count u16, value
         private static int WriteRecord(byte[] tx, ushort index, ushort type, byte[] value)
         {
             BitConverter.GetBytes(index).CopyTo(tx, 0);
@@ -99,7 +99,7 @@ namespace valviRel.Tests.Communication
 
                 Assert.False(new Touch_SioIO_Class(dev.PortPath, false).SendParameterValue(false, n, ref tx, ref rx, ""));
                 Assert.Equal((byte)SIO_START_BYTE.AN_NOT_ALLOWED, rx[3]);
-                Assert.Equal(1, rx[4] + 256 * rx[5]); // the refused parameter, as 005 reads it
+                Assert.Equal(1, rx[4] + 256 * rx[5]); // the refused parameter, as de90_support_lib reads it
                 Assert.Equal(250, ReadOneUInt16(dev.PortPath, 1));
             }
         }

@@ -15,7 +15,7 @@ using Xunit;
 namespace valviRel.Tests.EA1x
 {
     /// <summary>
-    /// EA15 parameters (008 Touch_Parameter_DataClass) against the device stand-in holding the offline reference
+    /// EA15 parameters (ea1x_support_lib Touch_Parameter_DataClass) against the device stand-in holding the offline reference
     /// table, called as ParameteringUserControlViewModel calls them. The view model itself holds WPF types that Mono
     /// cannot load, so the tests start at the data class.
     /// </summary>
@@ -189,9 +189,9 @@ namespace valviRel.Tests.EA1x
             }
         }
 
-        // GetDataGridItem keeps GetAccess(...).ToString() as the row's UserAccess; the grid filter (003
+        // GetDataGridItem keeps GetAccess(...).ToString() as the row's UserAccess; the grid filter (common_lib
         // XamDataGridBehavior) shows the rows whose UserAccess is named ACCESS_VIEW or ACCESS_MODIFY, and the editor
-        // opens for ACCESS_LIST.WRITE (the enum also holds the names 008 uses for the same values).
+        // opens for ACCESS_LIST.WRITE (the enum also holds the names ea1x_support_lib uses for the same values).
         [Theory]
         [InlineData(ParameterItem.ACCESS_LEVEL_LIST.LEVEL1, 1, XamDataGridBehavior_Left.Behavior_ACCESS_LIST.ACCESS_VIEW)]
         [InlineData(ParameterItem.ACCESS_LEVEL_LIST.LEVEL2, 2, XamDataGridBehavior_Left.Behavior_ACCESS_LIST.ACCESS_MODIFY)]

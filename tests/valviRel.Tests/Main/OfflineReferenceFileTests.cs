@@ -14,7 +14,7 @@ namespace valviRel.Tests.Main
 {
     /// <summary>
     /// The offline data commands of the main window open the reference file of the device family
-    /// (Settings.OfflineReferenzfile_XX: Offline/XX.cfg beside the program, shipped with 005) and OpenDataFile applies the
+    /// (Settings.OfflineReferenzfile_XX: Offline/XX.cfg beside the program, shipped with de90_support_lib) and OpenDataFile applies the
     /// profile chosen in the offline dialog (OfflineOptions_XX). OpenDataFile's header check (AnalyseHeader)
     /// names MessageBox, which Mono cannot compile: the test reads the file's parameter blocks as OpenDataFile
     /// does after the header (AnalyseData, with the firmware version the header gives) and then applies the profile.

@@ -5,7 +5,7 @@ using Xunit;
 namespace valviRel.Tests.Main
 {
     /// <summary>
-    /// The recovery (013 MainWindowViewModel.OnRecoveryAction) shows MainModel.RecoveryStateText of each step it reaches;
+    /// The recovery (valviRel MainWindowViewModel.OnRecoveryAction) shows MainModel.RecoveryStateText of each step it reaches;
     /// a key missing from ResStrings comes back marked "!KEY!".
     /// </summary>
     public class RecoveryStateTextTests

@@ -1,4 +1,4 @@
-// 014 CheckUpdate: the updater reads the update info file (a local file or over HTTP) and finds a newer version.
+// valviRelUpdater CheckUpdate: the updater reads the update info file (a local file or over HTTP) and finds a newer version.
 using System;
 using System.IO;
 using System.Net;

@@ -1,4 +1,4 @@
-// 014 CommandLineParser: the updater reads the command line the main program starts it with
+// valviRelUpdater CommandLineParser: the updater reads the command line the main program starts it with
 // (it gets Environment.GetCommandLineArgs(), so index 0 is the updater's own path).
 using System;
 using valviRelUpdater.Model;
