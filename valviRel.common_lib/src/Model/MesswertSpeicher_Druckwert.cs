@@ -40,7 +40,7 @@ namespace valviRel.common_lib.Model
       Abtastzeit = t_abtast;
       if (t_abtast > 0)
       {
-        double t1 = (double)t_dauer / (double)t_abtast;
+        double t1 = (double)t_dauer / t_abtast;
         Speicher_Length = (int)Math.Round(t1, 0);
       }
       else
