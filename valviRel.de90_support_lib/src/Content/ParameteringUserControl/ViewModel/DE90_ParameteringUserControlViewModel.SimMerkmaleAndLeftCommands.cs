@@ -38,7 +38,7 @@ namespace valviRel.de90_support_lib.Content.ParameteringUserControl.ViewModel
             data.SetParameterValue(DE90_PARAMETER_LISTE.K1_USER_EINHEIT, unit.ToString());
             data.SetParameterValue(DE90_PARAMETER_LISTE.K1_USER_RANGE_ANF, "0");
             data.SetParameterValue(DE90_PARAMETER_LISTE.K1_USER_RANGE_ENDE, "1");
-            data.SetParameterValue(DE90_PARAMETER_LISTE.K1_SENSOR_TYPE, ((int)11).ToString());
+            data.SetParameterValue(DE90_PARAMETER_LISTE.K1_SENSOR_TYPE, ((int)DE90_TreeMenu.SENSOR_TYPE.DE91_I).ToString());
 
             wertAnf = tmp.Get_MBAnf(1);
             wertEnde = tmp.Get_MBEnde(1);
@@ -51,11 +51,11 @@ namespace valviRel.de90_support_lib.Content.ParameteringUserControl.ViewModel
                 data.SetParameterValue(DE90_PARAMETER_LISTE.K2_USER_EINHEIT, unit.ToString());
                 data.SetParameterValue(DE90_PARAMETER_LISTE.K2_USER_RANGE_ANF, "0");
                 data.SetParameterValue(DE90_PARAMETER_LISTE.K2_USER_RANGE_ENDE, "1");
-                data.SetParameterValue(DE90_PARAMETER_LISTE.K2_SENSOR_TYPE, ((int)1).ToString());
+                data.SetParameterValue(DE90_PARAMETER_LISTE.K2_SENSOR_TYPE, ((int)DE90_TreeMenu.SENSOR_TYPE.SMI_B).ToString());
             }
             else
             {
-                data.SetParameterValue(DE90_PARAMETER_LISTE.K2_SENSOR_TYPE, ((int)0).ToString()); ;
+                data.SetParameterValue(DE90_PARAMETER_LISTE.K2_SENSOR_TYPE, ((int)DE90_TreeMenu.SENSOR_TYPE.DEAKTIV).ToString()); ;
             }
 
             for (int i = 0, sml = (int)DE90_ParameterListe.DE90_PARAMETER_LISTE.SML1_WERK_AKTIV, p = (int)DE90_ParameterListe.DE90_PARAMETER_LISTE.SML1_WERKZEUGNR; i < 4; i++, sml++, p++)
@@ -94,7 +94,7 @@ namespace valviRel.de90_support_lib.Content.ParameteringUserControl.ViewModel
             data.SetParameterValue(DE90_PARAMETER_LISTE.K1_USER_EINHEIT, unit.ToString());
             data.SetParameterValue(DE90_PARAMETER_LISTE.K1_USER_RANGE_ANF, "0");
             data.SetParameterValue(DE90_PARAMETER_LISTE.K1_USER_RANGE_ENDE, "1");
-            data.SetParameterValue(DE90_PARAMETER_LISTE.K1_SENSOR_TYPE, ((int)6).ToString());
+            data.SetParameterValue(DE90_PARAMETER_LISTE.K1_SENSOR_TYPE, ((int)DE90_TreeMenu.SENSOR_TYPE.DD90_1K).ToString());
 
             wertAnf = tmp.Get_MBAnf(1);
             wertEnde = tmp.Get_MBEnde(1);
@@ -107,12 +107,12 @@ namespace valviRel.de90_support_lib.Content.ParameteringUserControl.ViewModel
                 data.SetParameterValue(DE90_PARAMETER_LISTE.K2_USER_EINHEIT, unit.ToString());
                 data.SetParameterValue(DE90_PARAMETER_LISTE.K2_USER_RANGE_ANF, "0");
                 data.SetParameterValue(DE90_PARAMETER_LISTE.K2_USER_RANGE_ENDE, "1");
-                data.SetParameterValue(DE90_PARAMETER_LISTE.K1_SENSOR_TYPE, ((int)5).ToString());
-                data.SetParameterValue(DE90_PARAMETER_LISTE.K2_SENSOR_TYPE, ((int)5).ToString());
+                data.SetParameterValue(DE90_PARAMETER_LISTE.K1_SENSOR_TYPE, ((int)DE90_TreeMenu.SENSOR_TYPE.DD90_2K).ToString());
+                data.SetParameterValue(DE90_PARAMETER_LISTE.K2_SENSOR_TYPE, ((int)DE90_TreeMenu.SENSOR_TYPE.DD90_2K).ToString());
             }
             else
             {
-                data.SetParameterValue(DE90_PARAMETER_LISTE.K2_SENSOR_TYPE, ((int)0).ToString());
+                data.SetParameterValue(DE90_PARAMETER_LISTE.K2_SENSOR_TYPE, ((int)DE90_TreeMenu.SENSOR_TYPE.DEAKTIV).ToString());
             }
 
             for (int i = 0, sml = (int)DE90_ParameterListe.DE90_PARAMETER_LISTE.SML1_WERK_AKTIV, p = (int)DE90_ParameterListe.DE90_PARAMETER_LISTE.SML1_WERKZEUGNR; i < 4; i++, sml++, p++)
@@ -151,7 +151,7 @@ namespace valviRel.de90_support_lib.Content.ParameteringUserControl.ViewModel
             data.SetParameterValue(DE90_PARAMETER_LISTE.K1_USER_EINHEIT, unit.ToString());
             data.SetParameterValue(DE90_PARAMETER_LISTE.K1_USER_RANGE_ANF, "0");
             data.SetParameterValue(DE90_PARAMETER_LISTE.K1_USER_RANGE_ENDE, "1");
-            data.SetParameterValue(DE90_PARAMETER_LISTE.K1_SENSOR_TYPE, ((int)1).ToString());
+            data.SetParameterValue(DE90_PARAMETER_LISTE.K1_SENSOR_TYPE, ((int)DE90_TreeMenu.SENSOR_TYPE.SMI_B).ToString());
 
             wertAnf = tmp.Get_MBAnf(1);
             wertEnde = tmp.Get_MBEnde(1);
@@ -164,11 +164,11 @@ namespace valviRel.de90_support_lib.Content.ParameteringUserControl.ViewModel
                 data.SetParameterValue(DE90_PARAMETER_LISTE.K2_USER_EINHEIT, unit.ToString());
                 data.SetParameterValue(DE90_PARAMETER_LISTE.K2_USER_RANGE_ANF, "0");
                 data.SetParameterValue(DE90_PARAMETER_LISTE.K2_USER_RANGE_ENDE, "1");
-                data.SetParameterValue(DE90_PARAMETER_LISTE.K2_SENSOR_TYPE, ((int)1).ToString());
+                data.SetParameterValue(DE90_PARAMETER_LISTE.K2_SENSOR_TYPE, ((int)DE90_TreeMenu.SENSOR_TYPE.SMI_B).ToString());
             }
             else
             {
-                data.SetParameterValue(DE90_PARAMETER_LISTE.K2_SENSOR_TYPE, ((int)0).ToString());
+                data.SetParameterValue(DE90_PARAMETER_LISTE.K2_SENSOR_TYPE, ((int)DE90_TreeMenu.SENSOR_TYPE.DEAKTIV).ToString());
             }
 
             for (int i = 0, sml = (int)DE90_ParameterListe.DE90_PARAMETER_LISTE.SML1_WERK_AKTIV, p = (int)DE90_ParameterListe.DE90_PARAMETER_LISTE.SML1_WERKZEUGNR; i < 4; i++, sml++, p++)
@@ -218,8 +218,8 @@ namespace valviRel.de90_support_lib.Content.ParameteringUserControl.ViewModel
                 data.SetParameterValue(DE90_PARAMETER_LISTE.K1_USER_EINHEIT, unit.ToString());
                 data.SetParameterValue(DE90_PARAMETER_LISTE.K1_USER_RANGE_ANF, "0");
                 data.SetParameterValue(DE90_PARAMETER_LISTE.K1_USER_RANGE_ENDE, "1");
-                data.SetParameterValue(DE90_PARAMETER_LISTE.K1_SENSOR_TYPE, ((int)8).ToString());
-                data.SetParameterValue(DE90_PARAMETER_LISTE.K2_SENSOR_TYPE, ((int)1).ToString());
+                data.SetParameterValue(DE90_PARAMETER_LISTE.K1_SENSOR_TYPE, ((int)DE90_TreeMenu.SENSOR_TYPE.SENSIRION_SHT45).ToString());
+                data.SetParameterValue(DE90_PARAMETER_LISTE.K2_SENSOR_TYPE, ((int)DE90_TreeMenu.SENSOR_TYPE.SMI_B).ToString());
                 unit = data.Einheit2Int("%rF");
                 data.SetParameterValue(DE90_PARAMETER_LISTE.K3_USER_RANGE_ANF, "0");
                 data.SetParameterValue(DE90_PARAMETER_LISTE.K3_USER_RANGE_ENDE, "1");
@@ -241,8 +241,8 @@ namespace valviRel.de90_support_lib.Content.ParameteringUserControl.ViewModel
                 data.SetParameterValue(DE90_PARAMETER_LISTE.K2_USER_EINHEIT, unit.ToString());
                 data.SetParameterValue(DE90_PARAMETER_LISTE.K2_USER_RANGE_ANF, "0");
                 data.SetParameterValue(DE90_PARAMETER_LISTE.K2_USER_RANGE_ENDE, "1");
-                data.SetParameterValue(DE90_PARAMETER_LISTE.K1_SENSOR_TYPE, ((int)8).ToString());
-                data.SetParameterValue(DE90_PARAMETER_LISTE.K2_SENSOR_TYPE, ((int)0).ToString());
+                data.SetParameterValue(DE90_PARAMETER_LISTE.K1_SENSOR_TYPE, ((int)DE90_TreeMenu.SENSOR_TYPE.SENSIRION_SHT45).ToString());
+                data.SetParameterValue(DE90_PARAMETER_LISTE.K2_SENSOR_TYPE, ((int)DE90_TreeMenu.SENSOR_TYPE.DEAKTIV).ToString());
                 unit = data.Einheit2Int("%rF");
                 data.SetParameterValue(DE90_PARAMETER_LISTE.K3_USER_RANGE_ANF, "0");
                 data.SetParameterValue(DE90_PARAMETER_LISTE.K3_USER_RANGE_ENDE, "1");
