@@ -802,7 +802,6 @@ namespace valviRel.Model
                 {
                     using (FileStream outputFile = new FileStream(fname, FileMode.Create, FileAccess.Write))
                     {
-                        int FileVersion_valviRelDocument = Settings.FileVersion_valviRelDocument;
 
                         formatter.Serialize(outputFile, fileVersion);
                         formatter.Serialize(outputFile, EA1x_ParameterVM.MyValviRelData);

@@ -69,8 +69,7 @@ namespace valviRelUpdater.Model
                 using (var receiveStream = webResponse.GetResponseStream())
                 using (var readStream = new StreamReader(receiveStream, System.Text.Encoding.Default))
                 {
-                    var gelesen = readStream.ReadToEnd();
-                    read_text = gelesen;
+                    read_text = readStream.ReadToEnd();
                 }
                 return true;
             }

@@ -539,7 +539,6 @@ namespace valviRel.de90_support_lib.Content.ParameteringUserControl.ViewModel
 			{
 				using (FileStream outStream = new FileStream(fname, FileMode.Create, FileAccess.Write))
 				{
-					var temp = Settings.FileVersion_valviRelDocument;
 					formatter.Serialize(outStream, fileVersion);
 					formatter.Serialize(outStream, MyModel);
 

@@ -214,7 +214,7 @@ namespace valviRel.ea1x_support_lib.Content.RealTimeUserControl.ViewModel
                 // for all four columns.
                 for (int i = 0; i < MAX_CHANNEL; i++)
                 {
-                    for (int j = 0; j < (int)(MESSWERT_TYP_COUNT); j++)
+                    for (int j = 0; j < MESSWERT_TYP_COUNT; j++)
                     {
                         // Each entry gets the same span and interval as the store, so grid
                         // statistics cover the same window.
@@ -2288,9 +2288,9 @@ namespace valviRel.ea1x_support_lib.Content.RealTimeUserControl.ViewModel
 
                 // The row index doubles as the MESSWERT_TYP cast, so row order follows the enum's
                 // declared values.
-                for (int i=0; i< (int)(MESSWERT_TYP_COUNT); i++)
+                for (int i=0; i< MESSWERT_TYP_COUNT; i++)
                 { 
-                    DataGridItem_Messwerte d = new DataGridItem_Messwerte((int)i);
+                    DataGridItem_Messwerte d = new DataGridItem_Messwerte(i);
 
                     // The four channel blocks below are identical except for the target columns.
                     ChartInfoClass c1 = this.GetChartInfo(KanalListeClass.KANAL_LISTE.KANAL_1, (MESSWERT_TYP)i);

@@ -3415,7 +3415,6 @@ namespace valviRel.Content.MainWindow.ViewModel
             {
                 using (Stream stream = new FileStream(fname, FileMode.Create, FileAccess.Write))
                 {
-                    int fileVersion =  Application_Settings.Settings.FileVersion_valviRelDocument; 
                     formatter.Serialize(stream, ea1xVersionInformation);
                     formatter.Serialize(stream, Vm_EA1x.MyValviRelData);
                     formatter.Serialize(stream, de90VersionInformation);
