@@ -207,8 +207,7 @@ namespace valviRel.Tests.EA1x
 
         // The view model (which Mono cannot load) fills the editors with ParameterData2DataGrid's text and its confirm
         // passes the editor's value on as given: a chosen list text, looked up in the define's TextList, is stored as
-        // that entry's index, a typed text as typed. Before, both passed the text with a blank and the (empty) unit
-        // on, which matched no entry: the index past the list was stored, shown as "---".
+        // that entry's index, a typed text as typed.
         [Fact]
         public void ConfirmedListText_IsStoredAsItsEntryIndex_TypedTextAsGiven()
         {
