@@ -1565,7 +1565,7 @@ namespace valviRel.de90_support_lib.Model
         public bool ReceiveData(DeviceInfoClass deviceInfo)
         {
             bool result = false;
-            byte[] rxBytes = new byte[10000];
+            byte[] rxBytes = new byte[Touch_SioIO_Class.SIO_BUFFER_LENGTH];
             if (deviceInfo != null)
             {
                 MyDeviceInfo = deviceInfo;
@@ -1772,8 +1772,8 @@ namespace valviRel.de90_support_lib.Model
         {
             bool result = true;
             string comPort = devInfo.ComPort;
-            byte[] txBytes = new byte[10000];
-            byte[] rxBytes = new byte[10000];
+            byte[] txBytes = new byte[Touch_SioIO_Class.SIO_BUFFER_LENGTH];
+            byte[] rxBytes = new byte[Touch_SioIO_Class.SIO_BUFFER_LENGTH];
             int txCount = 0;
             FirmwareVersion deviceFirmware = new FirmwareVersion(devInfo.FwRev);
             int parameterCount = GetParameterCount();
@@ -1878,8 +1878,8 @@ namespace valviRel.de90_support_lib.Model
         {
             bool result = true;
             string comPort = devInfo.ComPort;
-            byte[] txBytes = new byte[10000];
-            byte[] rxBytes = new byte[10000];
+            byte[] txBytes = new byte[Touch_SioIO_Class.SIO_BUFFER_LENGTH];
+            byte[] rxBytes = new byte[Touch_SioIO_Class.SIO_BUFFER_LENGTH];
             int txCount = 0;
             FirmwareVersion deviceFirmware = new FirmwareVersion(devInfo.FwRev);
             int parameterCount = GetParameterCount();
@@ -1959,8 +1959,8 @@ namespace valviRel.de90_support_lib.Model
         {
             bool result = false;
             Touch_SioIO_Class sio = new Touch_SioIO_Class(devInfo.ComPort, false);
-            byte[] txBytes = new byte[10000];
-            byte[] rxBytes = new byte[10000];
+            byte[] txBytes = new byte[Touch_SioIO_Class.SIO_BUFFER_LENGTH];
+            byte[] rxBytes = new byte[Touch_SioIO_Class.SIO_BUFFER_LENGTH];
             int txCount = 0;
             DE90_ParameterItem item = GetParameter(p_index);
             if (DataValid && IsParameterEnable(item))
@@ -1985,7 +1985,7 @@ namespace valviRel.de90_support_lib.Model
         public bool ReadMeasuringValues(DeviceInfoClass deviceInfo)
         {
             bool result;
-            byte[] rxBytes = new byte[10000];
+            byte[] rxBytes = new byte[Touch_SioIO_Class.SIO_BUFFER_LENGTH];
             if (deviceInfo != null)
             {
                 MyDeviceInfo = deviceInfo;

@@ -531,7 +531,7 @@ namespace valviRel.ea1x_support_lib.Model
         public override bool ReceiveData(DeviceInfoClass deviceInfo)
         {
             bool valid = false;
-            byte[] RxBytes = new byte[10000];
+            byte[] RxBytes = new byte[Touch_SioIO_Class.SIO_BUFFER_LENGTH];
             Touch_Parameter_DataClass dc = this;
             if (deviceInfo != null)
                 MyDeviceInfo = deviceInfo;
@@ -726,8 +726,8 @@ namespace valviRel.ea1x_support_lib.Model
         private bool SendData_All(string comPort, valviRel.ea1x_support_lib.Content.ParameteringUserControl.ViewModel.SideMenuTree side_menu, Utilities.ProgressBarUserControl.ViewModel.ProgressBarUserControlViewModel pb_vm = null)
 		{
 			bool valid = true;
-			byte[] RxBytes = new byte[10000];
-			byte[] TxBytes = new byte[10000];
+			byte[] RxBytes = new byte[Touch_SioIO_Class.SIO_BUFFER_LENGTH];
+			byte[] TxBytes = new byte[Touch_SioIO_Class.SIO_BUFFER_LENGTH];
 			int SioTxByteCount = 0;
 			Touch_Parameter_DataClass dc = this;
 			int count = dc.GetParameterCount();
@@ -815,8 +815,8 @@ namespace valviRel.ea1x_support_lib.Model
 		private bool SendData_Single(string comPort, Utilities.ProgressBarUserControl.ViewModel.ProgressBarUserControlViewModel pb_vm = null)
 		{
 			bool valid = true;
-			byte[] RxBytes = new byte[10000];
-			byte[] TxBytes = new byte[10000];
+			byte[] RxBytes = new byte[Touch_SioIO_Class.SIO_BUFFER_LENGTH];
+			byte[] TxBytes = new byte[Touch_SioIO_Class.SIO_BUFFER_LENGTH];
 			Touch_Parameter_DataClass dc = this;
 			int count = dc.GetParameterCount();
 			if (dc.DataValid)
@@ -853,7 +853,7 @@ namespace valviRel.ea1x_support_lib.Model
         public bool ReadMeasuringValues(DeviceInfoClass deviceInfo)
         {
             bool valid = false;
-            byte[] RxBytes = new byte[10000];
+            byte[] RxBytes = new byte[Touch_SioIO_Class.SIO_BUFFER_LENGTH];
             if (deviceInfo != null)
                 MyDeviceInfo = deviceInfo;
             else
