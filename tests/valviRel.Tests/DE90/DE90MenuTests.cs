@@ -72,7 +72,7 @@ namespace valviRel.Tests.DE90
             for (int i = 0; i < define.ParameterDefinesCount; i++)
             {
                 P p = define.GetParameterIndex(i);
-                DE90_ParameterDefineItem item = define.GetParameterDefineFromElementIndex((int)p);
+                DE90_ParameterDefineItem item = define.GetParameterDefineFromParameterIndex((int)p);
                 if (item.EditType != DE90_ParameterDefine.EDIT_TYPE_LIST.COMBO_EDITOR || item.StringList == null)
                     continue;
                 string[] lookup = LocalisationStringListParameterValue(item.StringList.ToArray(), RESOURCES.RESSTRINGS);

@@ -203,7 +203,7 @@ namespace valviRel.de90_support_lib.Model
         /// <summary>
         /// The definition of a parameter index; null when the file holds none for it.
         /// </summary>
-        public DE90_ParameterDefineItem GetParameterDefineFromElementIndex(int parameter_index)
+        public DE90_ParameterDefineItem GetParameterDefineFromParameterIndex(int parameter_index)
         {
             DE90_ParameterDefineItem item;
             return DefinesByIndex.TryGetValue(parameter_index, out item) ? item : null;
@@ -215,7 +215,7 @@ namespace valviRel.de90_support_lib.Model
         /// </summary>
         public DE90_ParameterItem NewParameterItem(DE90_ParameterListe.DE90_PARAMETER_LISTE p_index)
         {
-            DE90_ParameterDefineItem define = GetParameterDefineFromElementIndex((int)p_index);
+            DE90_ParameterDefineItem define = GetParameterDefineFromParameterIndex((int)p_index);
             if (define != null)
                 return new DE90_ParameterItem(define);
 

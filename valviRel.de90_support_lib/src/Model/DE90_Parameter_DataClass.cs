@@ -1654,7 +1654,7 @@ namespace valviRel.de90_support_lib.Model
                 if (dataLength < 1000)
                 {
                     int parameterIndex = Converter.ByteToInt16Bit(rx_bytes[rx_index], rx_bytes[rx_index + 1]);
-                    DE90_ParameterDefineItem define = pDef.GetParameterDefineFromElementIndex(parameterIndex);
+                    DE90_ParameterDefineItem define = pDef.GetParameterDefineFromParameterIndex(parameterIndex);
                     if (define != null)
                     {
                         item = new DE90_ParameterItem(define);
