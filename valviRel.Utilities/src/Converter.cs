@@ -46,6 +46,16 @@ namespace valviRel.Utilities
             }
             return res;
         }
+        // Either separator is read as the current culture's decimal separator.
+        private static string WithCurrentDecimalSeparator(string str)
+        {
+            if (Thread.CurrentThread.CurrentCulture.NumberFormat.NumberDecimalSeparator == ".")
+            {
+                return str.Replace(',', '.');
+            }
+            return str.Replace('.', ',');
+        }
+
         public static double StringToDouble(String str, int nachkomma = -1)
         {
             double d_val = 0.0;
@@ -64,15 +74,7 @@ namespace valviRel.Utilities
             }
             else if (!string.IsNullOrEmpty(str))
             {
-                if(Thread.CurrentThread.CurrentCulture.NumberFormat.NumberDecimalSeparator == ".")
-                {
-                    str = str.Replace(',', '.');
-                }
-                else
-                {
-                    str = str.Replace('.', ',');
-                }
-                double.TryParse(str, out d_val);
+                double.TryParse(WithCurrentDecimalSeparator(str), out d_val);
             }
 
             nachkomma = (nachkomma != -1) ? nachkomma : MAX_NACHKOMMASTELLEN;
@@ -89,15 +91,7 @@ namespace valviRel.Utilities
             }
 
             double dval = 0.0;
-            if (Thread.CurrentThread.CurrentCulture.NumberFormat.NumberDecimalSeparator == ".")
-            {
-                str = str.Replace(',', '.');
-            }
-            else
-            {
-                str = str.Replace('.', ',');
-            }
-            double.TryParse(str, out dval);
+            double.TryParse(WithCurrentDecimalSeparator(str), out dval);
             st = (Int32)dval;
 
             return st;
@@ -118,15 +112,7 @@ namespace valviRel.Utilities
             {
                 if (!String.IsNullOrEmpty(str))
                 {
-                    if (Thread.CurrentThread.CurrentCulture.NumberFormat.NumberDecimalSeparator == ".")
-                    {
-
-                        dec = Convert.ToDecimal(str.Replace(',', '.'));
-                    }
-                    else
-                    {
-                        dec = Convert.ToDecimal(str.Replace('.', ','));
-                    }
+                    dec = Convert.ToDecimal(WithCurrentDecimalSeparator(str));
 
                 }
 
