@@ -1222,17 +1222,15 @@ namespace Infragistics.Controls.Charts
 			if (this.IsLoaded && propertyName == PositionPropertyName
 				&& this.Diagram != null && this.Diagram.View.ConnectionPointsLayer != null)
 			{
-				DiagramConnectionPointPresenter cpp = null;
 				if (_connectorPointControls != null)
 				{
-					cpp = _connectorPointControls.FirstOrDefault(cpp2 => cpp2.ConnectionPoint == point);
+					DiagramConnectionPointPresenter cpp = _connectorPointControls.FirstOrDefault(cpp2 => cpp2.ConnectionPoint == point);
 					if (cpp != null)
 					{
 						HideConnectionPointPresenter(cpp);
+						ShowConnectionPointPresenter(point);
 					}
 				}
-				if (cpp != null)
-					ShowConnectionPointPresenter(point);
 			}
 		}
 		#endregion
