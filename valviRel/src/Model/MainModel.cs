@@ -747,7 +747,7 @@ namespace valviRel.Model
         {
             bool valid = true;
 
-            IFormatter formatter = new BinaryFormatter();
+            IFormatter formatter = new BinaryFormatter() { Binder = new Utilities.DocumentBinder() };
             var progressBarVM = ServiceLocator.Current.GetInstance<ProgressBarUserControlViewModel>();
 
             if (!progressBarVM.Visibility)

@@ -497,7 +497,7 @@ namespace valviRel.de90_support_lib.Content.ParameteringUserControl.ViewModel
 		{
 			bool result = true;
 			FileVersionClass fileVersion = new FileVersionClass();
-			IFormatter formatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+			IFormatter formatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter() { Binder = new Utilities.DocumentBinder() };
 
 			try
 			{

@@ -324,7 +324,7 @@ namespace valviRel.ea1x_support_lib.Content.ParameteringUserControl.ViewModel
         public bool OpenDocument(string fname)
         {
             bool ret = true;
-            IFormatter formatter = new BinaryFormatter();
+            IFormatter formatter = new BinaryFormatter() { Binder = new Utilities.DocumentBinder() };
 
             try
             {

@@ -3350,7 +3350,7 @@ namespace valviRel.Content.MainWindow.ViewModel
             var Vm_DE90 = CommonServiceLocator.ServiceLocator.Current.GetInstance<DE90_ParameteringUserControlViewModel>();
             var Vm_EA1x = CommonServiceLocator.ServiceLocator.Current.GetInstance<ParameteringUserControlViewModel>();
 
-            IFormatter formatter = new BinaryFormatter();
+            IFormatter formatter = new BinaryFormatter() { Binder = new Utilities.DocumentBinder() };
 
             try
             {
