@@ -343,7 +343,7 @@ namespace valviRel.ea1x_support_lib.Content.ParameteringUserControl.ViewModel
                                                                                                                                                                                                                                 InputFunction_AE3 = ReqEnums.INPUT_FUNCTION_LIST.DIFFERENTIAL,
                                                                                                                                                                                                                                 MinVersion = new FirmwareVersion("1.40")
             })) },
-            { MENU_ITEM_LIST.AE3_OFFSETKORREKTUR, new DataTreeMenuItem(3, "04_Offsetkorrektur", "94", "C_EINGÄNGE\\03_Analogeingang-3\\04_Offsetkorrektur", new RequirementClass(new ReqData{InputChannels = ReqEnums.CHANNEL_LIST.MIN_CHANNELS_4,
+            { MENU_ITEM_LIST.AE3_OFFSETKORREKTUR, new DataTreeMenuItem(3, "04_Offsetkorrektur", "94", "C_EINGÄNGE\\03_Analogeingang-3\\04_Offsetkorrektur", new RequirementClass(new ReqData{InputChannels = ReqEnums.CHANNEL_LIST.MIN_CHANNELS_4_OR_DYN_FILTER,
                                                                                                                                                                                                                                 MinVersion = new FirmwareVersion("1.30")
             })) },
             { MENU_ITEM_LIST.AE3_MESSWERTDARSTELLUNG, new DataTreeMenuItem(3, "05_Messwertdarstellung", "88,87", "C_EINGÄNGE\\03_Analogeingang-3\\05_Messwertdarstellung", new RequirementClass(new ReqData{InputChannels = ReqEnums.CHANNEL_LIST.MIN_CHANNELS_4_OR_DYN_FILTER,
