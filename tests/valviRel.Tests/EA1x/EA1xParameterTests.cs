@@ -241,6 +241,21 @@ namespace valviRel.Tests.EA1x
             }
         }
 
+        // Firmware below 1.40 knows the first three characteristic functions: a higher one is stored as 0, also when the
+        // value is set by the parameter's position in the list.
+        [Fact]
+        public void ValueSetByListPosition_IsCheckedForTheFirmwareByItsParameter()
+        {
+            using (EA1xDevice dev = new EA1xDevice(firmware: "1.30", indices: new[] { 19, 32 }))
+            {
+                Touch_Parameter_DataClass data = dev.Read();
+                int position = Enumerable.Range(0, data.ParameterCount).First(i => data.GetParameterFromListIndex(i).Index == 32);
+
+                Assert.True(data.SetParameterValueFromListIndex(position, "3"));
+                Assert.Equal("0", data.GetParameterValueFromParameterIndex(32));
+            }
+        }
+
         [Fact]
         public void Search_FindsAParameterByNameAndByValue()
         {

@@ -360,7 +360,7 @@ namespace valviRel.ea1x_support_lib.Model
             bool set = false;
             if (MyParameters[index].Value[0] != value)
             {
-                MyParameters[index].Value[0] = ValidateValueForOlderFirmware(index, value);
+                MyParameters[index].Value[0] = ValidateValueForOlderFirmware(MyParameters[index].Index, value);
                 MyParameters[index].Text2Bin();
                 set = true;
             }
