@@ -204,6 +204,7 @@ namespace Cloud
             }
             catch (Exception e)
             {
+                bOK = false;
                 Console.WriteLine("Exception: " + e.Message);
             }
             return bOK;

@@ -46,6 +46,8 @@ namespace valviRel.Tests.Cloud
             {
                 Assert.True(new NextCloudClient().Download_ToFile("/123456.dat", dest));
                 Assert.Equal(Content, File.ReadAllBytes(dest));
+                // the local file can't be written (its folder is missing)
+                Assert.False(new NextCloudClient().Download_ToFile("/123456.dat", Path.Combine(dest + ".fehlt", "123456.dat")));
             }
             finally
             {
