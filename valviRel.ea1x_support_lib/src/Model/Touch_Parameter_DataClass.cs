@@ -1174,12 +1174,13 @@ namespace valviRel.ea1x_support_lib.Model
                                 valid &= AnalyseHeader(lines);
                                 if (MyDeviceInfo.DeviceTypeAsInt != 0)
                                 {
-                                    valid = false;
+                                    bool known = false;
                                     foreach (var dev in EA1x_Model.VALID_DEVICE_TYPES)
                                     {
                                         if (dev.ToUpper() == MyDeviceInfo.DeviceType.ToUpper())
-                                            valid = true;
+                                            known = true;
                                     }
+                                    valid &= known;
                                 }
                             }
                             else
