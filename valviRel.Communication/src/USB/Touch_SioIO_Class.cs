@@ -468,7 +468,14 @@ namespace valviRel.Communication.USB
                     // reset port und warten 200mS
                     MyPort.Close();
                     Thread.Sleep(200);
-                    MyPort.Open();
+                    try
+                    {
+                        MyPort.Open();
+                    }
+                    catch
+                    {
+                        // the port is gone (device unplugged): the next transmit fails and the status stays a failure
+                    }
                 }
                 retryCount = retryCount - 1;
             }
