@@ -1374,12 +1374,16 @@ public class DE90_DynFilterUserControlViewModel : ViewModelBase
     if (!MyTimer.IsEnabled)
     {
       MyTimer.Interval = TimeSpan.FromSeconds(1);
-      MyTimer.Tick += (o, e) =>
-      {
-        DoTimerEvent();
-      };
+      // the handler is added once, however often the timer is started again
+      MyTimer.Tick -= OnTimerTick;
+      MyTimer.Tick += OnTimerTick;
       MyTimer.Start();
     }
+  }
+
+  void OnTimerTick(object o, EventArgs e)
+  {
+    DoTimerEvent();
   }
 
   void TimerStop()
