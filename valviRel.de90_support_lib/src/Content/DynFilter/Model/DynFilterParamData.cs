@@ -18,6 +18,7 @@ namespace valviRel.de90_support_lib.Content.DynFilter.Model
         private DE90_ParameterItem MyParameter;
         private bool LimitOK;
         private string NewValue = "";
+        private string SelectedValue = "";
         /// <summary>
         /// Resolved from the service locator as a field initializer, so it runs before the
         /// constructor body and needs that view model to be registered.
@@ -44,7 +45,7 @@ namespace valviRel.de90_support_lib.Content.DynFilter.Model
         {
             get
             {
-                return MyParameter.ParameterValue != NewValue;
+                return SelectedValue != NewValue;
             }
         }
 
@@ -58,6 +59,7 @@ namespace valviRel.de90_support_lib.Content.DynFilter.Model
                 if (MyParameter != null)
                 {
                     NewValue = MyParameter.ParameterValue;
+                    SelectedValue = NewValue;
                 }
             }
             return MyParameter != null;
