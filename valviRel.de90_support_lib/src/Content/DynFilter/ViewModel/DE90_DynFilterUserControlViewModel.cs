@@ -841,10 +841,12 @@ public class DE90_DynFilterUserControlViewModel : ViewModelBase
     DE90Model.DE90_Parameter_DataClass data_class = DE90_ParameterVM.GetData(CommonEnum.VIEWS.MODE_FLOW);
     double k_minvalue = 1.0;
 
-    // Defaults that leave a value unbounded when no parameter data or definition is found for the
-    // first four cases.
+    // Defaults that leave a value unbounded when no parameter data is loaded, or no definition is
+    // found for the first four cases.
     minValue = double.MinValue;
     maxValue = double.MaxValue;
+    if (data_class == null)
+      return;
 
     switch(pl)
     {
