@@ -11,6 +11,10 @@ namespace Infragistics.Controls.Charts.Primitives
 
         public DiagramOptionsPaneColorPicker()
         {
+            // the descriptor's static table holds the dialog and this picker while they are watched:
+            // the watch is released while the picker is out of the visual tree and taken up again when it is back
+            Unloaded += (s, e) => WatchDialogIsOpen(false);
+            Loaded += (s, e) => WatchDialogIsOpen(true);
         }
 
         public bool IsInEditMode
@@ -40,7 +44,21 @@ namespace Infragistics.Controls.Charts.Primitives
             var descriptor = System.ComponentModel.DependencyPropertyDescriptor.FromProperty(Infragistics.Controls.Editors.Primitives.ColorPickerDialog.IsOpenProperty, typeof(Infragistics.Controls.Editors.Primitives.ColorPickerDialog));
             if (descriptor != null)
             {
+                descriptor.RemoveValueChanged(this.ColorPickerDialog, AdvancedColorPicker_IsOpenChanged);
                 descriptor.AddValueChanged(this.ColorPickerDialog, AdvancedColorPicker_IsOpenChanged);
+            }
+        }
+
+        private void WatchDialogIsOpen(bool watch)
+        {
+            var descriptor = System.ComponentModel.DependencyPropertyDescriptor.FromProperty(Infragistics.Controls.Editors.Primitives.ColorPickerDialog.IsOpenProperty, typeof(Infragistics.Controls.Editors.Primitives.ColorPickerDialog));
+            if (descriptor != null && this.ColorPickerDialog != null)
+            {
+                descriptor.RemoveValueChanged(this.ColorPickerDialog, AdvancedColorPicker_IsOpenChanged);
+                if (watch)
+                {
+                    descriptor.AddValueChanged(this.ColorPickerDialog, AdvancedColorPicker_IsOpenChanged);
+                }
             }
         }
 
