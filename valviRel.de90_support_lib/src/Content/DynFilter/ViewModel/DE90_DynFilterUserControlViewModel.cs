@@ -2643,6 +2643,7 @@ public class DE90_DynFilterUserControlViewModel : ViewModelBase
     {
       if (_Data2DataGrid_Filterdaten[index].FilterType != item.FilterType) _Data2DataGrid_Filterdaten[index].FilterType = item.FilterType;
       if (_Data2DataGrid_Filterdaten[index].Anzahl != item.Anzahl) _Data2DataGrid_Filterdaten[index].Anzahl = item.Anzahl;
+      if (_Data2DataGrid_Filterdaten[index].Filter_Length != item.Filter_Length) _Data2DataGrid_Filterdaten[index].Filter_Length = item.Filter_Length;
       if (_Data2DataGrid_Filterdaten[index].Filter_Width != item.Filter_Width) _Data2DataGrid_Filterdaten[index].Filter_Width = item.Filter_Width;
       if (_Data2DataGrid_Filterdaten[index].Pressure != item.Pressure) _Data2DataGrid_Filterdaten[index].Pressure = item.Pressure;
       if (_Data2DataGrid_Filterdaten[index].Volumenstrom != item.Volumenstrom) _Data2DataGrid_Filterdaten[index].Volumenstrom = item.Volumenstrom;
