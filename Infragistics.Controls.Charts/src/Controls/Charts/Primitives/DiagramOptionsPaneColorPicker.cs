@@ -41,12 +41,7 @@ namespace Infragistics.Controls.Charts.Primitives
             DropDownPopup.Opened += DropDownPopup_Opened;
             DropDownPopup.Closed += DropDownPopup_Closed;
 
-            var descriptor = System.ComponentModel.DependencyPropertyDescriptor.FromProperty(Infragistics.Controls.Editors.Primitives.ColorPickerDialog.IsOpenProperty, typeof(Infragistics.Controls.Editors.Primitives.ColorPickerDialog));
-            if (descriptor != null)
-            {
-                descriptor.RemoveValueChanged(this.ColorPickerDialog, AdvancedColorPicker_IsOpenChanged);
-                descriptor.AddValueChanged(this.ColorPickerDialog, AdvancedColorPicker_IsOpenChanged);
-            }
+            WatchDialogIsOpen(true);
         }
 
         private void WatchDialogIsOpen(bool watch)
