@@ -150,6 +150,11 @@ namespace valviRel.Tests.DE90
             Assert.True(data.ReadMeasuringValues(info));
             Assert.Equal(3, data.MeasuringValues.ChannelCount);
             Assert.NotEqual("", data.MeasuringValues.GetMeasuringValue(0).MeasuringValueString);
+
+            // the same data restored from a saved document reads measurements too
+            var saved = new System.Runtime.Serialization.SerializationInfo(typeof(DE90_Parameter_DataClass), new System.Runtime.Serialization.FormatterConverter());
+            data.GetObjectData(saved, new System.Runtime.Serialization.StreamingContext());
+            Assert.True(new DE90_Parameter_DataClass(saved, new System.Runtime.Serialization.StreamingContext()).ReadMeasuringValues(info));
         }
 
         [Fact]

@@ -1048,6 +1048,7 @@ namespace valviRel.de90_support_lib.Model
             DevicePasswords = (List<UserNameItem>)info.GetValue("DE90_DevicePasswords", typeof(List<UserNameItem>));
             ParameterItems = (Dictionary<int, DE90_ParameterItem>)info.GetValue("DE90_Parameter_DataClass_ParameterItems", typeof(Dictionary<int, DE90_ParameterItem>));
             ParameterItems.OnDeserialization(null);
+            MyMeasuring = new MeasuringValueClass();
         }
 
         public DE90_Parameter_DataClass(DeviceInfoClass deviceInfo, DE90_ParameterDefine pd, VIEWS view)
