@@ -3156,9 +3156,11 @@ public class DE90_DynFilterUserControlViewModel : ViewModelBase
     }
     if (!res) return res;
 
-    // After the header, positions are not checked against lines.Count, so the file must hold every
-    // line its counts call for. A line with the wrong key ends loading with false, and values
-    // already read stay applied.
+    // After the header the file must hold every line its counts call for: six per filter row, the
+    // twenty values and the calibration count, then ten per calibration row. A shorter file ends
+    // loading with false. A line with the wrong key does the same, and values already read stay
+    // applied.
+    if (lines.Count < m_index + count * 6 + 21) return false;
     _Data2DataGrid_Filterdaten = new List<Content.DynFilter.Model.Filter_DataGridItem>();
     for (int i = 0; i < count; i++)
     {
@@ -3317,6 +3319,7 @@ public class DE90_DynFilterUserControlViewModel : ViewModelBase
     count = Util.Converter.StringToInt32(svalue);
     m_index++;
     if (!res) return res;
+    if (lines.Count < m_index + count * 10) return false;
 
     DataGridCalData = new List<Content.DynFilter.Model.Calibration_DateGridItem>();
     for (int i = 0; i < count; i++)
