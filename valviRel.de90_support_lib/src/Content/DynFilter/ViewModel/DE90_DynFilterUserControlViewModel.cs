@@ -1170,9 +1170,8 @@ public class DE90_DynFilterUserControlViewModel : ViewModelBase
         {
           // Outside a load, switching the flow channel reloads the flow values from the newly
           // chosen channel's parameters.
-          Parameter2Data_Volumenstrom(false);
-
           Zuordnung_VOL = (SelectedIndex_VolStr_KanalZuordnung == 1 ? Common.KanalListeClass.KANAL_LISTE.TWO : Common.KanalListeClass.KANAL_LISTE.ONE);
+          Parameter2Data_Volumenstrom(false);
 
           // The pressure channel is moved to the other channel. Its setter then asks for this
           // index to be the opposite of its own, which is already the case, so the change check
@@ -1360,8 +1359,8 @@ public class DE90_DynFilterUserControlViewModel : ViewModelBase
         {
           // Same pattern as the flow channel setter: reload the pressure values for the new
           // channel, then move the flow channel to the other one.
-          Parameter2Data_Differenzdruck(false);
           Zuordnung_DP = (SelectedIndex_dP_KanalZuordnung == 1 ? Common.KanalListeClass.KANAL_LISTE.TWO : Common.KanalListeClass.KANAL_LISTE.ONE);
+          Parameter2Data_Differenzdruck(false);
           SelectedIndex_VolStr_KanalZuordnung = (SelectedIndex_dP_KanalZuordnung == 1 ? 0 : 1);
         }
         SetModifyFlag();
