@@ -1195,7 +1195,7 @@ public class DE90_DynFilterUserControlViewModel : ViewModelBase
 
   public string VolStr_Druckbereich
   {
-    get { return GetValue(ValueClassItemsList.VolStr_Druckbereich, Nachkomma_DP); }
+    get { return GetValue(ValueClassItemsList.VolStr_Druckbereich, Nachkomma_VOL); }
     set
     {
       // Update_VolStr_Druckbereich is set before Calc_K_Faktor runs. The factor it writes then
@@ -1250,7 +1250,7 @@ public class DE90_DynFilterUserControlViewModel : ViewModelBase
 
   public string DP_Messbereich_Anfang
   {
-    get { return GetValue(ValueClassItemsList.DP_Messbereich_Anfang, Nachkomma_VOL); }
+    get { return GetValue(ValueClassItemsList.DP_Messbereich_Anfang, Nachkomma_DP); }
     set
     {
       double minValue, maxValue;
@@ -1289,7 +1289,7 @@ public class DE90_DynFilterUserControlViewModel : ViewModelBase
 
   public string DP_Messbereich_Ende
   {
-    get { return GetValue(ValueClassItemsList.DP_Messbereich_Ende, Nachkomma_VOL); }
+    get { return GetValue(ValueClassItemsList.DP_Messbereich_Ende, Nachkomma_DP); }
     set
     {
       double minValue, maxValue;
@@ -2334,9 +2334,9 @@ public class DE90_DynFilterUserControlViewModel : ViewModelBase
       }
 
       dp = unit_scale.Pascal2UserUnit(dp);   // in anzeigeeinheit
-      // The range is stored through its property with the pressure decimals. It runs Calc_K_Faktor
-      // only when Update_K_Faktor is not set.
-      string s = Util.Converter.DoubleToString(dp, Nachkomma_DP);
+      // The range is stored through its property with the flow channel's decimals. It runs
+      // Calc_K_Faktor only when Update_K_Faktor is not set.
+      string s = Util.Converter.DoubleToString(dp, Nachkomma_VOL);
       VolStr_Druckbereich = s;
     }
   }
@@ -2424,7 +2424,7 @@ public class DE90_DynFilterUserControlViewModel : ViewModelBase
       switch (item)
       {
       case ValueClassItemsList.VolStr_Druckbereich:
-        sdp = Util.Converter.DoubleToString(dvalue, Nachkomma_DP);
+        sdp = Util.Converter.DoubleToString(dvalue, Nachkomma_VOL);
         p_index = SelectedIndex_VolStr_KanalZuordnung == 0 ? DE90Model.DE90_ParameterListe.DE90_PARAMETER_LISTE.CH1_FULLSCALE : DE90Model.DE90_ParameterListe.DE90_PARAMETER_LISTE.CH2_FULLSCALE;
         display_value = data.GetDisplayValueFromValue(p_index, sdp, out err);
         break;
@@ -3011,9 +3011,9 @@ public class DE90_DynFilterUserControlViewModel : ViewModelBase
         {
           res = Math.Abs((actValueVol - actValueDp) / (maxValue - minValue)) >= turndown;
           min_span = Math.Abs((maxValue - minValue) * turndown);
-          if (Nachkomma_VOL >= 0)
+          if (Nachkomma_DP >= 0)
           {
-            min_span = Math.Round(min_span, Nachkomma_VOL);
+            min_span = Math.Round(min_span, Nachkomma_DP);
           }
         }
       }
